@@ -1,0 +1,113 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace VmInformationCenter
+{
+public class banner : common0
+{
+        private void Page_Load(object s, EventArgs e)
+        {
+
+        if ( !IsPostBack )
+        {
+
+                SetTicksHidden();
+
+                String category = Request.QueryString["a"];
+                String group = Request.QueryString["b"];
+
+                if ( category != null && group != null ) OnChange(category, group);
+
+        }
+
+        else
+        {
+
+                if ( ! CheckTicksExpired() ) return;
+                
+        }
+        }
+
+void OnChange(String category, String group)
+{
+
+if ( ! CheckTicksExpired() ) return;
+
+String username = User.Identity.Name.Split(';')[0];
+
+String username2=get_sameas_username(username);
+
+DataTable dt = get_table("select * from VM_User Where Username='"+(username2 ?? "").Replace("'","''")+"'");
+
+if (dt.Rows.Count>0)
+{
+	String Read = (String)dt.Rows[0]["Read"];
+	String Post = (String)dt.Rows[0]["Post"];
+	String Modify = (String)dt.Rows[0]["Modify"];
+	String Super = (String)dt.Rows[0]["Super"];
+
+	String Category = category;
+	String Group = group;
+	String Department = category+" "+group;
+
+	String GroupSql = Group.Replace("'","''");
+
+	int type = (int)get_db_object("select Type from VM_Department where [Department]='"+GroupSql+"'",GetCnn());
+	int GroupProtect=(int)get_db_object("select GroupProtect from VM_Department where [Department]='"+GroupSql+"'",GetCnn());
+	int IndividualProtect=(int)get_db_object("select IndividualProtect from VM_Department where [Department]='"+GroupSql+"'",GetCnn());
+
+	if( Read!="*" && ! is_in (Category, Group, Read) )
+	{
+		ScriptBlock="<script type=text/javascript>Logout=1</script>";
+	}
+	
+	else
+	{
+	String p="0";
+	if( Post=="*" ||is_in (Category, Group, Post) ) p="1";
+
+	String m="0";
+	if( Modify=="*"||is_in (Category, Group, Modify) ) m="1";
+	
+	String t="0";
+	if(type==1) t="1";
+
+	String s="0";
+	if( Super=="*"||is_in (Category, Group, Super) ) s="1";
+
+	String g="0";
+	if( GroupProtect!=0 ) g="1";
+
+	String i="0";
+	if( IndividualProtect!=0 ) i="1";
+
+	FormsAuthentication.SetAuthCookie(username+";"+Department+";"+p+";"+m+";"+t+";"+s+";"+g+";"+i+";"+Category, false);
+
+	String cmds="";
+
+	cmds+="var Logout=0;";
+	cmds+="var Post="+p+";";
+	cmds+="var Type="+t+";";
+	
+	ScriptBlock="<script type=text/javascript>"+cmds+"</script>";
+	}
+}
+
+else
+{
+	ScriptBlock="<script type=text/javascript>Logout=1</script>";
+}
+
+}
+
+public String ScriptBlock = "<script type=text/javascript> var Post=-1, Type=-1,Logout=0 </script>";
+
+
+}
+}

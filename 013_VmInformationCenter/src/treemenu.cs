@@ -1,0 +1,71 @@
+using System;
+using System.Data;
+using System.Collections;
+
+namespace VmInformationCenter
+{
+	public class treemenu : common0
+	{
+		public string ScriptBlock="<script></script>";
+		void Page_Load()
+		{
+			if (!IsPostBack)
+			{
+				string root="javascript:open_dir(\"\")";
+
+				string str="foldersTree=gFld('<b>" + get_hidden_value("dir") + "</b>', '" + root + "')\n";
+
+				str+="foldersTree.iconSrc =ICONPATH+'empty.gif'\n";
+						
+			
+				
+				ArrayList mylist=new ArrayList();
+				
+				//get all keywords
+				DataTable directorys_dt=get_table("select distinct Keyword from " + TableName() + " where " + basic_sql());
+				for (int no=0;no<directorys_dt.Rows.Count;no++)
+				{
+					string keyword="";
+					try{
+					keyword=(string) directorys_dt.Rows[no][0];
+					}catch(Exception){}
+					string[] _directorys=keyword.Split(new Char[] {' '});
+					string directory="";
+					
+					// get all items appear in keywords.
+					for (int looper=0;looper<_directorys.Length;looper++)
+						if (_directorys[looper].Length>0)
+						{
+							if (looper!=0) directory+=" ";
+							directory+=_directorys[looper];
+							if (!mylist.Contains(directory))
+								mylist.Add(directory);
+						}
+
+
+				}
+
+				int treei=-1;
+				for (int i=0;i<mylist.Count;i++)
+				{
+					string[] ss=((string)mylist[i]).Split(new Char[] {' '});
+					int len=ss.Length;
+					if (len==1)
+					{
+						treei++;
+						string addr="javascript:open_dir(\"" + ss[0] + "\")";				
+						str+="E"+treei+"0=insFld(foldersTree, gFld('"+ss[0]+"','" + addr + "'))\n";					
+					}
+					else if (len>1)
+					{
+						string addr="javascript:open_dir(\"" +(string)mylist[i] + "\")";						
+						str+="E"+treei+(len-1)+"=insFld(E"+treei+(len-2)+", gFld('"+ss[len-1]+"','" + addr + "'))\n";
+					}
+
+				}
+
+				ScriptBlock="<script>"+str+"</script>";
+			}
+		}
+	}
+}
