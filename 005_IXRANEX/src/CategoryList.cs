@@ -8,8 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 
 using System.Web.Mail;
-using OpenSmtp.Mail;
-using OpenSmtp.Mail.Rfc2045;
 
 namespace IXRANEX
 {

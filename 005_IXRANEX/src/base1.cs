@@ -164,6 +164,10 @@ namespace IXRANEX
 		{
 			return get_first_date(GetWhere(), "D_T");
 		}
+		protected override DateTime list_first_date()
+		{
+			return get_first_date();
+		}
 		protected void OnAll(object s, EventArgs e)
 		{
 			DateTime dt1 = get_first_date();

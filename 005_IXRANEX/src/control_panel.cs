@@ -7,8 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 
 using System.Web.Mail;
-using OpenSmtp.Mail;
-using OpenSmtp.Mail.Rfc2045;
 using System.Net.Mail;
 
 namespace IXRANEX

@@ -10,8 +10,6 @@ using System.IO;
 using System.Data.OleDb;
 using System.Web.Mail;
 
-using OpenSmtp.Mail;
-using OpenSmtp.Mail.Rfc2045;
 
 namespace IXRANEX
 {

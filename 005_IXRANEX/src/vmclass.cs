@@ -11,8 +11,6 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using System.Security.Cryptography;
 using System.Management;
-using OpenSmtp;
-using OpenSmtp.Mail;
 namespace IXRANEX
 {
 	//////////////////////////// base0 ///////////////
@@ -236,6 +234,37 @@ namespace IXRANEX
 	public class base0 : base0_12
 	{
 		protected string License="";
+		protected DataRow row{get{return base.get_row();}}
+		protected DataRow main_title_directorytree{set{base.set_main_title_directorytree(value);}}
+		protected DataRow modify_title_directorytree{set{base.set_modify_title_directorytree(value);}}
+		protected DataRow infoid{set{base.set_infoid(value);}}
+		protected XmlDocument user_options{get{return base.get_user_options();} set{base.set_user_options(value);}}
+		protected DateTime first_date{get{return list_first_date();}}
+		protected string list_to_first{set{base.set_list_to_first(value);}}
+		protected OleDbConnection UserCnn(string username){return GetCnn0(username);}
+		protected void DirectLogin(string user)
+		{
+			OleDbConnection c1=UserCnn(user);
+			OleDbCommand sc=new OleDbCommand("select * from VM_User Where Username=? AND Password=?",c1);
+			sc.Parameters.Add("",OleDbType.VarWChar).Value=user;
+			sc.Parameters.Add("",OleDbType.VarWChar).Value=user;
+			DataTable dt=GetTable(sc);
+			if(dt.Rows.Count==0) return;
+			OleDbCommand cmd=new OleDbCommand("insert into VM_Logging(UserID,ClientAddress,LogTime,InOut) values (?,?,?,?)",c1);
+			cmd.Parameters.Add("",OleDbType.Integer).Value=(int)dt.Rows[0]["UserID"];
+			cmd.Parameters.Add("",OleDbType.BSTR).Value=Request.UserHostAddress;
+			cmd.Parameters.Add("",OleDbType.Date).Value=DateTime.Now;
+			cmd.Parameters.Add("",OleDbType.Boolean).Value=false;
+			c1.Open();
+			cmd.ExecuteNonQuery();
+			c1.Close();
+			System.Web.Security.FormsAuthentication.SetAuthCookie(user,false);
+			UserRedirect(user);
+		}
+		protected void UserRedirect(string user)
+		{
+			Response.Redirect("../applications/InformationCenter/Default.aspx");
+		}
 	}
 
 	public class VmObject : base0
