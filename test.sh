@@ -1,12 +1,10 @@
 #!/usr/bin/env bash
-# Builds the suite and runs its tests on a clean checkout; installs the Debian packages it needs.
+# Builds the suite, starts the site (installing the Debian packages it needs), runs the tests
+# against it and stops it again.
 set -euo pipefail
 cd "$(dirname "$0")"
-if ! command -v mono >/dev/null; then
-  apt-get update
-  DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete
-fi
-dotnet build VmSuite.slnx
+./start.sh
+trap './start.sh stop' EXIT
 out=$(mktemp)
 set +e
 dotnet test VmSuite.slnx --no-build 2>&1 | tee "$out"

@@ -1,8 +1,9 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+
 namespace IXRANEX
 {
-	using System;
-	using System.Data;
-	using System.Data.OleDb;
 
     /// <summary>
     /// Data access on a connection that the caller hands in; each helper opens what it needs and

@@ -17,7 +17,7 @@ namespace VmIOServices
 		}
 		private int GetPort()
 		{  
-			string cnn  = base.GetCnn();
+			OleDbConnection cnn = base.GetCnn();
 			string info = (string)base.get_db_object("select Information from VM_IOServices where ID=1",cnn);
 			info=info.Replace("\n","\r");
 			info=info.Replace("\r\r","\r");

@@ -54,19 +54,19 @@ namespace VmAdministration
 		{
 			DataGrid grid=(DataGrid)FindControl("grid");
 
-			string Username			=e.Item.Cells[0].Text;
+			string UserID			=e.Item.Cells[0].Text;
 			string password			=((TextBox)e.Item.Cells[1].Controls[0]).Text;
 			string read				=((TextBox)e.Item.Cells[2].Controls[0]).Text;
-			string write			=((TextBox)e.Item.Cells[3].Controls[0]).Text;
+			string post				=((TextBox)e.Item.Cells[3].Controls[0]).Text;
 	
 			OleDbConnection c1=GetCnn();
 			c1.Open();
-			string query="Update VM_User Set [Password]=?, Read=?, Write=? Where Username=?";
+			string query="Update VM_User Set [Password]=?, [Read]=?, [Post]=? Where UserID=?";
 			OleDbCommand c=new OleDbCommand(query,c1);
 			c.Parameters.Add("@Password",OleDbType.VarWChar).Value=password;
 			c.Parameters.Add("@Read",OleDbType.VarWChar).Value=read;
-			c.Parameters.Add("@Write",OleDbType.VarWChar).Value=write;
-			c.Parameters.Add("@Username",OleDbType.VarWChar).Value=Username;
+			c.Parameters.Add("@Post",OleDbType.VarWChar).Value=post;
+			c.Parameters.Add("@UserID",OleDbType.Integer).Value=int.Parse(UserID);
 
 			c.ExecuteNonQuery();
 			c1.Close();
@@ -84,7 +84,7 @@ namespace VmAdministration
 					return;
 
 				case "Delete":
-					if(e.Item.Cells[0].Text.CompareTo("Administrator")==0) return;
+					if(e.Item.Cells[4].Text.CompareTo("Administrator")==0) return;
 					int id;
 					int.TryParse(e.Item.Cells[0].Text, out id);
 					OleDbConnection d1=GetCnn();

@@ -96,9 +96,8 @@ namespace VmAdministration
 		}			
 		public void Item_Bound(Object sender,DataGridItemEventArgs e)
 		{
-			// Header and pager rows have no delete button. Footer rows are not skipped, so the
-			// last cell of every other row must hold a LinkButton as its first control.
-			if(e.Item.ItemType == ListItemType.Header || e.Item.ItemType == ListItemType.Pager) return;			
+			// Header, footer and pager rows have no delete button.
+			if(e.Item.ItemType == ListItemType.Header || e.Item.ItemType == ListItemType.Footer || e.Item.ItemType == ListItemType.Pager) return;			
 			int cols=e.Item.Cells.Count;
 			TableCell cell1=e.Item.Cells[cols-1];
 			LinkButton btn=(LinkButton)(cell1.Controls[0]);
@@ -176,6 +175,7 @@ namespace VmAdministration
 						" Keyword nvarchar(255),"+
 						" Link nvarchar(255),"+
 						" Information ntext,"+
+						" DT1 Datetime,"+
 						" Visit INT,"+
 						"PWView nvarchar(50),"+
 						"PWEdit nvarchar(50),"+
@@ -381,7 +381,7 @@ namespace VmAdministration
 		}			
 		public void Item_Bound(Object sender,DataGridItemEventArgs e)
 		{
-			if(e.Item.ItemType == ListItemType.Header || e.Item.ItemType == ListItemType.Pager) return;			
+			if(e.Item.ItemType == ListItemType.Header || e.Item.ItemType == ListItemType.Footer || e.Item.ItemType == ListItemType.Pager) return;			
 			int cols=e.Item.Cells.Count;
 			TableCell cell1=e.Item.Cells[cols-1];
 			LinkButton btn=(LinkButton)(cell1.Controls[0]);

@@ -1,0 +1,7 @@
+<%@ Page Language="C#" Inherits="VmAdministration.plug_add" %>
+<html><head><title>Add plug-in link</title></head><body><form runat="server">
+<p>Category <asp:TextBox id="Category" runat="server" /></p>
+<p>Name <asp:TextBox id="Name" runat="server" /></p>
+<p>Link <asp:TextBox id="Link" runat="server" /></p>
+<p><asp:Button id="Submit" Text="Submit" OnClick="OnSubmit" runat="server" /> <asp:Button id="Return" Text="Return" OnClick="OnReturn" runat="server" /> <asp:Label id="Msg" runat="server" /></p>
+</form></body></html>

@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using Xunit;
+
+// 026_VmAdministration's pages in the running site.
+public class AdministrationTests
+{
+    static Dictionary<string, string> Form(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
+    [Fact]
+    public void SignInAndOut()
+    {
+        Site s = new Site();
+        s.Get("logging/Login.aspx");
+        s.Post(Form("Username", "Administrator", "Password", "wrong"), "LoginButton");
+        Assert.Contains("Invalid username or password.", s.Text);
+        s.Post(Form("Username", "administrator", "Password", "admin"), "LoginButton");
+        Assert.DoesNotContain("Login.aspx", s.Url.AbsolutePath);
+        s.Get(Site.Root + "Administration/default.aspx");
+        Assert.Contains("Departments", s.Text);
+        s.Get(Site.Root + "logging/Logout.aspx");
+        Assert.EndsWith("/vm/index.htm", s.Url.AbsolutePath);
+        s.Get(Site.Root + "Administration/default.aspx");
+        Assert.Contains("Login.aspx", s.Url.AbsolutePath);
+
+        Site guest = new Site();
+        guest.Get("logging/Login.aspx?user=guest");
+        Assert.EndsWith("/applications/InformationCenter/Default.aspx", guest.Url.AbsolutePath);
+        guest.Get(Site.Root + "Administration/default.aspx");
+        Assert.Contains("Login.aspx", guest.Url.AbsolutePath);
+        Assert.Contains("value=\"Administrator\"", guest.Body);
+    }
+
+    [Fact]
+    public void UsersAreAddedEditedModifiedAndDeleted()
+    {
+        string name = Site.Unique("user");
+        Site s = Site.SignedIn();
+        s.Get("Administration/user/add.aspx");
+        s.Post(Form("UserInfo", "A tester", "Username", name, "Password", "pw1", "Read", "*", "Post", "-"), "Submit");
+        Assert.Contains("Sucseessfull", s.Text);
+        s.Post(Form("Username", name.ToUpper()), "Submit");
+        Assert.Contains("existed.", s.Text);
+
+        s.Get("user.aspx");
+        s.Click(name, "Edit");
+        var boxes = new List<string>();
+        foreach (string k in s.Fields().Keys) if (k.StartsWith("grid$")) boxes.Add(k);
+        s.Click(name, "Update", Form(boxes[0], "pw2", boxes[1], "Office/*", boxes[2], "Office/General"));
+        Assert.Equal("Office/General", Site.Scalar("select Post from VM_User where Username='" + name + "'"));
+        Assert.Equal("pw2", Site.Scalar("select Password from VM_User where Username='" + name + "'"));
+
+        s.Click(name, "Modify");
+        s.Post(Form("Username", "guest"), "Submit");
+        Assert.Contains("The user is existed in the database.", s.Text);
+        s.Post(Form("Username", name + "b", "UserInfo", "Renamed"), "Submit");
+        Assert.Contains("Successfully modified.", s.Text);
+
+        s.Get("user.aspx");
+        s.Click("Administrator", "Delete");
+        Assert.Contains("Administrator", s.Text);
+        s.Click(name + "b", "Delete");
+        Assert.DoesNotContain(name, s.Text);
+    }
+
+    [Fact]
+    public void LoginLogListsSignIns()
+    {
+        Site s = Site.SignedIn();
+        s.Get("Administration/logging/left.aspx");
+        s.Post(Form("R1", "Today", "Username", "Administrator"), "Go");
+        Assert.Contains("Administrator 127.0.0.1", s.Text);
+        Assert.Contains("Login", s.Text.Substring(s.Text.IndexOf("127.0.0.1")));
+    }
+
+    [Fact]
+    public void DepartmentTablesFollowTheirRows()
+    {
+        string cat = Site.Unique("Cat");
+        Site s = Site.SignedIn();
+        s.Get("Administration/department/add.aspx");
+        s.Post(Form("Category", cat, "Department", "Docs"), "Submit");
+        Assert.Contains("Successfully added.", s.Text);
+        s.Post(null, "Submit");
+        Assert.Contains("The department is existed in the database.", s.Text);
+        s.Post(Form("Category", cat, "Department", "Talk", "Forum", "on"), "Submit");
+        Assert.Equal(1L, Site.Scalar("select count(*) from pragma_table_info('" + cat + " Talk') where name='Reply'"));
+        Site.Scalar("insert into [" + cat + " Docs](Title, DT1) values ('kept', '2024-01-01')");
+
+        s.Get("department.aspx");
+        s.Click("Docs", "Modify");
+        s.Post(Form("Department", "Talk"), "Submit");
+        Assert.Contains("The department is existed in the database.", s.Text);
+        s.Post(Form("Department", "Papers"), "Submit");
+        Assert.Contains("Successfully modified.", s.Text);
+        Assert.Equal("kept", Site.Scalar("select Title from [" + cat + " Papers]"));
+        Assert.Equal(0L, Site.Scalar("select count(*) from sqlite_master where name='" + cat + " Docs'"));
+
+        s.Get("department.aspx");
+        s.Click("Papers", "Delete");
+        s.Click("Talk", "Delete");
+        Assert.DoesNotContain(cat, s.Text);
+        Assert.Equal(0L, Site.Scalar("select count(*) from sqlite_master where name like '" + cat + "%'"));
+    }
+
+    [Fact]
+    public void PlugLinksAreAddedModifiedAndDeleted()
+    {
+        string name = Site.Unique("Plug");
+        Site s = Site.SignedIn();
+        s.Get("Administration/plug/add.aspx");
+        s.Post(Form("Category", "Tools", "Name", name, "Link", "tools.htm"), "Submit");
+        Assert.Contains("Successfully to add the new plug-in.", s.Text);
+        s.Post(null, "Submit");
+        Assert.Contains("existed.", s.Text);
+        s.Post(Form("Name", name + "b"), "Submit");
+
+        s.Get("grid.aspx");
+        s.Click(name, "Modify");
+        s.Post(Form("Name", name + "b"), "Submit");
+        Assert.Contains("The plug-in group is existed.", s.Text);
+        s.Post(Form("Name", name + "c", "Link", "other.htm"), "Submit");
+        Assert.Contains("Successfully modified.", s.Text);
+
+        s.Get("grid.aspx");
+        Assert.Contains(name + "c other.htm", s.Text);
+        s.Click(name + "c", "Delete");
+        s.Click(name + "b", "Delete");
+        Assert.DoesNotContain(name, s.Text);
+    }
+}
