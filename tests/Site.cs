@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 // hidden fields and the button or link that was clicked, keep cookies, follow redirects.
 public class Site
 {
-    public const string Root = "http://127.0.0.1:8080/vm/";
+    public static readonly string Root = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("VM_PORT") ?? "8080") + "/vm/";
     readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
     public string Body = "";
     public Uri Url;
@@ -19,6 +19,18 @@ public class Site
         Site s = new Site();
         s.Get("logging/Login.aspx");
         s.Post(new Dictionary<string, string> { { "Username", user }, { "Password", password } }, "LoginButton");
+        s.Url = new Uri(Root);
+        return s;
+    }
+
+    // Signed in as Administrator and working in the department category/department, which is
+    // added first when it is missing (every module's records live in the department's table).
+    public static Site InDepartment(string category, string department)
+    {
+        Site s = SignedIn();
+        s.Get("Administration/department/add.aspx");
+        s.Post(new Dictionary<string, string> { { "Category", category }, { "Department", department } }, "Submit");
+        s.Get(Root + "applications/InformationCenter/frame/banner.aspx?a=" + Uri.EscapeDataString(category) + "&b=" + Uri.EscapeDataString(department));
         s.Url = new Uri(Root);
         return s;
     }

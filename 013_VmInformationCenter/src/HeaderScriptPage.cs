@@ -15,7 +15,7 @@ public class HeaderScriptPage : common0
 {
 private void Page_Load(System.Object sender, System.EventArgs e)
 {
- String c=get_Msg();
+ String c=Msg;
  if ( c.Length == 0 ) c="Unregistered";
 
  String cmds="";

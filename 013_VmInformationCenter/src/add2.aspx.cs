@@ -27,7 +27,7 @@ namespace VmInformationCenter
 			TextBox Information=(TextBox)FindControl("Information");
 			Label Msg=(Label)FindControl("Msg");
 
-			System.Data.OleDb.OleDbConnection cnn=GetCnn();
+			OleDbConnection cnn=GetCnn();
 			
 			//Check whether existed
 			if(tb_existed("select Title from "+TableName()+" Where Title=@txt",System.Web.HttpUtility.HtmlEncode(Title.Text)))
@@ -40,14 +40,14 @@ namespace VmInformationCenter
 				info+=System.Web.HttpUtility.HtmlEncode(Information.Text);
 				
 				//Create Command
-				System.Data.OleDb.OleDbCommand   cmd = new System.Data.OleDb.OleDbCommand("insert into "+TableName()+"([DateTime], Author,Title,Information,Visit,Reply) values (?,?,?,?,?,?)",cnn);				
+				OleDbCommand   cmd = new OleDbCommand("insert into "+TableName()+"([DateTime], Author,Title,Information,Visit,Reply) values (?,?,?,?,?,?)",cnn);				
 				//Add Parameters
-				cmd.Parameters.Add("",System.Data.OleDb.OleDbType.Date).Value=System.DateTime.Now;//date
-				cmd.Parameters.Add("",System.Data.OleDb.OleDbType.Char).Value=User.Identity.Name.Split(new char[]{';'})[0];//author
-                cmd.Parameters.Add("", System.Data.OleDb.OleDbType.Char).Value = System.Web.HttpUtility.HtmlEncode(Title.Text);//title
-				cmd.Parameters.Add("",System.Data.OleDb.OleDbType.Char).Value=info;//information
-				cmd.Parameters.Add("",System.Data.OleDb.OleDbType.SmallInt).Value=0;//visit
-				cmd.Parameters.Add("",System.Data.OleDb.OleDbType.SmallInt).Value=0;//reply
+				cmd.Parameters.Add("",OleDbType.Date).Value=System.DateTime.Now;//date
+				cmd.Parameters.Add("",OleDbType.Char).Value=User.Identity.Name.Split(new char[]{';'})[0];//author
+                cmd.Parameters.Add("", OleDbType.Char).Value = System.Web.HttpUtility.HtmlEncode(Title.Text);//title
+				cmd.Parameters.Add("",OleDbType.Char).Value=info;//information
+				cmd.Parameters.Add("",OleDbType.SmallInt).Value=0;//visit
+				cmd.Parameters.Add("",OleDbType.SmallInt).Value=0;//reply
 
 				cnn.Open();
 				//execute command

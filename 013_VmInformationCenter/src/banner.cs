@@ -56,11 +56,14 @@ if (dt.Rows.Count>0)
 	String Group = group;
 	String Department = category+" "+group;
 
-	String GroupSql = Group.Replace("'","''");
+	OleDbCommand dcmd=new OleDbCommand("select Type, GroupProtect, IndividualProtect from VM_Department where Category=? AND [Department]=?",GetCnn());
+	dcmd.Parameters.Add("",OleDbType.VarWChar).Value=Category;
+	dcmd.Parameters.Add("",OleDbType.VarWChar).Value=Group;
+	DataRow drow=GetTable(dcmd).Rows[0];
 
-	int type = (int)get_db_object("select Type from VM_Department where [Department]='"+GroupSql+"'",GetCnn());
-	int GroupProtect=(int)get_db_object("select GroupProtect from VM_Department where [Department]='"+GroupSql+"'",GetCnn());
-	int IndividualProtect=(int)get_db_object("select IndividualProtect from VM_Department where [Department]='"+GroupSql+"'",GetCnn());
+	int type = (int)drow["Type"];
+	int GroupProtect=(int)drow["GroupProtect"];
+	int IndividualProtect=(int)drow["IndividualProtect"];
 
 	if( Read!="*" && ! is_in (Category, Group, Read) )
 	{

@@ -97,7 +97,7 @@ namespace VmInformationCenter
 		#region 
 		protected void plugin_list()
 		{
-			System.Data.OleDb.OleDbConnection cnn=GetCnn();
+			OleDbConnection cnn=GetCnn();
 			System.Web.UI.WebControls.DropDownList Category0=(System.Web.UI.WebControls.DropDownList)FindControl("category");
 			String list1_str="select DISTINCT Category from VM_Plug ORDER BY Category";
 			sql_2_dropdownlist(list1_str,"category");			

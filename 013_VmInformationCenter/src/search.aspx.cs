@@ -132,7 +132,7 @@ namespace VmInformationCenter
 		public void OnCommand(Object sender, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			int pid=get_pid(e);
-			System.Data.OleDb.OleDbConnection cnn=GetCnn();
+			OleDbConnection cnn=GetCnn();
 			switch(e.CommandName)
 			{
 				case "Delete":					
