@@ -196,6 +196,7 @@ public class detail_depreciation : detail_common1 {
           dr["Open"] = double.Parse(GetItem(doc, "C_"+(end-start)));
           dr["Decline"] = double.Parse(GetItem(doc, "D_"+(end-start)));
           dr["Close"] = double.Parse(GetItem(doc, "E_"+(end-start)));
+          sum1 += (double)dr["Decline"];
           dt0.Rows.Add(dr);
         }
       }
@@ -260,11 +261,14 @@ public class detail_taxable_income : detail_common1 {
         string amount = GetItem(doc, "G_A");
         string r0_1 = GetItem(doc, "R_A");
         string r0_2 = GetItem(doc, "P_A");
-        string r0_3 = GetItem(doc, "D_A");
+        string r0_3 = GetItem(doc, "N_N");
         if (r0_1!="") r1[j] = r1[j] + double.Parse(r0_1) - double.Parse(amount);
         if (r0_2!="") r2[j] = r2[j] + double.Parse(r0_2) - double.Parse(amount);
         if (r0_3!="") {
-          r3[j] = r3[j] + double.Parse(r0_3);
+          for (int n0 = 0; n0 < term; n0++) {
+            int n = dt1_0.Year+n0+(month==7 ? 1 : 0)-int.Parse(GetItem(doc, "Y_Y"));
+            if (n>=0 && n<int.Parse(r0_3)) r3[n0] = r3[n0] + double.Parse(GetItem(doc, "D_"+n));
+          }
           string r0_3_minus = GetItem(doc, "A_M");
           if (r0_3_minus!="") {
             DateTime d2 = DateTime.Parse(GetItem(doc, "D_T"));
@@ -325,7 +329,7 @@ public class detail_gst : detail_common1 {
         dr["ID"] = dt.Rows[i]["ID"];
         dr["DDate"] = DateTime.Parse(GetItem(doc, "D_T"));
         dr["Title"] = dt.Rows[i]["Title"];
-        dr["Category"] = GetItem(doc, "P_C");
+        dr["Category"] = GetItem(doc, "P_C")!="" ? GetItem(doc, "P_C") : GetItem(doc, "R_C");
         dr["TaxCategory"] = GetItem(doc, "G_C");
         dr["Receipt"] = GetItem(doc, "R_A");
         dr["Payment"] = GetItem(doc, "P_A");
@@ -404,7 +408,7 @@ public class detail_paygw : detail_common1 {
         try {amount = double.Parse(GetItem(doc, "P_A"));} catch (Exception e1) {}
         sum1 = sum1 + amount;
         amount = 0;
-        try {amount = double.Parse(GetItem(doc, "T_A"));} catch (Exception e2) {}
+        try {amount = double.Parse(GetItem(doc, "W_2"))+double.Parse(GetItem(doc, "W_4"))+double.Parse(GetItem(doc, "W_3"));} catch (Exception e2) {}
         sum2 = sum2 + amount;
         amount = 0;
         try {amount = double.Parse(GetItem(doc, "S_A"));} catch (Exception e3) {}
@@ -429,6 +433,7 @@ public class detail_paygw : detail_common1 {
 }
 public class import_r : IXRANEX.import0 {
   protected override void add_link(string line) {
+    line = line.Replace("\r", "");
     string p1 = Path.GetFileNameWithoutExtension(line);
     string p2 = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
     string r1 = get_radiobuttonlist("ImportOption");

@@ -33,7 +33,7 @@ namespace DaldaTra
 
 			// Adj=1 sets "adj", so OnAdd saves the record as 100104.
 			if(Request.QueryString["Adj"]=="1"){
-				set_label("TAdj", "Sales Adjustment");
+				set_label("TAdj", "Purchase Adjustment");
 				set_hidden_value("adj", "1");
 			}
 		}

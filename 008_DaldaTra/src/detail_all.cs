@@ -42,7 +42,7 @@ namespace DaldaTra {
 				dr["ID"]=dt.Rows[i]["ID"];
 				dr["DDate"]=DateTime.Parse(GetItem(doc, "D_T"));
 				dr["Title"]=dt.Rows[i]["Title"];
-				dr["Category"]=GetItem(doc, "P_C");
+				dr["Category"]=GetItem(doc, "P_C")!="" ? GetItem(doc, "P_C") : GetItem(doc, "R_C");
 				dr["TaxCategory"]=GetItem(doc, "G_C");
 				dr["Receipt"]=GetItem(doc, "R_A");
 				dr["Payment"]=GetItem(doc, "P_A");

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" Inherits="DaldaTra.detail_paygw" %>
+<html><head><title>PAYG withholding</title></head>
+<body><%= License %><form runat="server">
+<h3>PAYG withholding <asp:Label id="TAdj" runat="server" /></h3>
+<p><asp:Label id="BusinessName" runat="server" /></p>
+<p>From <asp:DropDownList id="DA3" runat="server" /> <asp:DropDownList id="DA2" runat="server" /> <asp:DropDownList id="DA1" runat="server" /> to <asp:DropDownList id="DB3" runat="server" /> <asp:DropDownList id="DB2" runat="server" /> <asp:DropDownList id="DB1" runat="server" /> <asp:Button id="Period" Text="Period" OnClick="OnPeriod" runat="server" /> <asp:Button id="Today" Text="Today" OnClick="OnToday" runat="server" /> <asp:Button id="Last7" Text="Last 7 days" OnClick="OnLast7" runat="server" /> <asp:Button id="Last30" Text="Last 30 days" OnClick="OnLast30" runat="server" /> <asp:Button id="All" Text="All" OnClick="OnAll" runat="server" /></p>
+<input type="hidden" id="dt1" value="" runat="server" /><input type="hidden" id="dt2" value="" runat="server" /><input type="hidden" id="sort" value="" runat="server" /><input type="hidden" id="step" value="1" runat="server" />
+<p>Keyword <asp:TextBox id="Keyword" runat="server" /> <asp:Button id="Go" Text="Go" OnClick="OnGo" runat="server" /> <asp:Button id="PrintAll" Text="Print all" OnClick="OnPrintAll" runat="server" /></p>
+<%= js %>
+<asp:DataGrid id="grid" runat="server" AutoGenerateColumns="false" AllowSorting="true" PageSize="20" OnItemCommand="OnCommand" OnPageIndexChanged="ChangePage" OnSortCommand="OnSort" OnItemDataBound="Item_Bound">
+<Columns>
+<asp:BoundColumn DataField="ID" HeaderText="ID" />
+<asp:ButtonColumn CommandName="View" Text="View" />
+<asp:BoundColumn DataField="DDate" HeaderText="Date" SortExpression="DDate" DataFormatString="{0:d}" />
+<asp:BoundColumn DataField="Title" HeaderText="Title" SortExpression="Title" />
+<asp:BoundColumn DataField="PaymentType" HeaderText="Type" SortExpression="PaymentType" />
+<asp:BoundColumn DataField="Payment" HeaderText="Payment" SortExpression="Payment" DataFormatString="{0:F2}" />
+<asp:BoundColumn DataField="W2" HeaderText="W2" SortExpression="W2" DataFormatString="{0:F2}" />
+<asp:BoundColumn DataField="W4" HeaderText="W4" SortExpression="W4" DataFormatString="{0:F2}" />
+<asp:BoundColumn DataField="W3" HeaderText="W3" SortExpression="W3" DataFormatString="{0:F2}" />
+<asp:BoundColumn DataField="Super" HeaderText="Super" SortExpression="Super" DataFormatString="{0:F2}" />
+<asp:BoundColumn DataField="Other" HeaderText="Other" SortExpression="Other" />
+<asp:ButtonColumn CommandName="Edit" Text="Edit" />
+</Columns></asp:DataGrid>
+<p>TotalRecords <asp:Label id="TotalRecords" runat="server" /> StartDate <asp:Label id="StartDate" runat="server" /> EndDate <asp:Label id="EndDate" runat="server" /></p>
+<p>TotalAmount <asp:Label id="TotalAmount" runat="server" /> TotalTax <asp:Label id="TotalTax" runat="server" /> TotalSuper <asp:Label id="TotalSuper" runat="server" /></p>
+
+</form></body></html>
