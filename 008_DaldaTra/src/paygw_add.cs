@@ -26,6 +26,8 @@ namespace DaldaTra
 			set_textbox("TaxAmountW2", "0.00");
 			set_textbox("TaxAmountW4", "0.00");
 			set_textbox("TaxAmountW3", "0.00");
+			// detail_paygw puts Super into a number column, so it must not be left empty.
+			set_textbox("Super", "0.00");
 		}
 	}
 }
