@@ -66,23 +66,22 @@ namespace VmBudgetControl
 
 					dr["Project"] = GetItem(doc,"P_J");
 					dr["Category"] = GetItem(doc,"C_A");
-					// Each row fills AmountR or AmountP depending on its parent ID; the other
-					// column stays DBNull.
-					if ((int)dt.Rows[i]["PID"] == 101200)
-						dr["AmountR"] = GetItem(doc,"A_M");
-					if ((int)dt.Rows[i]["PID"] == 101201)
-						dr["AmountP"] = GetItem(doc,"A_M");
-					dr["Other"] = GetItem(doc,"O_I");
-
 					CurrentAmount = 0;
 					try
 					{
-						// An unparsable amount counts as 0 in the totals, though the raw text is
-						// still assigned to the row.
+						// An unparsable amount counts as 0, in the row and in the totals.
 						CurrentAmount = double.Parse(GetItem(doc,"A_M"));
 					}
 					catch(Exception)
 					{}
+					// Each row fills AmountR or AmountP depending on its parent ID; the other
+					// column stays DBNull.
+					if ((int)dt.Rows[i]["PID"] == 101200)
+						dr["AmountR"] = CurrentAmount;
+					if ((int)dt.Rows[i]["PID"] == 101201)
+						dr["AmountP"] = CurrentAmount;
+					dr["Other"] = GetItem(doc,"O_I");
+
 					if ((int)dt.Rows[i]["PID"] == 101200)
 						TotalR += CurrentAmount;
 					if ((int)dt.Rows[i]["PID"] == 101201)
@@ -157,9 +156,6 @@ namespace VmBudgetControl
 					
 					dr["Project"] = GetItem(doc,"P_J");
 					dr["Category"] = GetItem(doc,"C_A");
-					dr["Amount"] = GetItem(doc,"A_M");
-					dr["Other"] = GetItem(doc,"O_I");
-
 					CurrentAmount = 0;
 					try
 					{
@@ -167,6 +163,9 @@ namespace VmBudgetControl
 					}
 					catch(Exception)
 					{}
+					dr["Amount"] = CurrentAmount;
+					dr["Other"] = GetItem(doc,"O_I");
+
 					// Amounts that fail to parse add 0.
 					Total += CurrentAmount;
 
@@ -235,9 +234,6 @@ namespace VmBudgetControl
 					
 					dr["Project"] = GetItem(doc,"P_J");
 					dr["Category"] = GetItem(doc,"C_A");
-					dr["Amount"] = GetItem(doc,"A_M");
-					dr["Other"] = GetItem(doc,"O_I");
-
 					CurrentAmount = 0;
 					try
 					{
@@ -245,6 +241,9 @@ namespace VmBudgetControl
 					}
 					catch(Exception)
 					{}
+					dr["Amount"] = CurrentAmount;
+					dr["Other"] = GetItem(doc,"O_I");
+
 					Total += CurrentAmount;
 
 					dt_out.Rows.Add(dr);
