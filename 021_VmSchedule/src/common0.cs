@@ -50,10 +50,9 @@ public class common0 : IXRANEX.base1
         else
                 {
                    string additionalinfo = (string)Request.RawUrl;
-                   string appname = (string)Request.QueryString["app"];
                    Response.Redirect(Request.ApplicationPath
                    + "/logging/trial.aspx?app="
-                   + appname 
+                   + appstr 
                    + "&returnurl=" + additionalinfo);
                    return false;
                 }

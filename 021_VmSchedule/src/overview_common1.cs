@@ -90,11 +90,9 @@ public class overview_common1 : common0
 			}
 
 			string de_id=date_to_id(Date);
-			string staffSql=(Staff??"").Replace("'","''");
-			string Condition = " AND Information Like '%<S_N>" + staffSql
-			+"</S_N>%' AND Information Like '%<D_E>" +  de_id
-			+ "</D_E>%' ";
-			Condition = HttpUtility.HtmlEncode(Condition);
+			string Condition = " AND Information Like '" + HttpUtility.HtmlEncode("%<S_N>" + Staff
+			+"</S_N>%").Replace("'","''") + "' AND Information Like '" + HttpUtility.HtmlEncode("%<D_E>" +  de_id
+			+ "</D_E>%") + "' ";
 			DataTable dt0=get_table("select * from "+TableName()+" "+GetWhere()+Condition);
 		
 			

@@ -85,6 +85,7 @@ namespace VmStockTransaction {
 	public class buy_modify : buy_common1 {
 		protected override void init_page() {
 			init_title();
+			set_date_dropdownlist("DA3","DA2","DA1", 15);
 			DataRow dr = row;
 			if (dr != null) {
 				if (!match_pw(Request.QueryString["PW"], dr["PWEdit"])) return;

@@ -66,9 +66,6 @@ namespace VmStockTransaction {
 						dr["Price"] = p;
 						}
 					
-					// The raw text is converted to Int32 by the DataRow, so non-numeric text
-					// throws here even though q below is guarded.
-					dr["Quantity"] = GetItem(doc, "Q_U");
 					double e1 = 0;
 					try { e1 = double.Parse(GetItem(doc, "E_X"));
 					} catch (Exception e) {}
@@ -76,6 +73,8 @@ namespace VmStockTransaction {
 					int q = 0;
 					try { q = int.Parse(GetItem(doc, "Q_U"));
 					} catch (Exception e) {}
+					// An unparsable quantity is shown and counted as 0.
+					dr["Quantity"] = q;
 					dr["Sum"] = p*q - e1;
 					if ((int)dt.Rows[i]["PID"] == 100700) // Buying
 						sum1 += p*q - e1;
@@ -148,9 +147,6 @@ namespace VmStockTransaction {
 					} catch (Exception e) {}
 					dr["Price"] = p;
 					
-					// The raw text is converted to Int32 by the DataRow, so non-numeric text
-					// throws here even though q below is guarded.
-					dr["Quantity"] = GetItem(doc, "Q_U");
 					double e1 = 0;
 					try { e1 = double.Parse(GetItem(doc, "E_X"));
 					} catch (Exception e) {}
@@ -158,6 +154,8 @@ namespace VmStockTransaction {
 					int q = 0;
 					try { q = int.Parse(GetItem(doc, "Q_U"));
 					} catch (Exception e) {}
+					// An unparsable quantity is shown and counted as 0.
+					dr["Quantity"] = q;
 					dr["Sum"] = p*q + e1;
 					sum += p*q + e1;
 					newDT.Rows.Add(dr);
@@ -218,9 +216,6 @@ namespace VmStockTransaction {
 					} catch (Exception e) {}
 					dr["Price"] = p;
 					
-					// The raw text is converted to Int32 by the DataRow, so non-numeric text
-					// throws here even though q below is guarded.
-					dr["Quantity"] = GetItem(doc, "Q_U");
 					double e1 = 0;
 					try { e1 = double.Parse(GetItem(doc, "E_X"));
 					} catch (Exception e) {}
@@ -228,6 +223,8 @@ namespace VmStockTransaction {
 					int q = 0;
 					try { q = int.Parse(GetItem(doc, "Q_U"));
 					} catch (Exception e) {}
+					// An unparsable quantity is shown and counted as 0.
+					dr["Quantity"] = q;
 					dr["Sum"] = p*q - e1;
 					sum += p*q - e1;
 					newDT.Rows.Add(dr);
