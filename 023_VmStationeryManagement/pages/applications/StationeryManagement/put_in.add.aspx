@@ -1,0 +1,31 @@
+<%@ Page Language="C#" Inherits="VmStationeryManagement.put_in_add" %>
+<html><head><title>Record stationery put in</title></head><body><form runat="server">
+<h3>Record stationery put in</h3>
+<script type="text/javascript">
+function lookupStaff() {
+  var id = window.showModalDialog ? window.showModalDialog('lookup.aspx?keyword=' + encodeURIComponent(document.getElementById('StaffID1').value)) : prompt('Staff record ID (see lookup.aspx)');
+  if (id) { document.getElementById('sf_id1').value = id; document.getElementById('Lookup').click(); }
+}
+</script>
+<p>Title <asp:TextBox id="Title" runat="server" /></p>
+<p>Directory <asp:TextBox id="DirectoryTree" runat="server" /> <asp:DropDownList id="DirectoryTreeList" AutoPostBack="true" OnSelectedIndexChanged="OnDirectoryTreeListChanged" runat="server" /></p>
+<p>Date <asp:DropDownList id="DA3" runat="server" /> <asp:DropDownList id="DA2" runat="server" /> <asp:DropDownList id="DA1" runat="server" /></p>
+<p>Item <asp:TextBox id="Item" runat="server" /> <asp:DropDownList id="ItemList" AutoPostBack="true" OnSelectedIndexChanged="OnItemListChange" runat="server" /></p>
+<p>Staff <asp:TextBox id="Staff" runat="server" /> <asp:DropDownList id="StaffList" AutoPostBack="true" OnSelectedIndexChanged="OnStaffListChange" runat="server" /></p>
+<p>Staff code <asp:TextBox id="StaffID1" runat="server" /> <asp:Button id="Go" Text="Go" OnClick="OnGo2" runat="server" /> <input type="button" value="Find..." onclick="lookupStaff()" /> <asp:Button id="Lookup" Text="Lookup" OnClick="OnLookup" style="display:none" runat="server" /></p>
+<p>Number <asp:TextBox id="Num" runat="server" /></p>
+<p>Other information <asp:TextBox id="OtherInfo" runat="server" /></p>
+<input type="hidden" id="sf_id1" runat="server" />
+<input type="hidden" id="sf_nm1" runat="server" />
+<asp:Panel id="pv" runat="server"><p>View password <asp:TextBox id="PWV" runat="server" /></p></asp:Panel>
+<asp:Panel id="pe" runat="server"><p>Edit password <asp:TextBox id="PWE" runat="server" /></p></asp:Panel>
+<asp:Panel id="gp" runat="server"><p>Group <asp:DropDownList id="GroupID" runat="server" /></p></asp:Panel>
+<p><asp:Button id="Add" Text="Add" OnClick="OnAdd" runat="server" /> <asp:Button id="Modify" Text="Modify" OnClick="OnModify" runat="server" /> <asp:Label id="Msg" runat="server" /></p>
+<input type="hidden" id="step" value="1" runat="server" />
+<input type="hidden" id="sel" value="(choose)" runat="server" />
+<input type="hidden" id="max" value="The trial keeps at most 100 records in a department." runat="server" />
+<input type="hidden" id="exi" value="This title is already used." runat="server" />
+<input type="hidden" id="suc" value="Added." runat="server" />
+<input type="hidden" id="mod" value="Saved." runat="server" />
+<input type="hidden" id="infoid" runat="server" />
+</form></body></html>

@@ -1,0 +1,24 @@
+<%@ Page Language="C#" Inherits="VmStationeryManagement.statistics_staff" %>
+<html><head><title>Consumption</title></head><body><form runat="server">
+<h3><asp:Label id="BusinessName" runat="server" /></h3>
+<p>From <asp:DropDownList id="DA3" runat="server" /> <asp:DropDownList id="DA2" runat="server" /> <asp:DropDownList id="DA1" runat="server" />
+to <asp:DropDownList id="DB3" runat="server" /> <asp:DropDownList id="DB2" runat="server" /> <asp:DropDownList id="DB1" runat="server" />
+<asp:Button id="Period" Text="Period" OnClick="OnPeriod" runat="server" /></p>
+<p><asp:Button id="Today" Text="Today" OnClick="OnToday" runat="server" /> <asp:Button id="Yesterday" Text="Yesterday" OnClick="OnYesterday" runat="server" />
+<asp:Button id="Last3" Text="Last 3 days" OnClick="OnLast3" runat="server" /> <asp:Button id="Last7" Text="Last 7 days" OnClick="OnLast7" runat="server" />
+<asp:Button id="Last30" Text="Last 30 days" OnClick="OnLast30" runat="server" /> <asp:Button id="All" Text="All" OnClick="OnAll" runat="server" /></p>
+<p>Staff <asp:TextBox id="Group" runat="server" /> <asp:DropDownList id="GroupList" AutoPostBack="true" OnSelectedIndexChanged="OnGroupListChange" runat="server" /> <asp:Button id="Go" Text="Go" OnClick="OnGo" runat="server" /></p>
+<p>Taken out for <asp:Label id="NM" runat="server" />, <asp:Label id="StartDate" runat="server" /> to <asp:Label id="EndDate" runat="server" /></p>
+<asp:DataGrid id="grid" runat="server" AutoGenerateColumns="false" AllowSorting="true" OnSortCommand="OnSort" PageSize="20" OnItemCommand="OnCommand" OnPageIndexChanged="ChangePage" OnItemDataBound="Item_Bound">
+<Columns>
+<asp:BoundColumn DataField="Item" HeaderText="Item" SortExpression="Item" />
+<asp:BoundColumn DataField="Number" HeaderText="Number" SortExpression="Number" />
+<asp:TemplateColumn />
+</Columns>
+</asp:DataGrid>
+<input type="hidden" id="dt1" runat="server" />
+<input type="hidden" id="dt2" runat="server" />
+<input type="hidden" id="sort" runat="server" />
+<input type="hidden" id="step" value="1" runat="server" />
+<input type="hidden" id="sel" value="(all)" runat="server" />
+</form></body></html>
