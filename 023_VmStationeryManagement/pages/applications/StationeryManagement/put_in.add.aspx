@@ -2,9 +2,14 @@
 <html><head><title>Record stationery put in</title></head><body><form runat="server">
 <h3>Record stationery put in</h3>
 <script type="text/javascript">
+// lookup.aspx hands the chosen row ID to window.parent.returnValue; shown in a frame, that is this page.
 function lookupStaff() {
-  var id = window.showModalDialog ? window.showModalDialog('lookup.aspx?keyword=' + encodeURIComponent(document.getElementById('StaffID1').value)) : prompt('Staff record ID (see lookup.aspx)');
-  if (id) { document.getElementById('sf_id1').value = id; document.getElementById('Lookup').click(); }
+  var f = document.getElementById('finder');
+  f.style.display = '';
+  f.src = 'lookup.aspx?keyword=' + encodeURIComponent(document.getElementById('StaffID1').value);
+}
+function staffPicked() {
+  if (window.returnValue) { document.getElementById('sf_id1').value = window.returnValue; window.returnValue = null; document.getElementById('Lookup').click(); }
 }
 </script>
 <p>Title <asp:TextBox id="Title" runat="server" /></p>
@@ -13,6 +18,7 @@ function lookupStaff() {
 <p>Item <asp:TextBox id="Item" runat="server" /> <asp:DropDownList id="ItemList" AutoPostBack="true" OnSelectedIndexChanged="OnItemListChange" runat="server" /></p>
 <p>Staff <asp:TextBox id="Staff" runat="server" /> <asp:DropDownList id="StaffList" AutoPostBack="true" OnSelectedIndexChanged="OnStaffListChange" runat="server" /></p>
 <p>Staff code <asp:TextBox id="StaffID1" runat="server" /> <asp:Button id="Go" Text="Go" OnClick="OnGo2" runat="server" /> <input type="button" value="Find..." onclick="lookupStaff()" /> <asp:Button id="Lookup" Text="Lookup" OnClick="OnLookup" style="display:none" runat="server" /></p>
+<iframe id="finder" style="display:none" width="500" height="200" onload="staffPicked()"></iframe>
 <p>Number <asp:TextBox id="Num" runat="server" /></p>
 <p>Other information <asp:TextBox id="OtherInfo" runat="server" /></p>
 <input type="hidden" id="sf_id1" runat="server" />
