@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
 # Builds the suite, lays out the site, creates the database when it is missing, and starts
 # fastcgi-mono-server4 behind nginx at http://127.0.0.1:8080/vm/.  "./start.sh stop" stops both.
-# VM_PORT and VM_FCGI_PORT choose other ports than 8080 and 9000.
+# VM_PORT and VM_FCGI_PORT choose other ports than 8080 and 9000, VM_IO_PORT the I/O listener's (8090).
 set -euo pipefail
 cd "$(dirname "$0")"
-ROOT=$(pwd); SITE=$ROOT/site; RUN=$ROOT/run; PORT=${VM_PORT:-8080}; FCGI=${VM_FCGI_PORT:-9000}
+ROOT=$(pwd); SITE=$ROOT/site; RUN=$ROOT/run; PORT=${VM_PORT:-8080}; FCGI=${VM_FCGI_PORT:-9000}; IOPORT=${VM_IO_PORT:-8090}
 
 stop() {
   for p in nginx fastcgi; do
@@ -21,7 +21,7 @@ fi
 dotnet build VmSuite.slnx
 
 # The site: web/ (settings and site-wide pages), every module's pages/, and bin/ with every assembly.
-rm -rf "$SITE"; mkdir -p "$SITE/bin" "$RUN/tmp" "$RUN/mail"
+rm -rf "$SITE"; mkdir -p "$SITE/bin" "$SITE/db" "$RUN/tmp" "$RUN/mail"
 cp -r web/. "$SITE/"
 for d in [0-9][0-9][0-9]_*/pages; do [ -d "$d" ] && cp -r "$d/." "$SITE/"; done
 for d in [0-9][0-9][0-9]_*/bin/Debug/net48 stubs/bin/Debug/net48; do [ -d "$d" ] && cp "$d"/*.dll "$SITE/bin/"; done
@@ -30,7 +30,7 @@ sed -i "s#@RUN@#$RUN#g" "$SITE/web.config"
 sed "s#@RUN@#$RUN#g; s#@SITE@#$SITE#g; s#@PORT@#$PORT#g; s#@FCGI@#$FCGI#g" host/nginx.conf > "$RUN/nginx.conf"
 
 if [ ! -f "$RUN/vm.db" ]; then
-  cat db/schema.sql $(ls [0-9][0-9][0-9]_*/schema.sql 2>/dev/null) | sqlite3 "$RUN/vm.db" >/dev/null
+  cat db/schema.sql $(ls [0-9][0-9][0-9]_*/schema.sql 2>/dev/null) | sed "s#@IO_PORT@#$IOPORT#g" | sqlite3 "$RUN/vm.db" >/dev/null
 fi
 
 stop

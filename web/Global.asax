@@ -4,5 +4,6 @@
 	{
 		Application["VmInformationCenterDB"]=System.Configuration.ConfigurationManager.AppSettings["VmInformationCenterDB"];
 		Application["VmDBType"]=int.Parse(System.Configuration.ConfigurationManager.AppSettings["VmDBType"]);
+		new VmIOServices.IOServices(this, Application["VmInformationCenterDB"]);
 	}
 </script>

@@ -9,7 +9,7 @@ namespace VmIOServices
     public class VmDataLinkProcess:lib0
     {
         public object DA;
-        protected server_controller_data_link ul;
+        protected server_controller_data_link ul = new server_controller_data_link();
         protected byte[] bytes = new byte[10000];
         public int get_dbdatas()
         {

@@ -42,7 +42,7 @@ namespace VmIOServices
 							bSocketExit=true;
 							try
 							{
-								Controllers.sk[I].Receive(bytes);
+								if(Controllers.sk[I].Receive(bytes)==0) bSocketExit=false;
 							}
 							catch(Exception)
 							{

@@ -21,7 +21,7 @@ namespace VmIOServices
             }
 			else
 			{ 
-				Response.Redirect(Request.ApplicationPath+"/logging/trial.aspx?app="+appstr); 
+				if(System.Web.HttpContext.Current!=null) Response.Redirect(Request.ApplicationPath+"/logging/trial.aspx?app="+appstr); 
 				return false; 
 			}
 		}

@@ -59,7 +59,7 @@ namespace VmIOServices
         private string GetItem(string line, int index)
         {
             string[] items = line.Split(';');
-            if (items.Length < 3) return "0";
+            if (items.Length < 3 || index >= items.Length) return "0";
             string item = items[index];
             item = item.TrimEnd();
             item = item.TrimStart();

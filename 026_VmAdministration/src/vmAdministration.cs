@@ -533,6 +533,7 @@ namespace VmAdministration
 			StreamWriter sw=new StreamWriter(path);
 			sw.Close();
 			File.Delete(path);
+			HttpRuntime.UnloadAppDomain();
 		}	
 		
 		
