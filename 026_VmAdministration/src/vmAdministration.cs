@@ -533,7 +533,7 @@ namespace VmAdministration
 			StreamWriter sw=new StreamWriter(path);
 			sw.Close();
 			File.Delete(path);
-			HttpRuntime.UnloadAppDomain();
+			System.Threading.ThreadPool.QueueUserWorkItem(o=>{System.Threading.Thread.Sleep(1000);HttpRuntime.UnloadAppDomain();});
 		}	
 		
 		
