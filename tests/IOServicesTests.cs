@@ -26,8 +26,11 @@ public class IOServicesTests
         list = L + "\r\nA;127.0.0.2;" + P + ";1000;1;1\r\nB;127.0.0.3;" + P + ";1000;1;0\r\nC;127.0.0.9;" + P + ";1000\r\n";
         Site s = Site.SignedIn();
         s.Get("Administration/ioservices.aspx");
+        Socket old = Client(51, "");   // closed when the running application ends
         s.Post(new Dictionary<string, string> { { "Information", list } }, "Modify");
         msg = s.Text;
+        old.ReceiveTimeout = 30000;
+        try { while (old.Receive(new byte[16]) > 0) { } } catch (SocketException) { }
         Status(s, "A 127.0.0.2 " + P + " 1000 On On");
     }
 
