@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Data.SqlClient;
 using System.Xml;
-using VmAssembly;
+using IXRANEX;
 namespace VmTaxableIncome
 {
 	public class capital_purchase_lookup : common0

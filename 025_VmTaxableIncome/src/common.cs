@@ -473,7 +473,7 @@ public class depreciation_common1 : common0 {
     protected void OnAdd(Object s, System.EventArgs e) {
        // 101102 is the PID the depreciation listings filter on.
        if (!MessageNum(100)) show_hidden_value_on_lable("max","Msg"); 
-         else  on_add_with_pid(100102, CreateInfo());
+         else  on_add_with_pid(101102, CreateInfo());
 	}
 
     /// <summary>
@@ -879,15 +879,17 @@ public class detail_depreciation : detail_common1 {
              // date.
              row["DDate"]=DateTime.Parse(GetItem(doc,"D_T")).Year.ToString();
              row["Title"]=dt.Rows[i]["Title"];
-             // D_D must be present and parse as a date, or this throws.
-             row["PDate"]=DateTime.Parse(GetItem(doc,"D_D"));
+             row["PDate"]=DateTime.Parse(GetItem(doc,"D_T"));
              row["Other"]=GetItem(doc,"O_I");
              row["Value"]=GetItem(doc,"A_M");
-             row["Depreciation"]=GetItem(doc,"D_A");
+             // The deduction is the schedule's D_n of the financial year the period ends in.
+             int n=dt2.Year-int.Parse(GetItem(doc,"Y_Y"));
+             string d=(n>=0 && n<int.Parse(GetItem(doc,"N_N"))) ? GetItem(doc,"D_"+n) : "0";
+             row["Depreciation"]=d;
 
              double v=0;
              try {
-             v=double.Parse(GetItem(doc,"D_A"));
+             v=double.Parse(d);
              }
              catch( Exception ) {}
              amount=amount+v;
@@ -928,8 +930,9 @@ public class detail_taxable_income : detail_common1 {
         // F_M holds the settle month, the month the financial year starts. It must parse as an
         // integer.
         int settle=int.Parse(get_information(101153, "F_M"));
-        // If the last entry falls before the settle month, it belongs to the previous financial
-        // year, so the end date moves back a year to match the row labels.
+        // An entry before the settle month belongs to the previous financial year, so both dates
+        // move back a year to match the row labels.
+        if (dt7.Month<settle) dt7=dt7.AddYears(-1);
         if (dt8.Month<settle) dt8=dt8.AddYears(-1);
 
         set_date_dropdownlist("DA3","DA2","DA1",30); 
@@ -995,14 +998,19 @@ public class detail_taxable_income : detail_common1 {
 
              string value1=GetItem(doc,"I_A");
              string value2=GetItem(doc,"E_A");
-             string value3=GetItem(doc,"D_A");
+             string value3=GetItem(doc,"N_N");
 
-             // Income entries carry I_A, expense entries E_A and depreciation entries D_A, so each
-             // entry normally adds to one array only. Empty fields are skipped, but non-numeric
-             // text throws.
+             // Income entries carry I_A, expense entries E_A and depreciation entries their
+             // schedule, so each entry normally adds to one array only. Empty fields are skipped,
+             // but non-numeric text throws. Each row takes the schedule's D_n of the financial
+             // year it covers (with settle 7 the row from 1 July Y is the year ending June Y+1).
              if (value1!="") v1[ii]=v1[ii]+Double.Parse(value1);
              if (value2!="") v2[ii]=v2[ii]+Double.Parse(value2);
-             if (value3!="") v3[ii]=v3[ii]+Double.Parse(value3);
+             if (value3!="") for (int k=0;k<NNN;k++)
+             {
+                 int n=dt1.Year+k+(settle==7 ? 1 : 0)-int.Parse(GetItem(doc,"Y_Y"));
+                 if (n>=0 && n<int.Parse(value3)) v3[k]=v3[k]+Double.Parse(GetItem(doc,"D_"+n));
+             }
 
              // A depreciation entry that also carries A_M, the buying cost, subtracts that cost
              // from the same year's payments. The cost is then counted through depreciation rather

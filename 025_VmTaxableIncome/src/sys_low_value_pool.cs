@@ -9,7 +9,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Xml;
 using System.IO;
-using VmAssembly;
+using IXRANEX;
 namespace VmTaxableIncome
 {
 	public class sys_low_value_pool : common0

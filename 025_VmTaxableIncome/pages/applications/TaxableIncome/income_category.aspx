@@ -1,0 +1,10 @@
+<%@ Page Language="C#" Inherits="IXRANEX.CategoryList" %>
+<html><head><title>Income categories</title></head>
+<body><form runat="server">
+<h3>Income categories (one a line)</h3>
+<p><asp:TextBox id="Information" TextMode="MultiLine" Rows="10" Columns="40" runat="server" /></p>
+<p><asp:Button id="Modify" Text="Modify" OnClick="OnModify" runat="server" /> <asp:Label id="Msg" runat="server" /></p>
+<input type="hidden" id="pid" value="101151" runat="server" />
+<input type="hidden" id="mod" value="Successfully modified." runat="server" />
+<input type="hidden" id="step" value="1" runat="server" />
+</form></body></html>
