@@ -1,6 +1,5 @@
 -- The suite's database (SQLite through the OleDb stand-in); start.sh creates it when it is missing.
 -- Text compares without case, as on Jet.
-PRAGMA journal_mode=WAL;
 
 CREATE TABLE VM_User (UserID INTEGER PRIMARY KEY AUTOINCREMENT, UserInformation TEXT COLLATE NOCASE,
   Username TEXT COLLATE NOCASE, [Password] TEXT COLLATE NOCASE, SameAs TEXT COLLATE NOCASE,
