@@ -290,7 +290,7 @@ namespace VmInventory
 			{
 				if(!match_pw(Request.QueryString["PW"], dr["PWEdit"]))
 					return;
-				main_title_directorytree = dr;
+				modify_title_directorytree = dr;
 				infoid = dr;
 				
 				XmlDocument	xml = get_xml_information(dr);
