@@ -37,8 +37,8 @@ namespace VmPurchase
 
 				string tb_nm=get_tb_name1(101950,"I_Y");
 
-				string sql_word="'%<B_C>"+code+"</B_C>%'";
-				sql_word=System.Web.HttpUtility.HtmlEncode(sql_word);
+				string sql_word="%<B_C>"+code+"</B_C>%";
+				sql_word="'"+System.Web.HttpUtility.HtmlEncode(sql_word)+"'";
 
 				DataTable tab=get_table("select Information from "+tb_nm+" where Information LIKE "+
 					sql_word);
@@ -50,7 +50,10 @@ namespace VmPurchase
 					string spl_id=GetItem(doc,"S_P_L");
 					string spl_nm=GetItem(doc,"S_N");
 					if (get_textbox("SupplierName")!="" && spl_nm!=get_textbox("SupplierName"))
-						spl_id="";
+					{
+						spl_id=get_hidden_value("spl_id");
+						spl_nm=get_textbox("SupplierName");
+					}
 
 					string item=GetItem(doc,"I_M");
 					double price=double.Parse(get_textbox("Price"));
@@ -164,8 +167,8 @@ namespace VmPurchase
 		protected void inc_value(string code,string spl_id,string spl_nm, double dv,double price)
 		{
 			string tb_nm=get_tb_name1(101950,"I_Y");
-			string sql_word="'%<B_C>"+code.Replace("'","''")+"</B_C>%'";
-			sql_word=System.Web.HttpUtility.HtmlEncode(sql_word);
+			string sql_word="%<B_C>"+code+"</B_C>%";
+			sql_word="'"+System.Web.HttpUtility.HtmlEncode(sql_word).Replace("'","''")+"'";
 
             DataTable tab=get_table("select * from "+tb_nm+" where Information LIKE "+sql_word);
 

@@ -59,13 +59,13 @@ namespace VmPurchase
 				System.Data.DataRow dr=dt.NewRow();
 
 				dr["AutoID"]=i;
-				dr["Supplier"]=g.Items[i].Cells[1].Text;
+				dr["Supplier"]=g.Items[i].Cells[1].Text.Replace("&nbsp;","");
 				dr["Item"]=g.Items[i].Cells[2].Text;
 				dr["Quantity"]=double.Parse(g.Items[i].Cells[3].Text);
 				dr["Price"]=double.Parse(g.Items[i].Cells[4].Text.Substring(1));
 				dr["SubTotal"]=double.Parse(g.Items[i].Cells[5].Text.Substring(1));
 				dr["Barcode"]=g.Items[i].Cells[6].Text;
-				dr["SupplierID"]=g.Items[i].Cells[7].Text;
+				dr["SupplierID"]=g.Items[i].Cells[7].Text.Replace("&nbsp;","");
 
 				dt.Rows.Add(dr);
 			}

@@ -102,8 +102,8 @@ namespace VmPurchase
 		private void decrease_value(string code,double dv)
 		{
 			string tb_nm=get_tb_name1(101950,"I_Y");
-			string sql_word="'%<B_C>"+code.Replace("'","''")+"</B_C>%'";
-			sql_word=System.Web.HttpUtility.HtmlEncode(sql_word);
+			string sql_word="%<B_C>"+code+"</B_C>%";
+			sql_word="'"+System.Web.HttpUtility.HtmlEncode(sql_word).Replace("'","''")+"'";
 
 			DataTable tab=get_table("select * from "+tb_nm+" where Information LIKE "+sql_word);
 
@@ -167,7 +167,7 @@ namespace VmPurchase
 		}
 
 		protected override string GetWhere(){
-			string web="where (Title<>'')";
+			string web="where (PID=101900 AND Title<>'')";
 
 			string w=keyword_sql(get_textbox("Keyword"));
 			if (w!="")
