@@ -1,0 +1,13 @@
+<%@ Page Language="C#" Inherits="VmSale.lookup1" %>
+<html><head><title>Items</title></head><body>
+<form runat="server">
+<input type="hidden" id="step" runat="server" value="0" /><input type="hidden" id="sort" runat="server" />
+<p>Keyword <asp:TextBox ID="Keyword" runat="server" /> <asp:Button ID="Go" runat="server" Text="Go" OnClick="OnGo" /></p>
+<asp:DataGrid ID="grid" runat="server" AutoGenerateColumns="false" PageSize="50" OnPageIndexChanged="ChangePage" OnItemDataBound="Item_Bound_r">
+<Columns>
+<asp:BoundColumn DataField="Barcode" HeaderText="Barcode" />
+<asp:BoundColumn DataField="Item" HeaderText="Item" />
+<asp:ButtonColumn Text="Select" CommandName="Select" />
+</Columns>
+</asp:DataGrid>
+</form></body></html>
