@@ -36,7 +36,7 @@ function pick(page, field, button, keyword) {
 <tr><td>Supplier price</td><td><asp:TextBox ID="SupplierPrice" runat="server" /></td></tr>
 <tr><td>Supplier</td><td><asp:TextBox ID="SupplierName" runat="server" /> <input type="hidden" id="spl_id" runat="server" /><input type="hidden" id="spl_nm" runat="server" />
 <input type="button" value="Find" onclick="pick('lookup.aspx', 'spl_id', 'Lookup', document.getElementById('SupplierName').value)" />
-<asp:Button ID="Lookup" runat="server" Text="Lookup" OnClick="OnLookup" /> <asp:Button ID="SupplierDetail" runat="server" Text="Detail" OnClick="OnSupplierDetail" /></td></tr>
+<asp:Button ID="Lookup" runat="server" Text="Lookup" OnClick="OnLookup" style="display:none" /> <asp:Button ID="SupplierDetail" runat="server" Text="Detail" OnClick="OnSupplierDetail" /></td></tr>
 <tr><td>Other</td><td><asp:TextBox ID="OtherInfo" runat="server" TextMode="MultiLine" /></td></tr>
 </table>
 <asp:Button ID="Modify" runat="server" Text="Modify" OnClick="OnModify1" /> <asp:Button ID="Delete" runat="server" Text="Delete" OnClick="OnDelete" OnClientClick="return confirm('Delete this item?')" />

@@ -20,7 +20,7 @@ function pick(page, field, button, keyword) {
 <p>Customer <asp:TextBox ID="CustomerName" runat="server" /> <input type="hidden" id="ctm_id" runat="server" /><input type="hidden" id="ctm_nm" runat="server" />
 find <asp:TextBox ID="CustomerWord" runat="server" />
 <input type="button" value="Find" onclick="pick('lookup2.aspx', 'ctm_id', 'Lookup', document.getElementById('CustomerWord').value)" />
-<asp:Button ID="Lookup" runat="server" Text="Lookup" OnClick="OnLookup" /> <asp:Button ID="CustomerDetail" runat="server" Text="Detail" OnClick="OnCustomerDetail" />
+<asp:Button ID="Lookup" runat="server" Text="Lookup" OnClick="OnLookup" style="display:none" /> <asp:Button ID="CustomerDetail" runat="server" Text="Detail" OnClick="OnCustomerDetail" />
 <asp:Label ID="CustomerInfo" runat="server" /></p>
 <p>Barcode <asp:TextBox ID="code" runat="server" /> Quantity <asp:TextBox ID="qty" runat="server" Text="1" />
 <asp:Button ID="Scan" runat="server" Text="Scan" OnClick="OnScan" />
