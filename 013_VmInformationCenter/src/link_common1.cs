@@ -106,6 +106,7 @@ namespace VmInformationCenter
 				
 				Response.ContentType=GetItem(doc,"T_P");
 				Response.WriteFile(locpath);
+				Response.End();
 				
 			}
 		}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+// 013_VmInformationCenter: file links, dated list, import, upload, personal settings, product list,
+// and IXRANEX's own pages as the portal uses them.
+public class PortalToolsTests
+{
+    static readonly string IC = Site.Root + "applications/InformationCenter/";
+    static readonly string SiteDir = AppDomain.CurrentDomain.BaseDirectory + "/../../../../site/";
+
+    // Working in Tools/Files, group-protected so that the pages' group list has items to post back.
+    static Site Tools()
+    {
+        Site s = Site.InDepartment("Tools", "Files");
+        Site.Scalar("update VM_Department set GroupProtect=1 where Category='Tools' and Department='Files'");
+        s.Get(IC + "frame/banner.aspx?a=Tools&b=Files");
+        s.Url = new Uri(Site.Root);
+        return s;
+    }
+
+    static void Put(string file, string text)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(SiteDir + file));
+        File.WriteAllText(SiteDir + file, text);
+    }
+
+    static Dictionary<string, string> V(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
+    [Fact]
+    public void FileLinkStreamsOnlyTheFileInsideTheApplication()
+    {
+        Site s = Tools();
+        string title = Site.Unique("link");
+        Put("upload/t/" + title + ".txt", "file body");
+        s.Get(IC + "link/main.add.aspx");
+        s.Post(V("Title", title, "Path", "upload/t/" + title + ".txt", "Type", "text/plain"), "Add");
+        Assert.Contains("Successfully added.", s.Text);
+        object id = Site.Scalar("select ID from [Tools Files] where PID=52 and Title='" + title + "'");
+        s.Get(IC + "link/main.aspx?ID=" + id);
+        Assert.Equal("file body", s.Body);
+        s.Get(IC + "link/main.modify.aspx?ID=" + id);
+        s.Post(V("Path", "../../etc/passwd"), "Modify");
+        s.Get(IC + "link/main.aspx?ID=" + id);
+        Assert.Contains("cannot be shown", s.Body);
+    }
+}
