@@ -50,4 +50,19 @@ public class PortalToolsTests
         s.Get(IC + "link/main.aspx?ID=" + id);
         Assert.Contains("cannot be shown", s.Body);
     }
+
+    [Fact]
+    public void DatedListFiltersByPeriodAndKeyword()
+    {
+        Site s = Tools();
+        string old = Site.Unique("old"), kw = Site.Unique("Kw");
+        Site.Scalar("insert into [Tools Files](Title, Keyword, Information, [DateTime], PID) values ('" + old + "', '" + kw + "', '<root></root>', '2001-02-03 10:00:00', 0)");
+        s.Get(IC + "detail/all.aspx");
+        Assert.Contains(old, s.Text);
+        s.Post(null, "Today");
+        Assert.DoesNotContain(old, s.Text);
+        s.Post(V("Keyword", kw), "All");
+        Assert.Contains("1 records from", s.Text);
+        Assert.Contains(old, s.Text);
+    }
 }

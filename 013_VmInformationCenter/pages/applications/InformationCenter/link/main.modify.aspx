@@ -7,8 +7,8 @@
 <p>File (below the application folder) <asp:TextBox id="Path" Columns="50" runat="server" /></p>
 <p>Content type <asp:TextBox id="Type" runat="server" /> <asp:DropDownList id="TypeList" AutoPostBack="true" OnSelectedIndexChanged="OnTypeListChanged" runat="server">
 <asp:ListItem Value="">(choose)</asp:ListItem><asp:ListItem>text/plain</asp:ListItem><asp:ListItem>text/html</asp:ListItem><asp:ListItem>application/pdf</asp:ListItem><asp:ListItem>image/png</asp:ListItem><asp:ListItem>image/jpeg</asp:ListItem><asp:ListItem>application/octet-stream</asp:ListItem></asp:DropDownList></p>
-<asp:Panel id="pv" runat="server"><p>View password <asp:TextBox id="PWV" TextMode="Password" runat="server" /></p></asp:Panel>
-<asp:Panel id="pe" runat="server"><p>Edit password <asp:TextBox id="PWE" TextMode="Password" runat="server" /></p></asp:Panel>
+<asp:Panel id="pv" runat="server"><p>View password <asp:TextBox id="PWV" runat="server" /></p></asp:Panel>
+<asp:Panel id="pe" runat="server"><p>Edit password <asp:TextBox id="PWE" runat="server" /></p></asp:Panel>
 <asp:Panel id="gp" runat="server"><p>Group <asp:DropDownList id="GroupID" runat="server" /></p></asp:Panel>
 <p><asp:Button id="Add" Text="Add" OnClick="OnAdd" runat="server" /> <asp:Button id="Modify" Text="Modify" OnClick="OnModify" runat="server" /> <asp:Button id="Delete" Text="Delete" OnClick="OnDelete" runat="server" /> <asp:Label id="Msg" runat="server" /></p>
 </form><%= js_del %>
