@@ -65,4 +65,23 @@ public class PortalToolsTests
         Assert.Contains("1 records from", s.Text);
         Assert.Contains(old, s.Text);
     }
+
+    [Fact]
+    public void ImportPagesCarryTheOptionValuesTheirCodeCompares()
+    {
+        Site s = Tools();
+        string dir = Site.Unique("upload/imp"), a = Site.Unique("alpha"), b = Site.Unique("Beta");
+        Put(dir + "/" + a + ".txt", "alpha text");
+        Put(dir + "/index.lst", a + ".txt;" + b);
+        s.Get(IC + "import/import.aspx");
+        s.Post(V("Dir", dir, "Pattern", a + ".*"), "GetFiles");
+        s.Post(null, "Import");
+        s.Post(V("ImportOption", "New version"), "Import");
+        Assert.Equal("alpha text", Site.Scalar("select Information from [Tools Files] where Title='" + a + " (2)'"));
+        s.Get(IC + "import/import2.aspx");
+        s.Post(V("Indexfile", dir + "/index.lst"), "GetFiles");
+        s.Post(V("ImportOption", "New Virsion"), "Import");
+        s.Post(V("ImportOption", "New Virsion"), "Import");
+        Assert.Equal(2L, Site.Scalar("select count(*) from [Tools Files] where Title like '" + b + "%'"));
+    }
 }
