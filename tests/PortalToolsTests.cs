@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
+using System.Reflection;
 using Xunit;
 
 // 013_VmInformationCenter: file links, dated list, import, upload, personal settings, product list,
@@ -58,12 +60,11 @@ public class PortalToolsTests
         string old = Site.Unique("old"), kw = Site.Unique("Kw");
         Site.Scalar("insert into [Tools Files](Title, Keyword, Information, [DateTime], PID) values ('" + old + "', '" + kw + "', '<root></root>', '2001-02-03 10:00:00', 0)");
         s.Get(IC + "detail/all.aspx");
-        Assert.Contains(old, s.Text);
-        s.Post(null, "Today");
-        Assert.DoesNotContain(old, s.Text);
         s.Post(V("Keyword", kw), "All");
         Assert.Contains("1 records from", s.Text);
         Assert.Contains(old, s.Text);
+        s.Post(null, "Today");
+        Assert.Contains("0 records from", s.Text);
     }
 
     [Fact]
@@ -83,5 +84,29 @@ public class PortalToolsTests
         s.Post(V("ImportOption", "New Virsion"), "Import");
         s.Post(V("ImportOption", "New Virsion"), "Import");
         Assert.Equal(2L, Site.Scalar("select count(*) from [Tools Files] where Title like '" + b + "%'"));
+    }
+
+    [Fact]
+    public void UploadSavesBelowTheUploadFolderOnlyOnce()
+    {
+        Site s = Tools();
+        s.Get(IC + "import/upload.aspx");
+        string name = Site.Unique("up/sub/f") + ".txt";
+        // Site posts no files: send the form as multipart through its signed-in client.
+        var http = (HttpClient)typeof(Site).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
+        Func<string, string> upload = target =>
+        {
+            var form = new MultipartFormDataContent();
+            var fields = s.Fields();
+            fields["ServerFilename"] = target;
+            fields["Submit"] = "Upload";
+            foreach (var kv in fields) form.Add(new StringContent(kv.Value), kv.Key);
+            form.Add(new ByteArrayContent(new byte[] { 65, 66 }), "TheFile", "x.txt");
+            return http.PostAsync(s.Url, form).Result.Content.ReadAsStringAsync().Result;
+        };
+        Assert.Contains("File uploaded successfully", upload(name));
+        Assert.Equal("AB", File.ReadAllText(SiteDir + "upload/" + name));
+        Assert.Contains("The file is existed", upload(name));
+        Assert.Contains(">Error<", upload("../" + name));
     }
 }
