@@ -109,4 +109,25 @@ public class PortalToolsTests
         Assert.Contains("The file is existed", upload(name));
         Assert.Contains(">Error<", upload("../" + name));
     }
+
+    [Fact]
+    public void PersonalOptionsLinksAndNoteAreKeptPerUser()
+    {
+        string name = Site.Unique("opt");
+        Site.Scalar("insert into VM_User(Username, [Password], [Read], [Post], [Modify], [Super], [Group], Options) values ('" + name + "', 'pw', '*', '*', '*', '-', '', '')");
+        Site s = Site.SignedIn(name, "pw");
+        s.Get(IC + "user/options.aspx");
+        s.Post(V("GridPageSize", "15", "Columns", "2"), "Submit");
+        s.Get(IC + "user/options.aspx");
+        Assert.Equal("15", s.Fields()["GridPageSize"]);
+        s.Get(IC + "user/link_edit.aspx?COL=1");
+        s.Post(V("ed", "Example;http://example.com/"), "Submit");
+        s.Get(IC + "user/link.aspx");
+        Assert.Contains("link_edit.aspx?COL=1", s.Body);
+        Assert.Contains("<a href=http://example.com/>Example</a>", s.Body);
+        s.Get(IC + "user/note.aspx?No=3");
+        s.Post(V("ed", "call back"), "Submit");
+        s.Get(IC + "user/note.aspx?No=3");
+        Assert.Equal("call back", s.Fields()["ed"].Trim());
+    }
 }
