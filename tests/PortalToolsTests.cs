@@ -130,4 +130,14 @@ public class PortalToolsTests
         s.Get(IC + "user/note.aspx?No=3");
         Assert.Equal("call back", s.Fields()["ed"].Trim());
     }
+
+    [Fact]
+    public void ProductListShowsEachModuleUnregisteredWithoutKey()
+    {
+        Site s = Site.SignedIn();
+        s.Get(IC + "system/ProductList.aspx");
+        Assert.Contains("Computer ID", s.Text);
+        Assert.Contains("VM Information Centre Basic Unregistered", s.Text);
+        Assert.Contains("Taxable Income Bookkeeping Unregistered", s.Text);
+    }
 }
