@@ -140,4 +140,33 @@ public class PortalToolsTests
         Assert.Contains("VM Information Centre Basic Unregistered", s.Text);
         Assert.Contains("Taxable Income Bookkeeping Unregistered", s.Text);
     }
+
+    [Fact]
+    public void ListRowBusinessDetailsAndDiscussionBox()
+    {
+        Site s = Tools();
+        string dir = Site.Unique("Dir");
+        s.Get(IC + "system/CategoryList.aspx");
+        s.Post(V("Information", "Plans\n" + dir), "Modify");
+        s.Get(IC + "link/main.add.aspx");
+        Assert.Contains("<option value=\"" + dir + "\">", s.Body);
+        Site guest = Site.SignedIn("guest", "guest");
+        guest.Get(IC + "frame/banner.aspx?a=Tools&b=Files");
+        guest.Get("../system/CategoryList.aspx");
+        Assert.Contains("readonly", guest.Body);
+
+        string name = Site.Unique("Acme & Sons ");
+        s.Get(IC + "system/system_information.aspx");
+        s.Post(V("BusinessName", name, "Email", "a@b.example"), "Submit");
+        s.Get(IC + "system/system_information.aspx");
+        Assert.Equal(name, s.Fields()["BusinessName"]);
+
+        string msg = Site.Unique("Please add a folder ");
+        s.Get(IC + "system/control_panel.aspx");
+        s.Post(V("DiscussionMsg", msg), "SubmitDiscussion");
+        Assert.Contains("Successfully submitted.", s.Text);
+        bool mailed = false;
+        foreach (string f in Directory.GetFiles(SiteDir + "../run/mail")) mailed |= File.ReadAllText(f).Contains(msg);
+        Assert.True(mailed);
+    }
 }
