@@ -12,15 +12,7 @@ public class PortalToolsTests
     static readonly string IC = Site.Root + "applications/InformationCenter/";
     static readonly string SiteDir = AppDomain.CurrentDomain.BaseDirectory + "/../../../../site/";
 
-    // Working in Tools/Files, group-protected so that the pages' group list has items to post back.
-    static Site Tools()
-    {
-        Site s = Site.InDepartment("Tools", "Files");
-        Site.Scalar("update VM_Department set GroupProtect=1 where Category='Tools' and Department='Files'");
-        s.Get(IC + "frame/banner.aspx?a=Tools&b=Files");
-        s.Url = new Uri(Site.Root);
-        return s;
-    }
+    static Site Tools() { return Site.InDepartment("Tools", "Files"); }
 
     static void Put(string file, string text)
     {
