@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Reflection;
 using Xunit;
 
 // 013_VmInformationCenter: file links, dated list, import, upload, personal settings, product list,
@@ -85,7 +84,7 @@ public class PortalToolsTests
         s.Get(IC + "import/upload.aspx");
         string name = Site.Unique("up/sub/f") + ".txt";
         // Site posts no files: send the form as multipart through its signed-in client.
-        var http = (HttpClient)typeof(Site).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
+        HttpClient http = s.http;
         Func<string, string> upload = target =>
         {
             var form = new MultipartFormDataContent();

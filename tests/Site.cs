@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 public class Site
 {
     public static readonly string Root = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("VM_PORT") ?? "8080") + "/vm/";
-    readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
+    internal readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
     public string Body = "";
     public Uri Url;
     public HttpStatusCode Status;

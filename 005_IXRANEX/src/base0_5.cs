@@ -36,14 +36,10 @@ namespace IXRANEX
 	string from = ConfigurationManager.AppSettings[ "MailFrom" ] ;
 	string to = ConfigurationManager.AppSettings[ "MailTo" ] ;
 	SmtpClient client = new SmtpClient() ;
-	// Mono's SmtpClient does not read mailSettings itself: hand the section on.
+	// Mono's SmtpClient does not read web.config's mailSettings itself: hand them on.
 	System.Net.Configuration.SmtpSection smtp = ( System.Net.Configuration.SmtpSection ) ConfigurationManager.GetSection( "system.net/mailSettings/smtp" ) ;
-	if ( smtp != null )
-	    {
-	    client.DeliveryMethod = smtp.DeliveryMethod ;
-	    client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation ;
-	    if ( !string.IsNullOrEmpty( smtp.Network.Host ) ) { client.Host = smtp.Network.Host ; client.Port = smtp.Network.Port ; }
-	    }
+	client.DeliveryMethod = smtp.DeliveryMethod ;
+	client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation ;
 	client.Send( from, to, subject, body ) ;
 	}
 
