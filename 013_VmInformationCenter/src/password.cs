@@ -39,7 +39,7 @@ if ( dt.Rows.Count > 0 )
 {
   try
   {
-	pw=(String)dt.Rows[0][pw_field];
+	pw=HttpUtility.HtmlDecode((String)dt.Rows[0][pw_field]);
   }
   catch (Exception) {}
 
@@ -98,19 +98,19 @@ break;
 
 case "Modify":
 
-Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+pw_input);
+Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+HttpUtility.UrlEncode(pw_input));
 
 break;
 
 case "View":
 
-Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+pw_input);
+Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+HttpUtility.UrlEncode(pw_input));
 
 break;
 
 case "Open":
 
-Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+pw_input);
+Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+HttpUtility.UrlEncode(pw_input));
 
 break;
 

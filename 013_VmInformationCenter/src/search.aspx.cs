@@ -191,7 +191,7 @@ namespace VmInformationCenter
 		
 		public void Item_Bound(Object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
 		{
-			if( e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Header || e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Footer ) return;
+			if( e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Header || e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Footer || e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Pager ) return;
 
 			int column_count=e.Item.Cells.Count;
 			System.Web.UI.WebControls.TableCell    lb = e.Item.Cells[column_count-1];
