@@ -64,6 +64,7 @@ public class Site
         {
             Match sel = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"");
             Match first = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
+            if (!first.Success) continue; // a list without options sends nothing, as in a browser
             d[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(sel.Success ? sel.Groups[1].Value : first.Groups[1].Value);
         }
         foreach (Match m in Regex.Matches(Body, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
