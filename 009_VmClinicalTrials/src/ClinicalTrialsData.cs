@@ -214,7 +214,7 @@ namespace VmClinicalTrials
 			if ( ee != null ) 
 			{
 				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				main_title_directorytree = ee;
+				modify_title_directorytree = ee;
 				infoid = ee;
 				XmlDocument doc = get_xml_information(ee);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
@@ -289,7 +289,7 @@ namespace VmClinicalTrials
 			if ( ee != null ) 
 			{
 				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				main_title_directorytree = ee;
+				modify_title_directorytree = ee;
 				infoid = ee;
 				XmlDocument doc = get_xml_information(ee);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
@@ -391,7 +391,7 @@ namespace VmClinicalTrials
 			if ( ee != null ) 
 			{
 				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				main_title_directorytree = ee;
+				modify_title_directorytree = ee;
 				infoid = ee;
 				XmlDocument doc = get_xml_information(ee);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
@@ -493,7 +493,7 @@ namespace VmClinicalTrials
 			if ( ee != null ) 
 			{
 				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				main_title_directorytree = ee;
+				modify_title_directorytree = ee;
 				infoid = ee;
 				XmlDocument doc = get_xml_information(ee);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
@@ -568,7 +568,7 @@ namespace VmClinicalTrials
 			if ( ee != null ) 
 			{
 				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				main_title_directorytree = ee;
+				modify_title_directorytree = ee;
 				infoid = ee;
 				XmlDocument doc = get_xml_information(ee);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
@@ -691,7 +691,7 @@ namespace VmClinicalTrials
 			if ( ee != null ) 
 			{
 				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				main_title_directorytree = ee;
+				modify_title_directorytree = ee;
 				infoid = ee;
 				XmlDocument doc = get_xml_information(ee);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
