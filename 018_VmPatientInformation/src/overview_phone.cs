@@ -18,6 +18,7 @@ namespace VmPatientInformation
 		
 		protected override void init_page()
 		{
+			set_info_to_list(100951, "GroupList");
 			init_page_0(SYS_INFO, "Name");
 		}
 		protected void OnGroupListChange(Object sender, EventArgs e)
@@ -31,6 +32,7 @@ namespace VmPatientInformation
 		{
 			double total = 0.00;
 			DataTable dt3 = TableFrame();
+			string group = get_textbox("Group");
 
 			for(int i = 0; i < dt.Rows.Count; i++)
 			{
@@ -38,7 +40,7 @@ namespace VmPatientInformation
 				doc = get_xml_information(dt.Rows[i]);
 				DateTime dt4 = DateTime.Parse(GetItem(doc, "D_T"));
 			
-				if (dt4>=dt1 && dt4<=dt2)
+				if (dt4>=dt1 && dt4<=dt2 && (group=="" || group==GetItem(doc, "G_P")))
 				{
 					DataRow dr3;
 					dr3 = dt3.NewRow();
