@@ -148,7 +148,7 @@ namespace VmScoringInformation
 
 	  protected void OnStudyTypeListChange(Object sender,EventArgs e){set_list_to_textbox("StudyTypeList","StudyType");}
 	  protected void OnNightTechListChange(Object sender,EventArgs e){set_list_to_textbox("NightTechList","NightTech");}
-	  protected void OnScorerListChange(Object sender,EventArgs e){}
+	  protected void OnScorerListChange(Object sender,EventArgs e){set_list_to_textbox("ScorerList","Scorer");}
 
 	  protected override void CreateInfo(XmlDocument doc)
 	  {
@@ -251,9 +251,9 @@ namespace VmScoringInformation
 		  if(!MessageNum(100)) show_hidden_value_on_lable("max","Msg");
 		  else
 		  {
-			  if(get_textbox("PatientName")!=get_hidden_value("pt_nm")) set_hidden_value("pt_id","");
-			  if(get_textbox("NightTech")!=get_hidden_value("sf_nm1")) set_hidden_value("sf_id1","");
-			  if(get_textbox("Scorer")!=get_hidden_value("sf_nm2")) set_hidden_value("sf_id2","");
+			  if(get_textbox("PatientName")!=get_hidden_value("lk_nm1")) set_hidden_value("pt_id","");
+			  if(get_textbox("NightTech")!=get_hidden_value("lk_nm2")) set_hidden_value("sf_id1","");
+			  if(get_textbox("Scorer")!=get_hidden_value("lk_nm3")) set_hidden_value("sf_id2","");
 			  on_add_with_pid(500,CreateInfo());
 		  }
 	  }
@@ -327,7 +327,7 @@ namespace VmScoringInformation
 		  if(row!=null)
 		  {
 			  if(!match_pw(Request.QueryString["PW"],row["PWEdit"])) return;
-			  main_title_directorytree=row;			   
+			  modify_title_directorytree=row;			   
 			  infoid=row;
 			  XmlDocument doc=get_xml_information(row);
 			  set_date("DA3","DA2","DA1",GetItem(doc,"D_O"));

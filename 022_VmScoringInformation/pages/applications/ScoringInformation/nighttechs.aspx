@@ -1,0 +1,7 @@
+<%@ Page Language="C#" Inherits="IXRANEX.CategoryList" %>
+<html><head><title>Night techs</title></head><body><form runat="server">
+<input type="hidden" id="step" value="1" runat="server" /><input type="hidden" id="pid" value="100351" runat="server" /><input type="hidden" id="mod" value="Successfully modified." runat="server" />
+<p>Night techs, one a line</p>
+<p><asp:TextBox id="Information" TextMode="MultiLine" Rows="12" runat="server" /></p>
+<p><asp:Button id="Modify" Text="Modify" OnClick="OnModify" runat="server" /> <asp:Label id="Msg" runat="server" /></p>
+</form></body></html>
