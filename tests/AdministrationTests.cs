@@ -110,7 +110,7 @@ public class AdministrationTests
     [Fact]
     public void PlugLinksAreAddedModifiedAndDeleted()
     {
-        string name = Site.Unique("Plug");
+        string name = Site.Unique("0Plug"); // sorts before the modules' links on the first page of the grid
         Site s = Site.SignedIn();
         s.Get("Administration/plug/add.aspx");
         s.Post(Form("Category", "Tools", "Name", name, "Link", "tools.htm"), "Submit");
