@@ -8,7 +8,7 @@ namespace VmParametersLibrary
 	/// <summary>
 	/// Application-wide licence state.
 	/// </summary>
-	public sealed class VmApp : VM.VmObject
+	public sealed class VmApp : IXRANEX.VmObject
 	{	
 		private static byte [] mi=new byte [256];
 		private static byte [] pm=new byte [256];

@@ -8,7 +8,7 @@ namespace VmParametersLibrary
 	///  <summary>
 	///  all_related
 	///  </summary>
-	public class all_related :  VM.all_related_common0
+	public class all_related :  IXRANEX.all_related_common0
 	{
 		#region Event Methods
 		protected override void init_page()
@@ -22,7 +22,7 @@ namespace VmParametersLibrary
 			//Message on label
 			string pid = Request.QueryString["NM"];
 			string table=Request.QueryString["TB"];
-			string msg=get_title(table,101000, "D_R_P", pid);
+			string msg=get_title(table, pid);
 			set_label("MessageName",msg);
 
 			string[] ar = get_list(table,101052);
@@ -38,7 +38,7 @@ namespace VmParametersLibrary
 			if (pid != null) pid = pid.Replace("'", "''");
 
 			//Setup criteria
-			string pid_str = base.PID.ToString();
+			string pid_str = DRT_DATA.ToString();
 			string where = "where PID=" + pid_str;
 			where += " AND Information LIKE '%<D_R_P>" + pid + "</D_R_P>%'";
 

@@ -8,7 +8,7 @@ namespace VmParametersLibrary
 	/// <summary>
 	/// common abstract class defines framework for all pages.
 	/// </summary>
-	abstract public class common0 : VM.base1
+	abstract public class common0 : IXRANEX.base1
 	{
 		#region Event Methods
 		private void Page_Load()

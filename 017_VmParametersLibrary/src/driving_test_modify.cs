@@ -22,7 +22,7 @@ namespace VmParametersLibrary
 			if (dr != null)
 			{
 				if(!match_pw(Request.QueryString["PW"],dr["PWEdit"]))return;
-				main_title_directorytree = dr;
+				modify_title_directorytree = dr;
 
 				//get xml info
 				XmlDocument doc = get_xml_information(dr);

@@ -73,7 +73,7 @@ namespace VmParametersLibrary
 		}
 		protected override string GetWhere()
 		{
-			string pid = "where (PID=" + base.PID.ToString() + ")";
+			string pid = "where (PID=" + DRP_DATA.ToString() + ")";
 
 			string criteria = keyword_sql(get_textbox("Keyword"));
 			if (criteria != "")	return  pid + " AND" + criteria;

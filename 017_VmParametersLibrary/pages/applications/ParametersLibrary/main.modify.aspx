@@ -1,0 +1,17 @@
+<%@ Page Language="C#" Inherits="VmParametersLibrary.driving_test_modify" %>
+<html><head><title>Modify a parameter set</title><%= License %><%= js_del %></head><body><form runat="server">
+<input type="hidden" id="step" value="1" runat="server" /><input type="hidden" id="sel" value="(choose)" runat="server" /><input type="hidden" id="max" value="The number of records is over the limit of the trial version." runat="server" /><input type="hidden" id="exi" value="The title is existed in the database." runat="server" /><input type="hidden" id="suc" value="Successfully added." runat="server" /><input type="hidden" id="mod" value="Successfully modified." runat="server" /><input type="hidden" id="infoid" value="" runat="server" />
+<p>Title <asp:TextBox id="Title" runat="server" /></p>
+<p>Directory <asp:TextBox id="DirectoryTree" runat="server" /> <asp:DropDownList id="DirectoryTreeList" AutoPostBack="true" OnSelectedIndexChanged="OnDirectoryTreeListChanged" runat="server" /></p>
+<asp:Panel id="pv" runat="server">View password <asp:TextBox id="PWV" runat="server" /></asp:Panel>
+<asp:Panel id="pe" runat="server">Edit password <asp:TextBox id="PWE" runat="server" /></asp:Panel>
+<asp:Panel id="gp" runat="server">User group <asp:DropDownList id="GroupID" runat="server" /></asp:Panel>
+<p>Chicane <asp:TextBox id="Chicane" runat="server" /></p>
+<p>Straight <asp:TextBox id="Straight" runat="server" /></p>
+<p>Total time <asp:TextBox id="TotalTime" runat="server" /></p>
+<p>Number of trucks <asp:TextBox id="Truck" runat="server" /></p>
+<p>Seed <asp:TextBox id="Seed" runat="server" /></p>
+<p>Drive <asp:RadioButtonList id="Drive" RepeatDirection="Horizontal" runat="server"><asp:ListItem>Left</asp:ListItem><asp:ListItem>Right</asp:ListItem></asp:RadioButtonList></p>
+<p>Other information <asp:TextBox id="OtherInfo" runat="server" /></p>
+<p><asp:Button id="Add" Text="Add" OnClick="OnAdd" runat="server" /> <asp:Button id="Modify" Text="Modify" OnClick="OnModify" runat="server" /> <asp:Button id="Delete" Text="Delete" OnClick="OnDelete" runat="server" /> <asp:Label id="Msg" runat="server" /></p>
+</form></body></html>
