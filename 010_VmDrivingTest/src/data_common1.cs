@@ -37,7 +37,7 @@ namespace VmDrivingTest
 				XmlDocument doc	=	get_xml_information(dr);
 				set_label("PatientID", GetItem(doc, "P_I_C"));
 				set_textbox("PatientName", GetItem(doc, "G_N") + " " + GetItem(doc, "S_N"));
-				set_label("PatientDOB", GetItem(doc, "D_T"));
+				set_label("PatientDOB", GetItem(doc, "D_B"));
 				set_hidden_value("lk_id1", ((int)dr["ID"]).ToString());
 				// The shown name is kept in lk_nm1 so later checks can tell whether the user
 				// retyped the name after linking.
@@ -300,7 +300,7 @@ namespace VmDrivingTest
 			StreamWriter sw	=	new StreamWriter(full_path);
 			sw.WriteLine("Test ID=" + get_hidden_value("infoid"));
 			get_title(null, get_hidden_value("infoid"));
-			sw.WriteLine("Title=" + get_title(null, get_hidden_value("infoid")));
+			sw.WriteLine("Title=" + get_title(Request.QueryString["TB"], get_hidden_value("infoid")));
 			if(get_textbox("PatientID") != "")
 				sw.WriteLine("Patient ID=" + get_textbox("PatientID"));
 			if(get_textbox("PatientName") != "")

@@ -24,7 +24,7 @@ namespace VmDrivingTest	{
 				// Editing uses the edit password, PWEdit, not PWView.
 				if(!match_pw(Request.QueryString["PW"], dr["PWEdit"]))
 					return ;
-				main_title_directorytree = dr;
+				modify_title_directorytree = dr;
 				XmlDocument doc	=	get_xml_information (dr);
 				set_date("DA3", "DA2", "DA1", GetItem(doc, "D_T"));
 				RadioButtonList r_b	=	(RadioButtonList)FindControl("Drive");
