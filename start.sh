@@ -32,6 +32,11 @@ sed "s#@RUN@#$RUN#g; s#@SITE@#$SITE#g; s#@PORT@#$PORT#g; s#@FCGI@#$FCGI#g" host/
 if [ ! -f "$RUN/vm.db" ]; then
   cat db/schema.sql $(ls [0-9][0-9][0-9]_*/schema.sql 2>/dev/null) | sqlite3 "$RUN/vm.db" >/dev/null
 fi
+# 012's recorded bed data, one file per bed (db/HospitalBed<N>.config below the site), kept in run/db.
+mkdir -p "$RUN/db"; ln -sfn "$RUN/db" "$SITE/db"
+for n in 1 2 3 4 5 6 7 8; do
+  [ -f "$RUN/db/HospitalBed$n.config" ] || sqlite3 "$RUN/db/HospitalBed$n.config" "CREATE TABLE VM_Data2 (ID SMALLINT, Date_Time DATETIME, DataL SMALLINT, DataH SMALLINT);"
+done
 
 stop
 MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/vm:"$SITE"/ /socket=tcp:127.0.0.1:$FCGI > "$RUN/fastcgi.log" 2>&1 &
