@@ -23,7 +23,7 @@ namespace VmBedBooking {
 
     DataTable TableFrame() {
        DataTable dt=new DataTable();
-       dt.Columns.Add("ID",System.Type.GetType("System.Int32"));
+       dt.Columns.Add("ID",System.Type.GetType("System.String"));
        dt.Columns.Add("DDate",System.Type.GetType("System.String"));
        dt.Columns.Add("Bed1",System.Type.GetType("System.String"));
        dt.Columns.Add("Bed2",System.Type.GetType("System.String"));
@@ -43,7 +43,7 @@ namespace VmBedBooking {
        for (int i=0;i<d;i++) {
           for (int j=0;j<3;j++) {
              DataRow dr=dt.NewRow();
-               dr["ID"]=0;
+               dr["ID"]="0,0,0,0,0,0,0,0";
                switch (j) {
                case 0: dr["DDate"]=dt1.AddDays(i).ToShortDateString()+" Morning"; 
                        break;
@@ -70,7 +70,9 @@ namespace VmBedBooking {
          DateTime dtt=(DateTime)t.Rows[i]["DT1"];
          int  id=(dtt-dt1).Days;
          for (int j=0;j<3;j++) {
-            dt.Rows[3*id+j]["ID"]=t.Rows[i]["ID"];
+            string[] ids=((string)dt.Rows[3*id+j]["ID"]).Split(',');
+            ids[ii-1]=t.Rows[i]["ID"].ToString();
+            dt.Rows[3*id+j]["ID"]=string.Join(",",ids);
             string txt=null;
             switch (j) {
             case 0: txt=GetItem(doc,"M_N");break;
@@ -101,11 +103,14 @@ namespace VmBedBooking {
        case "Bed7": Bed="7";break;
        case "Bed8": Bed="8";break;
        }
-       if (e.Item.Cells[0].Text=="0")
+       string id=e.Item.Cells[0].Text.Split(',')[Int32.Parse(Bed)-1];
+       if (id=="0")
           Response.Redirect("../Roster/main.add.aspx?Bed="+Bed+"&DT="+e.Item.Cells[1].Text.Split(' ')[0]);
        else
-          Response.Redirect("../Roster/main.modify.aspx?ID="+e.Item.Cells[0].Text);
+          Response.Redirect("../Roster/main.modify.aspx?ID="+id);
     }
+
+    protected override void HideEdit(DataGrid grid){}
 
     protected override string GetWhere() {
        return "where (PID="+102300  +")AND DT1>=? AND DT1<=? AND "+basic_sql();
