@@ -83,6 +83,43 @@ namespace VmMonitoringControl
  
 		return (VmApp)Application[appstr];
 	}
+
+		//-------------------------------------------------
+		// GetTable: the tables (Date_Time, Data) side by side, one row per time
+		//-------------------------------------------------
+		protected DataTable GetTable(DataTable[] dts,string[] items)
+		{
+			DataTable dt=new DataTable();
+			dt.Columns.Add("Date Time",typeof(DateTime));
+			for(int i=0;i<items.Length;i++) dt.Columns.Add(items[i],typeof(double));
+
+			System.Collections.Generic.SortedDictionary<DateTime,DataRow> rows=new System.Collections.Generic.SortedDictionary<DateTime,DataRow>();
+			for(int i=0;i<dts.Length;i++)
+				foreach(DataRow r in dts[i].Rows)
+				{
+					DateTime t=(DateTime)r["Date_Time"];
+					if(!rows.ContainsKey(t)) { rows[t]=dt.NewRow(); rows[t][0]=t; }
+					rows[t][i+1]=r["Data"];
+				}
+			foreach(DataRow r in rows.Values) dt.Rows.Add(r);
+			return dt;
+		}
+
+		//-------------------------------------------------
+		// FormatDataGrid: one column per table column with its format
+		//-------------------------------------------------
+		protected void FormatDataGrid(DataGrid grid,DataTable dt,string[] formats)
+		{
+			grid.Columns.Clear();
+			for(int i=0;i<dt.Columns.Count;i++)
+			{
+				BoundColumn column=new BoundColumn();
+				column.HeaderText=dt.Columns[i].ColumnName;
+				column.DataField=dt.Columns[i].ColumnName;
+				column.DataFormatString=formats[i];
+				grid.Columns.Add(column);
+			}
+		}
     }
 
   //-----------------------------------------------------
@@ -561,7 +598,7 @@ namespace VmMonitoringControl
 			string s_JS="Select=1;";
 			s_JS+="GroupName="+Title +";";
 
-			s_JS+="Lines="+(Lines.Length).ToString()+";";
+			s_JS+="Lines="+valid_lines.ToString()+";";
 			s_JS+="Step="+ScanTime+";";
 			s_JS+="ServerPort="+ServerPort+";";
 
@@ -574,7 +611,7 @@ namespace VmMonitoringControl
 			s_JS+=CreateScriptData("Controller",	Controllers,"'");
 			s_JS+=CreateScriptData("Point",			Points		,"'");
 			s_JS+=CreateScriptData("Colors",		Colors		,"");
-			s_JS+=CreateScriptData("R",				Lines.Length,"0","");
+			s_JS+=CreateScriptData("R",				valid_lines,"0","");
 
 			js="<Script>"+s_JS+"</Script>\n";
 

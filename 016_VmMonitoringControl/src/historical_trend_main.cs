@@ -18,8 +18,8 @@ public class historical_trend_main : common0
 		set_date_dropdownlist("DC3", "DC2", "DC1", 15);
 		set_date("DB3", "DB2", "DB1", DateTime.Now);
 
-		set_hidden_value("dt1", DateTime.Today.AddDays(100).ToString());
-		set_hidden_value("dt2", DateTime.Today.AddDays(200).ToString());
+		set_hidden_value("dt1", DateTime.Today.AddDays(0).ToString());
+		set_hidden_value("dt2", DateTime.Today.AddDays(1).ToString());
 		BindData();
 	}
 

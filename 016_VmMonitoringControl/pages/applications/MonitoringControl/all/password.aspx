@@ -1,0 +1,5 @@
+<%@ Page Language="C#" Inherits="VmInformationCenter.password" %>
+<html><head><title>Password</title><%= ScriptBlock %></head><body><form runat="server">
+<input type="hidden" id="step" value="1" runat="server" /><input type="hidden" id="err" value="Wrong password." runat="server" />
+<p>Password <asp:TextBox id="PW" TextMode="Password" runat="server" /> <asp:Button id="Submit" Text="Submit" OnClick="OnSubmit" runat="server" /> <asp:Label id="Msg" runat="server" /></p>
+</form></body></html>
