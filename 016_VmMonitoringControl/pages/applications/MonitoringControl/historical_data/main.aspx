@@ -12,5 +12,5 @@ to <asp:DropDownList id="DB3" runat="server" /> <asp:DropDownList id="DB2" runat
 <asp:Button id="Last30" Text="Last 30 days" OnClick="OnLast30" runat="server" /> <asp:Button id="All" Text="All" OnClick="OnAll" runat="server" /></p>
 <input type="hidden" id="dt1" runat="server" /><input type="hidden" id="dt2" runat="server" /><input type="hidden" id="step" value="1" runat="server" />
 <p><asp:Label id="StartDate" runat="server" /> to <asp:Label id="EndDate" runat="server" /></p>
-<asp:DataGrid id="grid" runat="server" AutoGenerateColumns="false" PageSize="20" OnPageIndexChanged="ChangePage" />
+<asp:DataGrid id="grid" runat="server" AutoGenerateColumns="false" PageSize="20" OnPageIndexChanged="ChangePage"><Columns><asp:BoundColumn /></Columns></asp:DataGrid>
 </form></body></html>
