@@ -21,7 +21,7 @@ fi
 dotnet build VmSuite.slnx
 
 # The site: web/ (settings and site-wide pages), every module's pages/, and bin/ with every assembly.
-rm -rf "$SITE"; mkdir -p "$SITE/bin" "$SITE/db" "$RUN/tmp" "$RUN/mail"
+rm -rf "$SITE"; mkdir -p "$SITE/bin" "$RUN/tmp" "$RUN/mail"
 cp -r web/. "$SITE/"
 for d in [0-9][0-9][0-9]_*/pages; do [ -d "$d" ] && cp -r "$d/." "$SITE/"; done
 for d in [0-9][0-9][0-9]_*/bin/Debug/net48 stubs/bin/Debug/net48; do [ -d "$d" ] && cp "$d"/*.dll "$SITE/bin/"; done
@@ -32,6 +32,11 @@ sed "s#@RUN@#$RUN#g; s#@SITE@#$SITE#g; s#@PORT@#$PORT#g; s#@FCGI@#$FCGI#g" host/
 if [ ! -f "$RUN/vm.db" ]; then
   cat db/schema.sql $(ls [0-9][0-9][0-9]_*/schema.sql 2>/dev/null) | sed "s#@IO_PORT@#$IOPORT#g" | sqlite3 "$RUN/vm.db" >/dev/null
 fi
+# 012's recorded bed data, one file per bed (db/HospitalBed<N>.config below the site), kept in run/db.
+mkdir -p "$RUN/db"; ln -sfn "$RUN/db" "$SITE/db"
+for n in 1 2 3 4 5 6 7 8; do
+  [ -f "$RUN/db/HospitalBed$n.config" ] || sqlite3 "$RUN/db/HospitalBed$n.config" "CREATE TABLE VM_Data2 (ID SMALLINT, Date_Time DATETIME, DataL SMALLINT, DataH SMALLINT);"
+done
 
 stop
 MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/vm:"$SITE"/ /socket=tcp:127.0.0.1:$FCGI > "$RUN/fastcgi.log" 2>&1 &

@@ -35,7 +35,12 @@ namespace IXRANEX
 	{
 	string from = ConfigurationManager.AppSettings[ "MailFrom" ] ;
 	string to = ConfigurationManager.AppSettings[ "MailTo" ] ;
-	new SmtpClient().Send( from, to, subject, body ) ;
+	SmtpClient client = new SmtpClient() ;
+	// Mono's SmtpClient does not read web.config's mailSettings itself: hand them on.
+	System.Net.Configuration.SmtpSection smtp = ( System.Net.Configuration.SmtpSection ) ConfigurationManager.GetSection( "system.net/mailSettings/smtp" ) ;
+	client.DeliveryMethod = smtp.DeliveryMethod ;
+	client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation ;
+	client.Send( from, to, subject, body ) ;
 	}
 
 	/// <summary>
