@@ -80,7 +80,7 @@ public class AdministrationTests
     [Fact]
     public void DepartmentTablesFollowTheirRows()
     {
-        string cat = Site.Unique("Cat");
+        string cat = Site.Unique("0cat");
         Site s = Site.SignedIn();
         s.Get("Administration/department/add.aspx");
         s.Post(Form("Category", cat, "Department", "Docs"), "Submit");
