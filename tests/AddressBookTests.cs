@@ -7,26 +7,19 @@ public class AddressBookTests
 {
     const string A = "applications/AddressBook/";
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static Site Book(out string dep)
     {
         dep = Site.Unique("A");
         Site s = Site.InDepartment("Home", dep);
         s.Get(A + "grouplist.aspx");
-        s.Post(Form("Information", "Family\nFriends"), "Modify");
+        s.Post(Site.Form("Information", "Family\nFriends"), "Modify");
         return s;
     }
 
     static void Add(Site s, params string[] kv)
     {
         s.Get(Site.Root + A + "main.add.aspx");
-        s.Post(Form(kv), "Add");
+        s.Post(Site.Form(kv), "Add");
     }
 
     [Fact]
@@ -34,11 +27,11 @@ public class AddressBookTests
     {
         Site s = Book(out string dep);
         s.Get("main.add.aspx");
-        s.Post(Form("GroupList", "Friends"), null, "GroupList");
-        s.Post(Form("Title", "Ann", "Name", "Ann Lee", "Address", "3 Elm St", "Workphone", "1", "Homephone", "2", "Mobilephone", "3",
+        s.Post(Site.Form("GroupList", "Friends"), null, "GroupList");
+        s.Post(Site.Form("Title", "Ann", "Name", "Ann Lee", "Address", "3 Elm St", "Workphone", "1", "Homephone", "2", "Mobilephone", "3",
             "Faxnumber", "4", "Email", "ann@x.test", "Web", "ann.test", "Work", "Nurse", "OtherInfo", "tall", "PWV", "v", "PWE", "e"), "Add");
         Assert.Contains("Successfully added.", s.Text);
-        s.Post(Form("Work", "Doctor"), "Modify");
+        s.Post(Site.Form("Work", "Doctor"), "Modify");
         Assert.Contains("Successfully modified.", s.Text);
         string info = (string)Site.Scalar("select Information from [Home " + dep + "] where PID=100600");
         foreach (string t in new[] { "G_P&gt;Friends", "N_M&gt;Ann Lee", "A_D&gt;3 Elm", "W_P&gt;1", "H_P&gt;2", "M_P&gt;3", "F_X&gt;4", "E_M&gt;ann@", "W_B&gt;ann.test", "W_K&gt;Doctor", "O_I&gt;tall" })
@@ -58,7 +51,7 @@ public class AddressBookTests
         Assert.Equal("Doctor", u.Fields()["Work"]);
         u.Get("main.modify.aspx?ID=" + ann + "&PW=e");
         Assert.Contains("<option value=\"Family\">", u.Body);
-        u.Post(Form("Title", "Bob"), "Modify");
+        u.Post(Site.Form("Title", "Bob"), "Modify");
         Assert.Contains("The title is existed in the database.", u.Text);
         u.Post(null, "Delete");
         Assert.Equal(0L, Site.Scalar("select count(*) from [Home " + dep + "] where ID=" + ann));
@@ -69,7 +62,7 @@ public class AddressBookTests
     {
         Site s = Book(out string dep);
         s.Get("information.aspx");
-        s.Post(Form("BusinessName", "Our Book"), "Submit");
+        s.Post(Site.Form("BusinessName", "Our Book"), "Submit");
         Add(s, "Title", "Ann", "Name", "Ann Lee", "Group", "Friends", "Homephone", "555", "Web", "ann.test", "Work", "Nurse", "Address", "3 Elm St");
         Add(s, "Title", "Bob", "Name", "Bob Ray", "Group", "Family", "OtherInfo", "tall");
         s.Get("overview_phone.aspx");
@@ -83,13 +76,13 @@ public class AddressBookTests
         s.Get("overview_additionalinformation.aspx");
         Assert.Contains("Bob Ray Family tall", s.Text);
         s.Get("overview_address.aspx");
-        s.Post(Form("Keyword", "Elm"), "Go");
+        s.Post(Site.Form("Keyword", "Elm"), "Go");
         Assert.Contains("Ann Lee Friends 3 Elm St", s.Text);
         Assert.DoesNotContain("Bob Ray", s.Text);
-        s.Post(Form("Keyword", "", "Group", "Family"), "Go");
+        s.Post(Site.Form("Keyword", "", "Group", "Family"), "Go");
         Assert.Contains("Bob Ray", s.Text);
         Assert.DoesNotContain("Ann Lee", s.Text);
-        s.Post(Form("Group", ""), "Go");
+        s.Post(Site.Form("Group", ""), "Go");
         Assert.Contains("Ann Lee", s.Text);
         s.Click(Site.Scalar("select ID from [Home " + dep + "] where Title='Bob'").ToString(), "View");
         Assert.EndsWith(A + "main.aspx", s.Url.AbsolutePath);
@@ -102,17 +95,17 @@ public class AddressBookTests
         string dep = Site.Unique("G");
         Site s = Site.InDepartment("Home", dep);
         s.Get("applications/Customer/grouplist.aspx");
-        s.Post(Form("Information", "Retail\nWholesale"), "Modify");
+        s.Post(Site.Form("Information", "Retail\nWholesale"), "Modify");
         Assert.Contains("Successfully modified.", s.Text);
         s.Get("overview_address.aspx");
         Assert.Matches("\\(choose\\)</option>\\s*<option value=\"Retail\">", s.Body);
         s.Get(Site.Root + A + "grouplist.aspx");
-        s.Post(Form("Information", "Family"), "Modify");
+        s.Post(Site.Form("Information", "Family"), "Modify");
         s.Get("main.add.aspx");
         Assert.Contains("<option value=\"Family\">", s.Body);
         Assert.DoesNotContain("Retail", s.Body);
         s.Get("information.aspx");
-        s.Post(Form("BusinessName", "Our Book", "Telephone", "555"), "Submit");
+        s.Post(Site.Form("BusinessName", "Our Book", "Telephone", "555"), "Submit");
         Assert.Contains("T_E&gt;555", (string)Site.Scalar("select Information from [Home " + dep + "] where PID=100651"));
 
         Site g = Site.SignedIn("guest", "guest");

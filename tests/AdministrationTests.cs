@@ -4,21 +4,14 @@ using Xunit;
 // 026_VmAdministration's pages in the running site.
 public class AdministrationTests
 {
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     [Fact]
     public void SignInAndOut()
     {
         Site s = new Site();
         s.Get("logging/Login.aspx");
-        s.Post(Form("Username", "Administrator", "Password", "wrong"), "LoginButton");
+        s.Post(Site.Form("Username", "Administrator", "Password", "wrong"), "LoginButton");
         Assert.Contains("Invalid username or password.", s.Text);
-        s.Post(Form("Username", "administrator", "Password", "admin"), "LoginButton");
+        s.Post(Site.Form("Username", "administrator", "Password", "admin"), "LoginButton");
         Assert.DoesNotContain("Login.aspx", s.Url.AbsolutePath);
         s.Get(Site.Root + "Administration/default.aspx");
         Assert.Contains("Departments", s.Text);
@@ -41,23 +34,23 @@ public class AdministrationTests
         string name = Site.Unique("user");
         Site s = Site.SignedIn();
         s.Get("Administration/user/add.aspx");
-        s.Post(Form("UserInfo", "A tester", "Username", name, "Password", "pw1", "Read", "*", "Post", "-"), "Submit");
+        s.Post(Site.Form("UserInfo", "A tester", "Username", name, "Password", "pw1", "Read", "*", "Post", "-"), "Submit");
         Assert.Contains("Sucseessfull", s.Text);
-        s.Post(Form("Username", name.ToUpper()), "Submit");
+        s.Post(Site.Form("Username", name.ToUpper()), "Submit");
         Assert.Contains("existed.", s.Text);
 
         s.Get("user.aspx");
         s.Click(name, "Edit");
         var boxes = new List<string>();
         foreach (string k in s.Fields().Keys) if (k.StartsWith("grid$")) boxes.Add(k);
-        s.Click(name, "Update", Form(boxes[0], "pw2", boxes[1], "Office/*", boxes[2], "Office/General"));
+        s.Click(name, "Update", Site.Form(boxes[0], "pw2", boxes[1], "Office/*", boxes[2], "Office/General"));
         Assert.Equal("Office/General", Site.Scalar("select Post from VM_User where Username='" + name + "'"));
         Assert.Equal("pw2", Site.Scalar("select Password from VM_User where Username='" + name + "'"));
 
         s.Click(name, "Modify");
-        s.Post(Form("Username", "guest"), "Submit");
+        s.Post(Site.Form("Username", "guest"), "Submit");
         Assert.Contains("The user is existed in the database.", s.Text);
-        s.Post(Form("Username", name + "b", "UserInfo", "Renamed"), "Submit");
+        s.Post(Site.Form("Username", name + "b", "UserInfo", "Renamed"), "Submit");
         Assert.Contains("Successfully modified.", s.Text);
 
         s.Get("user.aspx");
@@ -72,7 +65,7 @@ public class AdministrationTests
     {
         Site s = Site.SignedIn();
         s.Get("Administration/logging/left.aspx");
-        s.Post(Form("R1", "Today", "Username", "Administrator"), "Go");
+        s.Post(Site.Form("R1", "Today", "Username", "Administrator"), "Go");
         Assert.Contains("Administrator 127.0.0.1", s.Text);
         Assert.Contains("Login", s.Text.Substring(s.Text.IndexOf("127.0.0.1")));
     }
@@ -83,19 +76,19 @@ public class AdministrationTests
         string cat = Site.Unique("0cat");
         Site s = Site.SignedIn();
         s.Get("Administration/department/add.aspx");
-        s.Post(Form("Category", cat, "Department", "Docs"), "Submit");
+        s.Post(Site.Form("Category", cat, "Department", "Docs"), "Submit");
         Assert.Contains("Successfully added.", s.Text);
         s.Post(null, "Submit");
         Assert.Contains("The department is existed in the database.", s.Text);
-        s.Post(Form("Category", cat, "Department", "Talk", "Forum", "on"), "Submit");
+        s.Post(Site.Form("Category", cat, "Department", "Talk", "Forum", "on"), "Submit");
         Assert.Equal(1L, Site.Scalar("select count(*) from pragma_table_info('" + cat + " Talk') where name='Reply'"));
         Site.Scalar("insert into [" + cat + " Docs](Title, DT1) values ('kept', '2024-01-01')");
 
         s.Get("department.aspx");
         s.Click("Docs", "Modify");
-        s.Post(Form("Department", "Talk"), "Submit");
+        s.Post(Site.Form("Department", "Talk"), "Submit");
         Assert.Contains("The department is existed in the database.", s.Text);
-        s.Post(Form("Department", "Papers"), "Submit");
+        s.Post(Site.Form("Department", "Papers"), "Submit");
         Assert.Contains("Successfully modified.", s.Text);
         Assert.Equal("kept", Site.Scalar("select Title from [" + cat + " Papers]"));
         Assert.Equal(0L, Site.Scalar("select count(*) from sqlite_master where name='" + cat + " Docs'"));
@@ -113,17 +106,17 @@ public class AdministrationTests
         string name = Site.Unique("0plug");
         Site s = Site.SignedIn();
         s.Get("Administration/plug/add.aspx");
-        s.Post(Form("Category", "Tools", "Name", name, "Link", "tools.htm"), "Submit");
+        s.Post(Site.Form("Category", "Tools", "Name", name, "Link", "tools.htm"), "Submit");
         Assert.Contains("Successfully to add the new plug-in.", s.Text);
         s.Post(null, "Submit");
         Assert.Contains("existed.", s.Text);
-        s.Post(Form("Name", name + "b"), "Submit");
+        s.Post(Site.Form("Name", name + "b"), "Submit");
 
         s.Get("grid.aspx");
         s.Click(name, "Modify");
-        s.Post(Form("Name", name + "b"), "Submit");
+        s.Post(Site.Form("Name", name + "b"), "Submit");
         Assert.Contains("The plug-in group is existed.", s.Text);
-        s.Post(Form("Name", name + "c", "Link", "other.htm"), "Submit");
+        s.Post(Site.Form("Name", name + "c", "Link", "other.htm"), "Submit");
         Assert.Contains("Successfully modified.", s.Text);
 
         s.Get("grid.aspx");

@@ -12,17 +12,10 @@ public class BedBookingTests
     const string B = "applications/BedBooking/";
     static string Day(int d) { return DateTime.Today.AddDays(d).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture); }
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static void Book(Site s, int bed, int day, string title, string m, string a, string e)
     {
         s.Get(Site.Root + B + "Roster/main.add.aspx?Bed=" + bed + "&DT=" + Day(day));
-        s.Post(Form("Title", title, "Morning", m, "Afternoon", a, "Evening", e), "Add");
+        s.Post(Site.Form("Title", title, "Morning", m, "Afternoon", a, "Evening", e), "Add");
     }
 
     static Site Roster(Site s) { s.Get(Site.Root + B + "tool/roster.view.aspx"); return s; }
@@ -70,7 +63,7 @@ public class BedBookingTests
         Click(Roster(s), Day(2) + " Morning", 4);
         Assert.EndsWith("Roster/main.add.aspx?Bed=4&DT=" + Day(2), s.Url.PathAndQuery);
         Assert.Equal(new[] { "4", Day(2) }, new[] { s.Fields()["Bed"], s.Fields()["DT"] });
-        s.Post(Form("Title", "k1", "Morning", "Ann", "Afternoon", "Bob", "Evening", "Cat"), "Add");
+        s.Post(Site.Form("Title", "k1", "Morning", "Ann", "Afternoon", "Bob", "Evening", "Cat"), "Add");
         Assert.Contains("Successfully added.", s.Text);
         Book(s, 6, 2, "K1", "X", "X", "X");
         Assert.Contains("The title is existed in the database.", s.Text);
@@ -80,7 +73,7 @@ public class BedBookingTests
         Click(Roster(s), Day(2) + " Evening", 4);
         Assert.EndsWith("Roster/main.modify.aspx?ID=" + id, s.Url.PathAndQuery);
         Assert.Equal("Cat", s.Fields()["Evening"]);
-        s.Post(Form("Evening", "Dora"), "Modify");
+        s.Post(Site.Form("Evening", "Dora"), "Modify");
         Assert.Contains("Successfully modified.", s.Text);
         Assert.Equal("|||Dora||||", Row(Roster(s), Day(2) + " Evening"));
         s.Get(Site.Root + B + "Roster/main.aspx?ID=" + id);
@@ -93,9 +86,9 @@ public class BedBookingTests
         string dep = Site.Unique("B");
         Site s = Site.InDepartment("Beds", dep);
         s.Get(Site.Root + B + "options.aspx");
-        s.Post(Form("Patient", "Beds/" + dep, "Staff1", "Beds/" + dep, "Staff2", "Beds/nowhere"), "Submit");
+        s.Post(Site.Form("Patient", "Beds/" + dep, "Staff1", "Beds/" + dep, "Staff2", "Beds/nowhere"), "Submit");
         Assert.Contains("Wrong department.", s.Text);
-        s.Post(Form("Staff2", "Office/General"), "Submit");
+        s.Post(Site.Form("Staff2", "Office/General"), "Submit");
         Assert.Contains("Saved.", s.Text);
         s.Get(Site.Root + B + "options.aspx");
         Assert.Equal(new[] { "Beds/" + dep, "Beds/" + dep, "Office/General" }, new[] { s.Fields()["Patient"], s.Fields()["Staff1"], s.Fields()["Staff2"] });

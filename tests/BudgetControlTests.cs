@@ -8,13 +8,6 @@ public class BudgetControlTests
     const string App = "applications/BudgetControl/";
     static readonly string Year = (DateTime.Today.Year - 1).ToString();
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static Site Fresh()
     {
         Site s = Site.InDepartment("BudgetControl", "Tests");
@@ -28,7 +21,7 @@ public class BudgetControlTests
     static string Add(Site s, string kind, string title, string amount, int month, int day, params string[] more)
     {
         Open(s, kind + ".add.aspx");
-        var f = Form(more);
+        var f = Site.Form(more);
         f["Title"] = title; f["Amount"] = amount; f["DA3"] = Year; f["DA2"] = month.ToString(); f["DA1"] = day.ToString();
         s.Post(f, "Add");
         Assert.Contains("Added.", s.Text);
@@ -48,13 +41,13 @@ public class BudgetControlTests
     public void ReceiptsAndPaymentsAreRecorded()
     {
         Site s = Fresh();
-        Open(s, "list_project.aspx").Post(Form("Information", "Roof\nGarden"), "Modify");
-        Open(s, "list_payment.aspx").Post(Form("Information", "Timber\nLabour"), "Modify");
+        Open(s, "list_project.aspx").Post(Site.Form("Information", "Roof\nGarden"), "Modify");
+        Open(s, "list_payment.aspx").Post(Site.Form("Information", "Timber\nLabour"), "Modify");
         Open(s, "payment.add.aspx");
         Assert.Equal("0.00", s.Fields()["Amount"]);
-        s.Post(Form("ProjectCategoryList", "Garden"), null, "ProjectCategoryList");
-        s.Post(Form("CategoryList", "Labour"), null, "CategoryList");
-        s.Post(Form("Title", "Digging", "Amount", "40.50", "DA3", Year, "DA2", "3", "DA1", "9"), "Add");
+        s.Post(Site.Form("ProjectCategoryList", "Garden"), null, "ProjectCategoryList");
+        s.Post(Site.Form("CategoryList", "Labour"), null, "CategoryList");
+        s.Post(Site.Form("Title", "Digging", "Amount", "40.50", "DA3", Year, "DA2", "3", "DA1", "9"), "Add");
         Assert.Contains("Added.", s.Text);
         string info = (string)Site.Scalar("select Information from [BudgetControl Tests] where PID=101201 and Title='Digging'");
         Assert.Contains("&lt;P_J&gt;Garden&lt;/P_J&gt;", info);
@@ -64,7 +57,7 @@ public class BudgetControlTests
 
         Add(s, "receipt", "Grant", "150.00", 3, 10);
         Assert.Equal(101200, Site.Scalar("select PID from [BudgetControl Tests] where Title='Grant'"));
-        Open(s, "receipt.add.aspx").Post(Form("Title", "Digging"), "Add");
+        Open(s, "receipt.add.aspx").Post(Site.Form("Title", "Digging"), "Add");
         Assert.Contains("This title is already used.", s.Text);
     }
 
@@ -77,7 +70,7 @@ public class BudgetControlTests
         Assert.Contains("receipt.modify.aspx?ID=" + id, s.Url.ToString());
         var f = s.Fields();
         Assert.Equal(new[] { Year, "5", "17" }, new[] { f["DA3"], f["DA2"], f["DA1"] });
-        s.Post(Form("Amount", "25.00", "DA1", "18"), "Modify");
+        s.Post(Site.Form("Amount", "25.00", "DA1", "18"), "Modify");
         Assert.Contains("Saved.", s.Text);
         s.Post(null, "Invoice");
         Assert.EndsWith(App + "nolink.htm", s.Url.AbsolutePath);
@@ -100,11 +93,11 @@ public class BudgetControlTests
         Add(s, "receipt", "Odd", "abc", 6, 10);
         Add(s, "payment", "Timber", "40.50", 6, 10);
         Add(s, "payment", "Later", "5.00", 6, 11);
-        Open(s, "detail_all.aspx").Post(Form("DA3", Year, "DA2", "6", "DA1", "1", "DB3", Year, "DB2", "6", "DB1", "10"), "Period");
+        Open(s, "detail_all.aspx").Post(Site.Form("DA3", Year, "DA2", "6", "DA1", "1", "DB3", Year, "DB2", "6", "DB1", "10"), "Period");
         Assert.Contains("receipts 150.00 · payments 40.50 · balance 109.50", s.Text);
         Assert.Contains("Odd 0.00", s.Text);
         Assert.DoesNotContain("Later", s.Text);
-        s.Post(Form("Keyword", "council"), "Go");
+        s.Post(Site.Form("Keyword", "council"), "Go");
         Assert.Contains("receipts 150.00 · payments 0.00 · balance 150.00", s.Text);
         Open(s, "detail_payment.aspx").Post(null, "All");
         Assert.Contains("total 45.50", s.Text);
@@ -114,10 +107,10 @@ public class BudgetControlTests
     public void OptionsAreForSuperUsersOnly()
     {
         Site s = Fresh();
-        Open(s, "options.aspx").Post(Form("first_month", "7"), "Submit");
+        Open(s, "options.aspx").Post(Site.Form("first_month", "7"), "Submit");
         Assert.Contains("Saved.", s.Text);
         Site c = Clerk();
-        Open(c, "options.aspx").Post(Form("first_month", "3"), "Submit");
+        Open(c, "options.aspx").Post(Site.Form("first_month", "3"), "Submit");
         Assert.DoesNotContain("Saved.", c.Text);
         Assert.Contains("&lt;F_M&gt;7&lt;/F_M&gt;", (string)Site.Scalar("select Information from [BudgetControl Tests] where PID=101251"));
     }
@@ -126,9 +119,9 @@ public class BudgetControlTests
     public void ListLinesAndBusinessNameAppear()
     {
         Site s = Fresh();
-        Open(s, "list_receipt.aspx").Post(Form("Information", "Grant\nRent in"), "Modify");
+        Open(s, "list_receipt.aspx").Post(Site.Form("Information", "Grant\nRent in"), "Modify");
         Assert.Contains("Saved.", s.Text);
-        Open(s, "information.aspx").Post(Form("BusinessName", "Smith Building"), "Submit");
+        Open(s, "information.aspx").Post(Site.Form("BusinessName", "Smith Building"), "Submit");
         Open(s, "receipt.add.aspx");
         Assert.Contains("<option value=\"Rent in\">Rent in</option>", s.Body);
         Open(s, "detail_all.aspx");

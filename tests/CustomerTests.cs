@@ -6,20 +6,13 @@ public class CustomerTests
 {
     const string C = "applications/Customer/";
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     // A department with the groups Retail and Wholesale and two customers: Acme (passwords v1/e1) and Bolt.
     static Site Book(out string dep)
     {
         dep = Site.Unique("C");
         Site s = Site.InDepartment("Shop", dep);
         s.Get(C + "grouplist.aspx");
-        s.Post(Form("Information", "Retail\nWholesale"), "Modify");
+        s.Post(Site.Form("Information", "Retail\nWholesale"), "Modify");
         Add(s, "Title", "Acme", "Name", "Acme Pty", "Group", "Wholesale", "Address", "1 Main St", "Email", "a@acme.test", "PWV", "v1", "PWE", "e1");
         Add(s, "Title", "Bolt", "Name", "Bolt Ltd", "Group", "Retail", "Address", "9 Side Rd", "CustomerInfo", "pays late");
         return s;
@@ -28,7 +21,7 @@ public class CustomerTests
     static void Add(Site s, params string[] kv)
     {
         s.Get(Site.Root + C + "main.add.aspx");
-        s.Post(Form(kv), "Add");
+        s.Post(Site.Form(kv), "Add");
     }
 
     // A user without super rights (Limited1 as given) working in Shop/dep.
@@ -49,18 +42,18 @@ public class CustomerTests
         string dep = Site.Unique("C");
         Site s = Site.InDepartment("Shop", dep);
         s.Get(C + "grouplist.aspx");
-        s.Post(Form("Information", "Retail\nWholesale"), "Modify");
+        s.Post(Site.Form("Information", "Retail\nWholesale"), "Modify");
         s.Get("main.add.aspx");
-        s.Post(Form("GroupList", "Wholesale"), null, "GroupList");
+        s.Post(Site.Form("GroupList", "Wholesale"), null, "GroupList");
         Assert.Equal("Wholesale", s.Fields()["Group"]);
-        s.Post(Form("Title", "Acme", "Name", "Acme Pty", "Address", "1 Main St", "Mobilephone", "0400", "OtherInfo", "note"), "Add");
+        s.Post(Site.Form("Title", "Acme", "Name", "Acme Pty", "Address", "1 Main St", "Mobilephone", "0400", "OtherInfo", "note"), "Add");
         Assert.Contains("Successfully added.", s.Text);
-        s.Post(Form("Address", "2 Main St"), "Modify");
+        s.Post(Site.Form("Address", "2 Main St"), "Modify");
         Assert.Contains("Successfully modified.", s.Text);
         string info = (string)Site.Scalar("select Information from [Shop " + dep + "] where PID=101600");
         foreach (string t in new[] { "N_M&gt;Acme Pty", "G_P&gt;Wholesale", "A_D&gt;2 Main St", "M_P&gt;0400", "O_I&gt;note" }) Assert.Contains(t, info);
         s.Get("main.add.aspx");
-        s.Post(Form("Title", "ACME", "Name", "Other"), "Add");
+        s.Post(Site.Form("Title", "ACME", "Name", "Other"), "Add");
         Assert.Contains("The title is existed in the database.", s.Text);
         Assert.Equal(1L, Site.Scalar("select count(*) from [Shop " + dep + "] where PID=101600"));
     }
@@ -105,9 +98,9 @@ public class CustomerTests
         u.Get("main.modify.aspx?ID=" + acme + "&PW=e1");
         Assert.Equal("Acme Pty", u.Fields()["Name"]);
         Assert.Contains("<option value=\"Retail\">", u.Body);
-        u.Post(Form("Title", "Bolt"), "Modify");
+        u.Post(Site.Form("Title", "Bolt"), "Modify");
         Assert.Contains("The title is existed in the database.", u.Text);
-        u.Post(Form("Title", "Acme2", "Faxnumber", "02 999"), "Modify");
+        u.Post(Site.Form("Title", "Acme2", "Faxnumber", "02 999"), "Modify");
         Assert.Contains("Successfully modified.", u.Text);
         Assert.Contains("F_X&gt;02 999", (string)Site.Scalar("select Information from [Shop " + dep + "] where Title='Acme2'"));
         u.Post(null, "Delete");
@@ -127,13 +120,13 @@ public class CustomerTests
         s.Get("overview_additionalinformation.aspx");
         Assert.Contains("Bolt Ltd Retail View", s.Text);
         s.Get("overview_address.aspx");
-        s.Post(Form("Keyword", "Main"), "Go");
+        s.Post(Site.Form("Keyword", "Main"), "Go");
         Assert.Contains("Acme Pty", s.Text);
         Assert.DoesNotContain("Bolt Ltd", s.Text);
-        s.Post(Form("Keyword", "", "GroupList", "Retail"), null, "GroupList");
+        s.Post(Site.Form("Keyword", "", "GroupList", "Retail"), null, "GroupList");
         Assert.Contains("Bolt Ltd Retail 9 Side Rd", s.Text);
         Assert.DoesNotContain("Acme Pty", s.Text);
-        s.Post(Form("Group", "All"), "Go");
+        s.Post(Site.Form("Group", "All"), "Go");
         Assert.Contains("Acme Pty", s.Text);
         Assert.Contains("Bolt Ltd", s.Text);
         s.Click(Id(dep, "Bolt"), "Edit");
@@ -144,7 +137,7 @@ public class CustomerTests
         u.Get(Site.Root + C + "overview_address.aspx");
         u.Click(Id(dep, "Acme"), "View");
         Assert.EndsWith(C + "password.aspx", u.Url.AbsolutePath);
-        u.Post(Form("PW", "v1"), "Submit");
+        u.Post(Site.Form("PW", "v1"), "Submit");
         Assert.Equal("Acme Pty", u.Fields()["Name"]);
     }
 }

@@ -8,13 +8,6 @@ public class DaldaTraTests
     static readonly string A = Site.Root + "applications/DaldaTra/";
     string dep;
 
-    static Dictionary<string, string> V(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     Site Books()
     {
         dep = Site.Unique("Dt");
@@ -29,7 +22,7 @@ public class DaldaTraTests
     static void Add(Site s, string page, string title, string date, params string[] kv)
     {
         s.Get(A + page);
-        var v = V(kv);
+        var v = Site.Form(kv);
         v["Title"] = title;
         string[] d = date.Split('-');
         v["DA3"] = d[0]; v["DA2"] = d[1].TrimStart('0'); v["DA1"] = d[2].TrimStart('0');
@@ -40,7 +33,7 @@ public class DaldaTraTests
     static void Setting(Site s, string page, string button, params string[] kv)
     {
         s.Get(A + "sys/" + page + ".aspx");
-        s.Post(V(kv), button);
+        s.Post(Site.Form(kv), button);
         Assert.Contains("Modified.", s.Text);
     }
 
@@ -50,18 +43,18 @@ public class DaldaTraTests
         Site s = Books();
         Setting(s, "tax_rate", "Modify", "Information", "10%\n0%");
         s.Get(A + "receipts/main.add.aspx");
-        s.Post(V("ReceiptAmount", "110"), "B10");
+        s.Post(Site.Form("ReceiptAmount", "110"), "B10");
         Assert.Equal("10.00", s.Fields()["TaxAmount"]);
-        s.Post(V("ReceiptAmount", "220", "TaxRateList", "10%"));
+        s.Post(Site.Form("ReceiptAmount", "220", "TaxRateList", "10%"));
         Assert.Equal("20.00", s.Fields()["TaxAmount"]);
-        s.Post(V("Title", "Sale 1", "ReceiptCategory", "Sales"), "Add");
+        s.Post(Site.Form("Title", "Sale 1", "ReceiptCategory", "Sales"), "Add");
         s.Post(null, "Add");
         Assert.Contains("The title exists already.", s.Text);
         Add(s, "receipts/main.add.aspx?Adj=1", "Adj 1", "2024-01-05", "ReceiptAmount", "55");
         Assert.Equal("100103", Db("PID", "Adj 1"));
 
         s.Get(A + "receipts/main.modify.aspx?ID=" + Db("ID", "Sale 1"));
-        s.Post(V("ReceiptAmount", "330"), "Modify");
+        s.Post(Site.Form("ReceiptAmount", "330"), "Modify");
         Assert.Contains("&lt;R_A&gt;330&lt;/R_A&gt;", Db("Information", "Sale 1"));
         s.Get(A + "receipts/main.aspx?ID=" + Db("ID", "Sale 1"));
         Assert.Equal("Sales", s.Fields()["ReceiptCategory"]);
@@ -77,17 +70,17 @@ public class DaldaTraTests
         s.Get(A + "payments/main.add.aspx?Adj=1");
         Assert.Contains("Purchase Adjustment", s.Text);
         s.Get(A + "payments/main.add.aspx");
-        s.Post(V("PaymentAmount", "220"), "B10");
+        s.Post(Site.Form("PaymentAmount", "220"), "B10");
         Assert.Equal("20.00", s.Fields()["TaxAmount"]);
-        s.Post(V("PaymentAmount", "660", "TaxRateList", "10%"));
+        s.Post(Site.Form("PaymentAmount", "660", "TaxRateList", "10%"));
         Assert.Equal("60.00", s.Fields()["TaxAmount"]);
-        s.Post(V("Title", "Laptop", "Capital", "on", "Private", "25"), "Add");
+        s.Post(Site.Form("Title", "Laptop", "Capital", "on", "Private", "25"), "Add");
         string info = Db("Information", "Laptop");
         Assert.Contains("&lt;C_P&gt;1&lt;/C_P&gt;&lt;G_A&gt;60.00&lt;/G_A&gt;&lt;P_U&gt;25&lt;/P_U&gt;", info.Replace("\n", "").Replace(" ", ""));
         Add(s, "payments/main.add.aspx?Adj=1", "Return", "2024-01-05", "PaymentAmount", "110");
         Assert.Equal("100104", Db("PID", "Return"));
         s.Get(A + "payments/main.modify.aspx?ID=" + Db("ID", "Laptop"));
-        s.Post(V("Private", "10"), "Modify");
+        s.Post(Site.Form("Private", "10"), "Modify");
         Assert.Contains("&lt;P_U&gt;10&lt;/P_U&gt;", Db("Information", "Laptop"));
     }
 
@@ -96,12 +89,12 @@ public class DaldaTraTests
     {
         Site s = Books();
         s.Get(A + "paygw/main.add.aspx");
-        s.Post(V("PaymentAmount", "1000"), "B9");
+        s.Post(Site.Form("PaymentAmount", "1000"), "B9");
         Assert.Equal("90.00", s.Fields()["Super"]);
-        s.Post(V("Title", "Wages", "Payee", "Ann", "TaxAmountW2", "150"), "Add");
+        s.Post(Site.Form("Title", "Wages", "Payee", "Ann", "TaxAmountW2", "150"), "Add");
         Assert.Contains("Saved.", s.Text);
         s.Get(A + "paygw/main.modify.aspx?ID=" + Db("ID", "Wages"));
-        s.Post(V("TaxAmountW3", "7"), "Modify");
+        s.Post(Site.Form("TaxAmountW3", "7"), "Modify");
         s.Get(A + "paygw/main.aspx?ID=" + Db("ID", "Wages"));
         Assert.Equal("7", s.Fields()["TaxAmountW3"]);
         Assert.Equal("90.00", s.Fields()["Super"]);
@@ -117,13 +110,13 @@ public class DaldaTraTests
         Assert.Contains("Laptop Pick", s.Text);
         Assert.DoesNotContain("Mouse", s.Text);
         s.Get(A + "depreciation/main.add.aspx");
-        s.Post(V("lk_id1", Db("ID", "Laptop")), "Go1");
+        s.Post(Site.Form("lk_id1", Db("ID", "Laptop")), "Go1");
         Assert.Equal("600.00", s.Fields()["Amount"]);
-        s.Post(V("DT", "1 October 2004", "Amount", "10000", "Years", "5", "Private", "0"), "Caculate");
+        s.Post(Site.Form("DT", "1 October 2004", "Amount", "10000", "Years", "5", "Private", "0"), "Caculate");
         string[] rows = s.Fields()["DTable"].Trim().Split('\n');
         Assert.Equal("2005,   10000.00,    2235.62,    7764.38", rows[0]);
         Assert.StartsWith("2011,", rows[rows.Length - 1]);
-        s.Post(V("Title", "Dep 1"), "Add");
+        s.Post(Site.Form("Title", "Dep 1"), "Add");
         Assert.Contains("&lt;N_N&gt;7&lt;/N_N&gt;", Db("Information", "Dep 1"));
         s.Post(null, "Detail");
         Assert.Contains("payments/main.aspx?TB=", s.Url.PathAndQuery.Replace("%20", " "));
@@ -149,7 +142,7 @@ public class DaldaTraTests
         Assert.Contains("Sale Sales", s.Text);
         Assert.Contains("TotalB 605.00", s.Text);
         Assert.Contains("TaxB 55.00 LastB 550.00", s.Text);
-        s.Post(V("Keyword", "Laptop"), "Go");
+        s.Post(Site.Form("Keyword", "Laptop"), "Go");
         Assert.DoesNotContain("Sale Sales", s.Text);
         s.Click(Db("ID", "Laptop"), "View");
         Assert.EndsWith("payments/main.aspx", s.Url.AbsolutePath);
@@ -165,22 +158,22 @@ public class DaldaTraTests
         Add(s, "payments/main.add.aspx", "Laptop", "2023-10-10", "PaymentAmount", "660", "TaxAmount", "60", "Capital", "on", "Private", "25");
         Add(s, "paygw/main.add.aspx", "Wages", "2024-06-14", "PaymentAmount", "1000.90", "TaxAmountW2", "150.60", "TaxAmountW3", "10.50");
         s.Get(A + "detail/report_gst.aspx");
-        s.Post(V("DA3", "2024", "DA2", "6", "DA1", "15", "DB3", "2024", "DB2", "6", "DB1", "16"), "Period");
+        s.Post(Site.Form("DA3", "2024", "DA2", "6", "DA1", "15", "DB3", "2024", "DB2", "6", "DB1", "16"), "Period");
         var g = s.Fields();
         Assert.Equal("1650 550 1100 100", g["G1"] + " " + g["G3"] + " " + g["G6"] + " " + g["G9"]);
         s.Get(A + "detail/report_paygw.aspx");
-        s.Post(V("DA3", "2024", "DA2", "6", "DA1", "15", "DB3", "2024", "DB2", "6", "DB1", "15"), "Period");
+        s.Post(Site.Form("DA3", "2024", "DA2", "6", "DA1", "15", "DB3", "2024", "DB2", "6", "DB1", "15"), "Period");
         g = s.Fields();
         Assert.Equal("1000 150 10 161", g["W1"] + " " + g["W2"] + " " + g["W3"] + " " + g["W5"]);
         s.Get(A + "detail/report_financial_year.aspx");
-        s.Post(V("DA3", "2024"));
+        s.Post(Site.Form("DA3", "2024"));
         g = s.Fields();
         Assert.Equal("1650.50 1550.50 450.00 450.00 450.00 84.38", g["G1"] + " " + g["V1"] + " " + g["V2"] + " " + g["V3"] + " " + g["V5"] + " " + g["V6"]);
 
         s.Get(A + "depreciation/main.add.aspx");
-        s.Post(V("Title", "Dep", "DT", "1 October 2020", "Amount", "10000", "Years", "5", "Private", "0"), "Add");
+        s.Post(Site.Form("Title", "Dep", "DT", "1 October 2020", "Amount", "10000", "Years", "5", "Private", "0"), "Add");
         s.Get(A + "detail/depreciation.aspx");
-        s.Post(V("DA3", "2021"));
+        s.Post(Site.Form("DA3", "2021"));
         Assert.Contains("Dep 10000.00 2235.62 7764.38", s.Text);
         Assert.Contains("TotalAmount 2235.62", s.Text);
     }
@@ -193,8 +186,8 @@ public class DaldaTraTests
         Add(s, "receipts/main.add.aspx", "Sale 2", "2024-03-05", "ReceiptAmount", "110", "TaxAmount", "10");
         Add(s, "payments/main.add.aspx", "Laptop", "2023-10-10", "PaymentAmount", "660", "TaxAmount", "60", "Capital", "on");
         s.Get(A + "depreciation/main.add.aspx");
-        s.Post(V("lk_id1", Db("ID", "Laptop")), "Go1");
-        s.Post(V("Title", "Dep", "Years", "4"), "Add");
+        s.Post(Site.Form("lk_id1", Db("ID", "Laptop")), "Go1");
+        s.Post(Site.Form("Title", "Dep", "Years", "4"), "Add");
         Setting(s, "options", "Submit", "first_month", "7");
         s.Get(A + "detail/taxable_income.aspx");
         Assert.Contains("2023 1100.00 0.00 163.36 936.64 TotalRecords", s.Text);
@@ -232,21 +225,21 @@ public class DaldaTraTests
     {
         Site s = Books();
         s.Get(A + "sys/import_r.aspx");
-        s.Post(V("Dir", "applications/DaldaTra/invoices", "Pattern", "*.htm"), "GetFiles");
+        s.Post(Site.Form("Dir", "applications/DaldaTra/invoices", "Pattern", "*.htm"), "GetFiles");
         Assert.Equal("inv-0001.htm\ninv-0002.htm", s.Fields()["Files"].Trim());
-        s.Post(V("Files", "inv-0001.htm\r\ninv-0002.htm\r\n"), "Import");
+        s.Post(Site.Form("Files", "inv-0001.htm\r\ninv-0002.htm\r\n"), "Import");
         Assert.Contains("&lt;I_V&gt;applications/DaldaTra/invoices/inv-0001.htm&lt;/I_V&gt;", Db("Information", "inv-0001"));
-        s.Post(V("Files", "inv-0001.htm\r\n", "ImportOption", "No Import"), "Import");
+        s.Post(Site.Form("Files", "inv-0001.htm\r\n", "ImportOption", "No Import"), "Import");
         Assert.Equal("", Db("ID", "inv-0001 (2)"));
-        s.Post(V("Files", "inv-0001.htm\r\n", "ImportOption", "New Virsion"), "Import");
+        s.Post(Site.Form("Files", "inv-0001.htm\r\n", "ImportOption", "New Virsion"), "Import");
         Assert.Equal("100100", Db("PID", "inv-0001 (2)"));
         s.Get(A + "receipts/main.aspx?ID=" + Db("ID", "inv-0002"));
         s.Post(null, "Invoice");
         Assert.Contains("Invoice 0002", s.Text);
 
         s.Get(A + "sys/import_p.aspx");
-        s.Post(V("Indexfile", "applications/DaldaTra/invoices/index.txt"), "GetFiles2");
-        s.Post(V("Files", "inv-0003.htm\r\n"), "Import");
+        s.Post(Site.Form("Indexfile", "applications/DaldaTra/invoices/index.txt"), "GetFiles2");
+        s.Post(Site.Form("Files", "inv-0003.htm\r\n"), "Import");
         Assert.Equal("100101", Db("PID", "inv-0003"));
     }
 }

@@ -14,13 +14,6 @@ public class DrivingTestTests
     static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory + "/../../../../site/simulator/";
     string dep, t;
 
-    static Dictionary<string, string> V(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     string Row(int pid, string title, params string[] tags)
     {
         string x = "<root>";
@@ -41,9 +34,9 @@ public class DrivingTestTests
         t = "[Drive " + dep + "]";
         Site s = Site.InDepartment("Drive", dep);
         s.Get(D + "options.aspx");
-        s.Post(V("Patient", "Drive/" + dep, "Staff", "Drive/" + dep, "Parameters", "Drive/" + dep, "Directory", "simulator"), "Submit");
+        s.Post(Site.Form("Patient", "Drive/" + dep, "Staff", "Drive/" + dep, "Parameters", "Drive/" + dep, "Directory", "simulator"), "Submit");
         s.Get(D + "simulators.aspx");
-        s.Post(V("Information", dep + "A\n" + dep + "B"), "Modify");
+        s.Post(Site.Form("Information", dep + "A\n" + dep + "B"), "Modify");
         Row(100900, "Smith", "P_I_C", "1", "D_T", "Monday, 1 June 2026", "S_N", "Smith", "G_N", "Ann", "D_B", "Friday, 3 March 1950");
         Row(100900, "Jones", "P_I_C", "2", "D_T", "Tuesday, 2 June 2026", "S_N", "Jones", "G_N", "Bob", "D_B", "Sunday, 4 April 1960");
         Row(100500, "Lee", "H_R_S", "S7", "S_N", "Lee", "G_N", "Kim");
@@ -57,10 +50,10 @@ public class DrivingTestTests
     string AddTest(Site s, string title)
     {
         s.Get(D + "main.add.aspx");
-        s.Post(V("lk_id1", Id("Smith")), "Go1");
-        s.Post(V("lk_id2", Id("Course A")), "Go2");
-        s.Post(V("lk_id3", Id("Ng")), "Go3");
-        s.Post(V("Title", title, "simulator", dep + "B", "PWV", "v1"), "Add");
+        s.Post(Site.Form("lk_id1", Id("Smith")), "Go1");
+        s.Post(Site.Form("lk_id2", Id("Course A")), "Go2");
+        s.Post(Site.Form("lk_id3", Id("Ng")), "Go3");
+        s.Post(Site.Form("Title", title, "simulator", dep + "B", "PWV", "v1"), "Add");
         Assert.Contains("Successfully added.", s.Text);
         return Id(title);
     }
@@ -71,13 +64,13 @@ public class DrivingTestTests
         Site s = Clinic();
         s.Get(D + "main.add.aspx");
         Assert.Equal("0", s.Fields()["Chicane"]);
-        s.Post(V("lk_id1", Id("Smith")), "Go1");
+        s.Post(Site.Form("lk_id1", Id("Smith")), "Go1");
         Assert.Contains("Birth date Friday, 3 March 1950", s.Text);
-        s.Post(V("lk_id2", Id("Course A")), "Go2");
+        s.Post(Site.Form("lk_id2", Id("Course A")), "Go2");
         Assert.Contains("readonly", s.Body.Substring(s.Body.IndexOf("name=\"Chicane\"") - 40, 40));
         Assert.Equal("Left", s.Fields()["Drive"]);
-        s.Post(V("lk_id3", Id("Ng")), "Go3");
-        s.Post(V("Title", "T1", "PWV", "v1"), "DefaultName1");
+        s.Post(Site.Form("lk_id3", Id("Ng")), "Go3");
+        s.Post(Site.Form("Title", "T1", "PWV", "v1"), "DefaultName1");
         Assert.Equal("file://simulator/T1.txt", s.Fields()["ReportLink1"]);
         s.Post(null, "Add");
         Assert.Contains("Successfully added.", s.Text);
@@ -98,7 +91,7 @@ public class DrivingTestTests
         s.Get(D + "main.modify.aspx?ID=" + Id("T1"));
         s.Post(null, "Clear2");
         Assert.DoesNotContain("readonly", s.Body.Substring(s.Body.IndexOf("name=\"Chicane\"") - 40, 40));
-        s.Post(V("Chicane", "9", "PatientName", "Ann Smyth"), "Modify");
+        s.Post(Site.Form("Chicane", "9", "PatientName", "Ann Smyth"), "Modify");
         Assert.Contains("Successfully modified.", s.Text);
         info = Info("T1");
         Assert.Contains("<C_E>9</C_E>", info);
@@ -121,11 +114,11 @@ public class DrivingTestTests
         Assert.Equal(new[] { "Test ID=" + t1, "Title=T1", "Patient ID=1", "Patient Name=Ann Smith", "Chicane=3", "Straight=400", "Total Time=120", "Number of trucks=2", "Seed=7" }, lines.Take(9));
         Assert.Contains("Drive=Left", lines);
         s.Get(D + "main.aspx?ID=" + t2);
-        s.Post(V("simulator", dep + "A"), "Select");
+        s.Post(Site.Form("simulator", dep + "A"), "Select");
         Assert.Equal(dep + "B," + t1 + "," + dep + "A," + t2, Site.Scalar("select Information from " + t + " where PID=100853"));
-        s.Post(V("simulator", dep + "B"), "Select");
+        s.Post(Site.Form("simulator", dep + "B"), "Select");
         Assert.Equal(dep + "B," + t2 + "," + dep + "A," + t2, Site.Scalar("select Information from " + t + " where PID=100853"));
-        s.Post(V("simulator", "/../../" + dep), "Select");
+        s.Post(Site.Form("simulator", "/../../" + dep), "Select");
         Assert.False(File.Exists(Folder + "../" + dep + ".txt"));
         Assert.Equal(dep + "B," + t2 + "," + dep + "A," + t2, Site.Scalar("select Information from " + t + " where PID=100853"));
 
@@ -133,12 +126,12 @@ public class DrivingTestTests
         // (limited1 reads D_Y from that department's settings)
         Site o = Site.InDepartment("Drive", dep + "o");
         o.Get(D + "options.aspx");
-        o.Post(V("Directory", "simulator"), "Submit");
+        o.Post(Site.Form("Directory", "simulator"), "Submit");
         o.Get(D + "main.add.aspx");
-        o.Post(V("Title", "Far test"), "Add");
+        o.Post(Site.Form("Title", "Far test"), "Add");
         s.Get(D + "main.aspx?TB=Drive%20" + dep + "o&ID=" + Site.Scalar("select ID from [Drive " + dep + "o] where Title='Far test'"));
         Assert.EndsWith("limited1.aspx", s.Url.AbsolutePath);
-        s.Post(V("simulator", dep + "A"), "Select");
+        s.Post(Site.Form("simulator", dep + "A"), "Select");
         Assert.Contains("Title=Far test", File.ReadAllLines(Folder + "simulator_" + dep + "A.txt"));
     }
 
@@ -148,7 +141,7 @@ public class DrivingTestTests
         Site s = Clinic();
         File.WriteAllLines(Folder + "simulator_" + dep + "A.txt", new[] { "Test ID=1", "Patient ID=2", "Patient Name=Bob Jones", "Chicane=6", "Straight=300", "Total Time=90", "Number of trucks=4", "Seed=11", "Drive=Right", "Result=r1.txt" });
         s.Get(D + "parameters.aspx");
-        s.Post(V("Simulator", dep + "A"), null, "Simulator");
+        s.Post(Site.Form("Simulator", dep + "A"), null, "Simulator");
         var f = s.Fields();
         Assert.Equal(new[] { "2", "Bob Jones", "6", "300", "90", "4", "11", "Right", "r1.txt" },
             new[] { f["PatientID"], f["PatientName"], f["Chicane"], f["Straight"], f["TotalTime"], f["Truck"], f["Seed"], f["Drive"], f["ReportLink1"] });
@@ -156,7 +149,7 @@ public class DrivingTestTests
         s.Post(null, "PatientDetail");
         Assert.Contains("ID=" + Id("Jones"), s.Url.Query);
         s.Get(D + "parameters.aspx");
-        s.Post(V("Simulator", dep + "B"), null, "Simulator");
+        s.Post(Site.Form("Simulator", dep + "B"), null, "Simulator");
         Assert.Contains("The simulator has no file.", s.Text);
         Assert.Equal("", s.Fields()["PatientID"]);
     }
@@ -172,7 +165,7 @@ public class DrivingTestTests
         s.Get(D + "overview_data.aspx");
         Assert.Contains("T1 " + dep + "B Ann Smith Tom Ng 3 400 120 7 2 Left", s.Text);
         Assert.Contains(": 2 tests", s.Text);
-        s.Post(V("Keyword", "T2"), "Go");
+        s.Post(Site.Form("Keyword", "T2"), "Go");
         Assert.DoesNotContain("T1", s.Text);
         Site.Scalar("insert or ignore into VM_Plugin (ID, Path) values (100900, 'applications/PatientInformation/Data_Basic/main.aspx')");
         s.Get(D + "overview_data.aspx");
@@ -201,7 +194,7 @@ public class DrivingTestTests
         Site s = Clinic();
         s.Get(D + "options.aspx");
         Assert.Equal("Drive/" + dep, s.Fields()["Staff"]);
-        s.Post(V("Staff", "Nowhere/none"), "Submit");
+        s.Post(Site.Form("Staff", "Nowhere/none"), "Submit");
         Assert.Contains("Wrong department.", s.Text);
         s.Get(D + "options.aspx");
         Assert.Equal("", s.Fields()["Staff"]);

@@ -8,13 +8,6 @@ public class FamilyFinanceTests
     const string App = "applications/FamilyFinance/";
     static readonly string Year = (DateTime.Today.Year - 1).ToString();
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static Site Fresh()
     {
         Site s = Site.InDepartment("FamilyFinance", "Tests");
@@ -28,7 +21,7 @@ public class FamilyFinanceTests
     static string Add(Site s, string kind, string title, string amount, int month, int day, string category = "", string sub = "")
     {
         Open(s, kind + ".add.aspx");
-        s.Post(Form("Title", title, kind == "income" ? "Income" : "Expense", amount, "Category", category, "SubCategory", sub,
+        s.Post(Site.Form("Title", title, kind == "income" ? "Income" : "Expense", amount, "Category", category, "SubCategory", sub,
             "DA3", Year, "DA2", month.ToString(), "DA1", day.ToString()), "Add");
         Assert.Contains("Added.", s.Text);
         return s.Fields()["infoid"];
@@ -36,7 +29,7 @@ public class FamilyFinanceTests
 
     static Site Period(Site s, string page, int m1, int d1, int m2, int d2)
     {
-        Open(s, page).Post(Form("DA3", Year, "DA2", m1.ToString(), "DA1", d1.ToString(), "DB3", Year, "DB2", m2.ToString(), "DB1", d2.ToString()), "Period");
+        Open(s, page).Post(Site.Form("DA3", Year, "DA2", m1.ToString(), "DA1", d1.ToString(), "DB3", Year, "DB2", m2.ToString(), "DB1", d2.ToString()), "Period");
         return s;
     }
 
@@ -44,13 +37,13 @@ public class FamilyFinanceTests
     public void IncomeAndExpensesAreRecorded()
     {
         Site s = Fresh();
-        Open(s, "list_expense_category.aspx").Post(Form("Information", "Food\nHouse"), "Modify");
-        Open(s, "list_expense_subcategory.aspx").Post(Form("Information", "Rent\nGroceries"), "Modify");
+        Open(s, "list_expense_category.aspx").Post(Site.Form("Information", "Food\nHouse"), "Modify");
+        Open(s, "list_expense_subcategory.aspx").Post(Site.Form("Information", "Rent\nGroceries"), "Modify");
         Open(s, "expense.add.aspx");
         Assert.Equal("0.00", s.Fields()["Expense"]);
-        s.Post(Form("CategoryList", "House"), null, "CategoryList");
-        s.Post(Form("SubCategoryList", "Rent"), null, "SubCategoryList");
-        s.Post(Form("Title", "Rent May", "Expense", "450.50", "DA3", Year, "DA2", "5", "DA1", "1"), "Add");
+        s.Post(Site.Form("CategoryList", "House"), null, "CategoryList");
+        s.Post(Site.Form("SubCategoryList", "Rent"), null, "SubCategoryList");
+        s.Post(Site.Form("Title", "Rent May", "Expense", "450.50", "DA3", Year, "DA2", "5", "DA1", "1"), "Add");
         Assert.Contains("Added.", s.Text);
         string info = (string)Site.Scalar("select Information from [FamilyFinance Tests] where PID=100201");
         Assert.Contains("&lt;C_A&gt;House&lt;/C_A&gt;", info);
@@ -59,7 +52,7 @@ public class FamilyFinanceTests
 
         Add(s, "income", "Pay May", "1200", 5, 15);
         Assert.Contains("&lt;I_N&gt;1200&lt;/I_N&gt;", (string)Site.Scalar("select Information from [FamilyFinance Tests] where PID=100200"));
-        Open(s, "income.add.aspx").Post(Form("Title", "Rent May"), "Add");
+        Open(s, "income.add.aspx").Post(Site.Form("Title", "Rent May"), "Add");
         Assert.Contains("This title is already used.", s.Text);
     }
 
@@ -75,7 +68,7 @@ public class FamilyFinanceTests
         Open(s, "detail_expense.aspx").Click(id, "Edit");
         var f = s.Fields();
         Assert.Equal(new[] { Year, "4", "22" }, new[] { f["DA3"], f["DA2"], f["DA1"] });
-        s.Post(Form("Expense", "85", "InvoiceLink", "index.htm"), "Modify");
+        s.Post(Site.Form("Expense", "85", "InvoiceLink", "index.htm"), "Modify");
         Assert.Contains("Saved.", s.Text);
         s.Post(null, "Invoice");
         Assert.EndsWith("/vm/index.htm", s.Url.AbsolutePath);
@@ -95,7 +88,7 @@ public class FamilyFinanceTests
         Assert.Contains("income 1200.00 · expense 450.50 · total 749.50", s.Text);
         Assert.Contains("Gift 0.00", s.Text);
         Assert.DoesNotContain("Late", s.Text);
-        s.Post(Form("Keyword", "Rent"), "Go");
+        s.Post(Site.Form("Keyword", "Rent"), "Go");
         Assert.Contains("income 0.00 · expense 450.50 · total -450.50", s.Text);
         Open(s, "detail_expense.aspx").Post(null, "All");
         Assert.Contains("total 459.50", s.Text);
@@ -137,9 +130,9 @@ public class FamilyFinanceTests
     public void ListLinesAndBusinessNameAppear()
     {
         Site s = Fresh();
-        Open(s, "list_income_subcategory.aspx").Post(Form("Information", "Bonus\nMonthly pay"), "Modify");
+        Open(s, "list_income_subcategory.aspx").Post(Site.Form("Information", "Bonus\nMonthly pay"), "Modify");
         Assert.Contains("Saved.", s.Text);
-        Open(s, "information.aspx").Post(Form("BusinessName", "The Browns"), "Submit");
+        Open(s, "information.aspx").Post(Site.Form("BusinessName", "The Browns"), "Submit");
         Open(s, "income.add.aspx");
         Assert.Contains("<option value=\"Monthly pay\">Monthly pay</option>", s.Body);
         Open(s, "statistics_monthly.aspx");

@@ -9,13 +9,6 @@ public class HospitalTests
     const string H = "applications/Hospital/";
     static readonly string Year = (DateTime.Today.Year + 1).ToString();
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static Site Ward(out string dep)
     {
         dep = Site.Unique("H");
@@ -26,7 +19,7 @@ public class HospitalTests
     static void Admit(Site s, string title, params string[] more)
     {
         s.Get(Site.Root + H + "add.aspx?Link=" + H + "detail.aspx");
-        var f = Form("Title", title, "Surname", "Smith", "Givennames", "Ann", "sex", "sex2", "Address", "1 Rd", "Phone", "555",
+        var f = Site.Form("Title", title, "Surname", "Smith", "Givennames", "Ann", "sex", "sex2", "Address", "1 Rd", "Phone", "555",
             "DA1", "3", "DA2", "4", "DA3", "1980", "DB1", "10", "DB2", "1", "DB3", Year, "DB4", "8", "DB5", "30",
             "DC1", "12", "DC2", "1", "DC3", Year, "DC4", "9", "DC5", "0", "Bed", "3");
         for (int i = 0; i < more.Length; i += 2) f[more[i]] = more[i + 1];
@@ -59,10 +52,10 @@ public class HospitalTests
         s.Get(Site.Root + H + "modify.aspx?ID=" + Id(dep, "P1") + "&Link=" + H + "detail.aspx");
         var f = s.Fields();
         Assert.Equal(new[] { "Smith", "sex2", "3", "4", "1980", "10", "8", "30", "3" }, new[] { f["Surname"], f["sex"], f["DA1"], f["DA2"], f["DA3"], f["DB1"], f["DB4"], f["DB5"], f["Bed"] });
-        s.Post(Form("Phone", "777", "Bed", "4"), "Submit");
+        s.Post(Site.Form("Phone", "777", "Bed", "4"), "Submit");
         Assert.Contains("Successfully modified.", s.Text);
         Assert.Equal("2", s.Fields()["step"]);
-        s.Post(Form("Title", "P2"), "Submit");
+        s.Post(Site.Form("Title", "P2"), "Submit");
         Assert.Contains("The title is existed in the database.", s.Text);
         string info = (string)Site.Scalar("select Information from [Hospital " + dep + "] where Title='P1'");
         Assert.Contains("[Phone]\r\n777\r\n", info);
@@ -83,7 +76,7 @@ public class HospitalTests
     static void Link(Site s, string title, string bed)
     {
         s.Get(Site.Root + H + "recording_add.aspx?Link=" + H + "recording.aspx");
-        s.Post(Form("Title", title, "Keyword", "monitor", "Bed", bed), "Submit");
+        s.Post(Site.Form("Title", title, "Keyword", "monitor", "Bed", bed), "Submit");
     }
 
     [Fact]
@@ -97,9 +90,9 @@ public class HospitalTests
         Assert.Contains("The title is existed in the database.", s.Text);
         s.Get(Site.Root + H + "recording_modify.aspx?ID=" + Id(dep, "Mon6") + "&Link=" + H + "recording.aspx");
         Assert.Equal("6", s.Fields()["Bed"]);
-        s.Post(Form("Bed", "8"), "Submit");
+        s.Post(Site.Form("Bed", "8"), "Submit");
         Assert.Contains("Successfully modified.", s.Text);
-        s.Post(Form("Title", "Mon3"), "Submit");
+        s.Post(Site.Form("Title", "Mon3"), "Submit");
         Assert.Contains("The title is existed in the database.", s.Text);
         Assert.Equal("8", Site.Scalar("select Information from [Hospital " + dep + "] where Title='Mon6'"));
         Assert.Equal(H + "recording.aspx", Site.Scalar("select Link from [Hospital " + dep + "] where Title='Mon6'"));
@@ -144,9 +137,9 @@ public class HospitalTests
         // One day from the start at zoom 4: 09:00 and 09:01 share x 12 (min 5, max 30); -2 shows as 65534.
         Assert.Contains(", 10 January " + Year + "';PatientName='Ann Smith';PatientID='" + id + "';xmin=" + d + "083000;xmax=" + Year + "0111083000;"
             + "xy0='12,287';xy1='5,30,65534,40';xy2='1,2';xy3='';xy4='';", Js(s));
-        s.Post(Form("HV1", "0", "HV2", "0", "HV3", "0"));
+        s.Post(Site.Form("HV1", "0", "HV2", "0", "HV3", "0"));
         Assert.EndsWith("xmin=" + d + "083000;xmax=" + d + "084000;xy0='59,299';xy1='7,8,3,9';xy2='';xy3='';xy4='';", Js(s));
-        s.Post(Form("HV1", "0", "HV2", "301", "HV3", "0"));
+        s.Post(Site.Form("HV1", "0", "HV2", "301", "HV3", "0"));
         Assert.EndsWith("xmin=" + d + "083500;xmax=" + d + "084500;xy0='0';xy1='3,9';xy2='';xy3='';xy4='';", Js(s));
         Assert.Equal("300", s.Fields()["LeftT"]);
     }

@@ -7,13 +7,6 @@ public class InventoryTests
 {
     const string Page = "applications/Inventory/";
 
-    internal static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     // A new department Inv/<dep> with items "barcode:item:price:tax:stock" added through the item page.
     internal static Site Items(out string dep, params string[] items)
     {
@@ -23,7 +16,7 @@ public class InventoryTests
         {
             string[] f = item.Split(':');
             s.Get(Site.Root + Page + "main.add.aspx");
-            s.Post(Form("Title", f[1], "Barcode", f[0], "Item", f[1], "Price", f[2], "TaxAmount", f[3], "Quantity", f[4]), "Add");
+            s.Post(Site.Form("Title", f[1], "Barcode", f[0], "Item", f[1], "Price", f[2], "TaxAmount", f[3], "Quantity", f[4]), "Add");
         }
         return s;
     }
@@ -56,16 +49,16 @@ public class InventoryTests
         string dep;
         Site s = Items(out dep);
         s.Get(Site.Root + Page + "taxrate.aspx");
-        s.Post(Form("Information", "10%\r\n0%"), "Modify");
+        s.Post(Site.Form("Information", "10%\r\n0%"), "Modify");
         s.Get(Site.Root + Page + "main.add.aspx");
-        s.Post(Form("Price", "11.00", "TaxRateList", "10%"), null, "TaxRateList");
+        s.Post(Site.Form("Price", "11.00", "TaxRateList", "10%"), null, "TaxRateList");
         Assert.Equal("1.00", s.Fields()["TaxAmount"]);
-        s.Post(Form("Title", "Apple", "Barcode", "1001", "Item", "Apple", "Quantity", "5", "SupplierName", "Acme", "spl_id", "7", "spl_nm", "Acme"), "Add");
+        s.Post(Site.Form("Title", "Apple", "Barcode", "1001", "Item", "Apple", "Quantity", "5", "SupplierName", "Acme", "spl_id", "7", "spl_nm", "Acme"), "Add");
         Assert.Contains("Successfully added.", s.Text);
         Assert.Equal("7", Tag(dep, "1001", "S_P_L"));
         Assert.Equal("1.00", Tag(dep, "1001", "T_A"));
         s.Get(Site.Root + Page + "main.add.aspx");
-        s.Post(Form("Title", "Other apple", "Barcode", "1001", "Item", "Apple"), "Add");
+        s.Post(Site.Form("Title", "Other apple", "Barcode", "1001", "Item", "Apple"), "Add");
         Assert.Contains("The barcode is existed.", s.Text);
         Assert.Equal(1L, Site.Scalar("select count(*) from [Inv " + dep + "] where PID=101700"));
     }
@@ -88,13 +81,13 @@ public class InventoryTests
         string dep;
         Site s = Items(out dep, "1001:Apple:11.00:1.00:5", "1002:Pear:2.20:0.20:7");
         s.Get(Site.Root + Page + "main.modify.aspx?ID=" + Id(dep, "1001"));
-        s.Post(Form("PWE", "secret"), "Modify");
+        s.Post(Site.Form("PWE", "secret"), "Modify");
         s.Get(Site.Root + Page + "main.modify.aspx?ID=" + Id(dep, "1001"));
         Assert.Equal("secret", s.Fields()["PWE"]);
-        s.Post(Form("IncDec", "3"), "Modify");
+        s.Post(Site.Form("IncDec", "3"), "Modify");
         Assert.Equal("8", Tag(dep, "1001", "Q_T"));
         Assert.Equal("secret", Site.Scalar("select PWEdit from [Inv " + dep + "] where Title='Apple'"));
-        s.Post(Form("Barcode", "1002"), "Modify");
+        s.Post(Site.Form("Barcode", "1002"), "Modify");
         Assert.Contains("The barcode is existed.", s.Text);
         s.Post(null, "Delete");
         Assert.Equal(1L, Site.Scalar("select count(*) from [Inv " + dep + "] where PID=101700"));
@@ -107,7 +100,7 @@ public class InventoryTests
         Site s = Items(out dep, "1001:Apple:11.00:1.00:5", "1002:Pear:2.20:0.20:7");
         s.Get(Site.Root + Page + "overview_data.aspx");
         Assert.Contains("Records: 2", s.Text);
-        s.Post(Form("Keyword", "Pear"), "Go");
+        s.Post(Site.Form("Keyword", "Pear"), "Go");
         Assert.Contains("Records: 1", s.Text);
         s.Click(Id(dep, "1002").ToString(), "Edit");
         Assert.EndsWith("main.modify.aspx?ID=" + Id(dep, "1002"), s.Url.PathAndQuery);
@@ -120,15 +113,15 @@ public class InventoryTests
         string dep, spl = Suppliers("Acme", "Bolt");
         Site s = Items(out dep);
         s.Get(Site.Root + Page + "options.aspx");
-        s.Post(Form("Supplier", "Inv/NoSuchPlace"), "Submit");
+        s.Post(Site.Form("Supplier", "Inv/NoSuchPlace"), "Submit");
         Assert.Contains("Wrong department.", s.Text);
-        s.Post(Form("Supplier", "Inv/" + spl), "Submit");
+        s.Post(Site.Form("Supplier", "Inv/" + spl), "Submit");
         s.Get(Site.Root + Page + "lookup.aspx?keyword=Bolt");
         Assert.Contains("Bolt Bolt Street Select", s.Text);
         Assert.DoesNotContain("Acme", s.Text);
         string id = Site.Scalar("select ID from [Inv " + spl + "] where Title='Bolt'").ToString();
         s.Get(Site.Root + Page + "main.add.aspx");
-        s.Post(Form("spl_id", id), "Lookup");
+        s.Post(Site.Form("spl_id", id), "Lookup");
         Assert.Equal("Bolt", s.Fields()["SupplierName"]);
     }
 }

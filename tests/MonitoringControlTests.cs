@@ -10,13 +10,6 @@ public class MonitoringControlTests
     const string App = "applications/MonitoringControl/";
     static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd "), Yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd ");
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static Site Fresh()
     {
         Site s = Site.InDepartment("Monitoring", "Tests");
@@ -29,7 +22,7 @@ public class MonitoringControlTests
 
     static string Add(Site s, string kind, params string[] kv)
     {
-        Open(s, kind + "/main.add.aspx").Post(Form(kv), "Add");
+        Open(s, kind + "/main.add.aspx").Post(Site.Form(kv), "Add");
         Assert.Contains("Added.", s.Text);
         return s.Fields()["infoid"];
     }
@@ -69,20 +62,20 @@ public class MonitoringControlTests
         Assert.Contains("<S_P>5000</S_P>", Info(id));
         Assert.Contains("<I_O>1;10;AI;2;Temp</I_O>", Info(id));
         Assert.Equal(101300, Site.Scalar("select PID from [Monitoring Tests] where ID=" + id));
-        Open(s, "realtime_data/main.add.aspx").Post(Form("Title", "Boiler"), "Add");
+        Open(s, "realtime_data/main.add.aspx").Post(Site.Form("Title", "Boiler"), "Add");
         Assert.Contains("This title is already used.", s.Text);
 
         Site c = Clerk("*");
         Assert.Equal("", Open(c, "realtime_data/main.modify.aspx?ID=" + id).Fields()["ServerPort"]);
         Assert.Equal("1000", Open(c, "realtime_data/main.modify.aspx?ID=" + id + "&PW=ee").Fields()["ScanTime"]);
-        c.Post(Form("ScanTime", "500"), "Modify");
+        c.Post(Site.Form("ScanTime", "500"), "Modify");
         Assert.Contains("Saved.", c.Text);
         Assert.Contains("<S_T>500</S_T>", Info(id));
         c.Post(null, "Delete");
         Assert.Equal(0L, Site.Scalar("select count(*) from [Monitoring Tests]"));
 
         for (int i = 0; i < 100; i++) Record(101300, "Filler" + i, "");
-        Open(s, "realtime_data/main.add.aspx").Post(Form("Title", "One too many"), "Add");
+        Open(s, "realtime_data/main.add.aspx").Post(Site.Form("Title", "One too many"), "Add");
         Assert.Contains("at most 100 records", s.Text);
     }
 
@@ -108,7 +101,7 @@ public class MonitoringControlTests
         Assert.Equal(101301, Site.Scalar("select PID from [Monitoring Tests] where ID=" + id));
         Open(s, "realtime_trend/main.modify.aspx?ID=" + id);
         Assert.Equal("F1", s.Fields()["YFormat"]);
-        s.Post(Form("YMax", "80"), "Modify");
+        s.Post(Site.Form("YMax", "80"), "Modify");
         Assert.Contains("Saved.", s.Text);
         Assert.Contains("<Y_1>80</Y_1>", Info(id));
         Assert.Contains("<X_F>HH:mm</X_F>", Info(id));
@@ -137,7 +130,7 @@ public class MonitoringControlTests
         Assert.Contains("<X_2>dd/MM</X_2>", Info(t));
         Assert.Equal("{0:T}", Open(s, "historical_event/main.modify.aspx?ID=" + e).Fields()["TFormat"]);
         Assert.Equal("dd/MM", Open(s, "historical_trend/main.modify.aspx?ID=" + t).Fields()["XFormat2"]);
-        Open(s, "historical_data/main.modify.aspx?ID=" + d).Post(Form("DBTable", "VM_Data2"), "Modify");
+        Open(s, "historical_data/main.modify.aspx?ID=" + d).Post(Site.Form("DBTable", "VM_Data2"), "Modify");
         Assert.Contains("<D_B>VM_Data2</D_B>", Info(d));
     }
 
@@ -192,13 +185,13 @@ public class MonitoringControlTests
         string b = Record(101300, "Boiler", "<S_P>5000</S_P><S_T>1000</S_T>");
         string a = Record(101300, "Alpha", "<S_P>6000</S_P><S_T>200</S_T>");
         Record(101304, "Events", "<T_F>{0:T}</T_F>");
-        Open(s, "information.aspx").Post(Form("BusinessName", "Plant One"), "Submit");
+        Open(s, "information.aspx").Post(Site.Form("BusinessName", "Plant One"), "Submit");
         Open(s, "all/realtime_data.aspx");
         Assert.Contains("Plant One", s.Text);
         Assert.Contains(a + " Alpha 6000 200 View Edit " + b + " Boiler 5000 1000 View Edit", s.Text);
         s.Click("ID", "Title");
         Assert.Contains(b + " Boiler 5000 1000 View Edit " + a + " Alpha", s.Text);
-        s.Post(Form("Keyword", "Alp"), "Go");
+        s.Post(Site.Form("Keyword", "Alp"), "Go");
         Assert.DoesNotContain("Boiler", s.Text);
         s.Click(a, "View");
         Assert.EndsWith(App + "realtime_data/main.aspx?ID=" + a, s.Url.PathAndQuery);

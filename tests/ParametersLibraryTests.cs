@@ -9,13 +9,6 @@ public class ParametersLibraryTests
     static readonly string P = Site.Root + "applications/ParametersLibrary/";
     string dep;
 
-    static Dictionary<string, string> V(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     string Id(string d, string title) { return "" + Site.Scalar("select ID from [Lib " + d + "] where Title='" + title + "'"); }
 
     // Course A (Left, view password v1) and Course B (Right).
@@ -24,9 +17,9 @@ public class ParametersLibraryTests
         dep = Site.Unique("Pl");
         Site s = Site.InDepartment("Lib", dep);
         s.Get(P + "main.add.aspx");
-        s.Post(V("Title", "Course A", "Chicane", "3", "Straight", "400", "TotalTime", "120", "Truck", "2", "Seed", "7", "Drive", "Left", "OtherInfo", "wet", "PWV", "v1"), "Add");
+        s.Post(Site.Form("Title", "Course A", "Chicane", "3", "Straight", "400", "TotalTime", "120", "Truck", "2", "Seed", "7", "Drive", "Left", "OtherInfo", "wet", "PWV", "v1"), "Add");
         s.Get(P + "main.add.aspx");
-        s.Post(V("Title", "Course B", "Chicane", "1", "Drive", "Right"), "Add");
+        s.Post(Site.Form("Title", "Course B", "Chicane", "1", "Drive", "Right"), "Add");
         return s;
     }
 
@@ -36,12 +29,12 @@ public class ParametersLibraryTests
         Site s = Site.InDepartment("Lib", dep = Site.Unique("Pl"));
         s.Get(P + "main.add.aspx");
         Assert.Equal("0", s.Fields()["Seed"]);
-        s.Post(V("Title", "Course A", "Chicane", "3", "Straight", "400", "TotalTime", "120", "Truck", "2", "Seed", "7", "Drive", "Left", "OtherInfo", "wet", "PWV", "v1"), "Add");
+        s.Post(Site.Form("Title", "Course A", "Chicane", "3", "Straight", "400", "TotalTime", "120", "Truck", "2", "Seed", "7", "Drive", "Left", "OtherInfo", "wet", "PWV", "v1"), "Add");
         Assert.Contains("Successfully added.", s.Text);
         string info = WebUtility.HtmlDecode("" + Site.Scalar("select Information from [Lib " + dep + "] where PID=101000"));
         foreach (string x in new[] { "<C_E>3</C_E>", "<S_T>400</S_T>", "<T_T>120</T_T>", "<T_K>2</T_K>", "<S_D>7</S_D>", "<O_I>wet</O_I>", "<D_E>Left</D_E>" }) Assert.Contains(x, info);
         s.Get(P + "main.add.aspx");
-        s.Post(V("Title", "course a"), "Add");
+        s.Post(Site.Form("Title", "course a"), "Add");
         Assert.Contains("The title is existed in the database.", s.Text);
 
         string a = Id(dep, "Course A");
@@ -50,7 +43,7 @@ public class ParametersLibraryTests
         Assert.Equal("400", s.Fields()["Straight"]);
         s.Get(P + "main.modify.aspx?ID=" + a);
         Assert.Equal("Left", s.Fields()["Drive"]);
-        s.Post(V("Seed", "9", "Drive", "Right"), "Modify");
+        s.Post(Site.Form("Seed", "9", "Drive", "Right"), "Modify");
         Assert.Contains("Successfully modified.", s.Text);
         info = WebUtility.HtmlDecode("" + Site.Scalar("select Information from [Lib " + dep + "] where ID=" + a));
         Assert.Contains("<S_D>9</S_D>", info);
@@ -65,7 +58,7 @@ public class ParametersLibraryTests
         s.Get(P + "overview_data.aspx");
         Assert.Contains("Total 2 ", s.Text);
         Assert.Contains(Id(dep, "Course A") + " Course A 3 400 120 7 2 Left wet View Edit " + Id(dep, "Course B") + " Course B 1 0 0 0 0 Right", s.Text);
-        s.Post(V("Keyword", "Course B"), "Go");
+        s.Post(Site.Form("Keyword", "Course B"), "Go");
         Assert.Contains("Total 1 ", s.Text);
         Assert.DoesNotContain("Course A", s.Text);
     }
@@ -81,7 +74,7 @@ public class ParametersLibraryTests
             Site.Scalar("insert into [Lib " + r[0] + "] (PID, [DateTime], Author, Title, Information, PWView, PWEdit, [Group]) values (100800, datetime('now'), 'Administrator', '"
                 + r[1] + "', '" + WebUtility.HtmlEncode("<root><D_R_P>" + r[2] + "</D_R_P></root>") + "', '', '', '')");
         s.Get(P + "departments.aspx");
-        s.Post(V("Information", "Lib/" + dep + "\nLib/" + other), "Modify");
+        s.Post(Site.Form("Information", "Lib/" + dep + "\nLib/" + other), "Modify");
         s.Get(P + "main.aspx?ID=" + a);
         s.Post(null, "AllRelated");
         Assert.Contains("Tests with Course A : 2", s.Text);

@@ -7,24 +7,17 @@ public class PatientInformationTests
 {
     const string P = "applications/PatientInformation/Data_Basic/";
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     // A department with the groups Adult and Child and the patients 1001 John Smith (Adult) and 1002 Amy Brown (Child).
     static Site Register(out string dep)
     {
         dep = Site.Unique("P");
         Site s = Site.InDepartment("Clinic", dep);
         s.Get(P + "grouplist.aspx");
-        s.Post(Form("Information", "Adult\nChild"), "Modify");
+        s.Post(Site.Form("Information", "Adult\nChild"), "Modify");
         s.Get("main.add.aspx");
-        s.Post(Form("Title", "Smith", "PatientID", "1001", "Surname", "Smith", "Givennames", "John", "Group", "Adult", "Address", "1 Bay Rd"), "Add");
+        s.Post(Site.Form("Title", "Smith", "PatientID", "1001", "Surname", "Smith", "Givennames", "John", "Group", "Adult", "Address", "1 Bay Rd"), "Add");
         s.Get("main.add.aspx");
-        s.Post(Form("Title", "Brown", "Surname", "Brown", "Givennames", "Amy", "Sex", "sex2", "Group", "Child"), "Add");
+        s.Post(Site.Form("Title", "Brown", "Surname", "Brown", "Givennames", "Amy", "Sex", "sex2", "Group", "Child"), "Add");
         return s;
     }
 
@@ -37,7 +30,7 @@ public class PatientInformationTests
         string info = (string)Site.Scalar("select Information from [Clinic " + dep + "] where Title='Brown'");
         foreach (string t in new[] { "P_I_C&gt;1002", "S_X&gt;Female", "G_P&gt;Child" }) Assert.Contains(t, info);
         s.Get(Site.Root + P + "main.add.aspx");
-        s.Post(Form("Title", "Other", "PatientID", "1001"), "Add");
+        s.Post(Site.Form("Title", "Other", "PatientID", "1001"), "Add");
         Assert.Contains("The patient ID is existed in the database.", s.Text);
         s.Get("main.aspx?ID=" + Id(dep, "Smith"));
         Assert.Equal("Male", s.Fields()["Sex"]);
@@ -59,10 +52,10 @@ public class PatientInformationTests
         Site s = Register(out string dep);
         s.Get(Site.Root + P + "overview_address.aspx");
         Assert.Contains("2 patients", s.Text);
-        s.Post(Form("GroupList", "Child"), null, "GroupList");
+        s.Post(Site.Form("GroupList", "Child"), null, "GroupList");
         Assert.Contains("1 patients", s.Text);
         Assert.Contains("Amy Brown", s.Text);
-        s.Post(Form("Group", "", "Keyword", "Bay"), "Go");
+        s.Post(Site.Form("Group", "", "Keyword", "Bay"), "Go");
         Assert.Contains("1001", s.Text);
         Assert.DoesNotContain("Amy Brown", s.Text);
         s.Get("overview_basicinformation.aspx");
@@ -85,7 +78,7 @@ public class PatientInformationTests
         Put(other, 500, "Scored Amy", "1002");
         Put(other, 7, "Note John", "1001");
         s.Get(Site.Root + P + "tables.aspx");
-        s.Post(Form("Information", "Clinic/" + dep + "\nClinic/" + other), "Modify");
+        s.Post(Site.Form("Information", "Clinic/" + dep + "\nClinic/" + other), "Modify");
         s.Get("main.aspx?ID=" + Id(dep, "Smith"));
         s.Post(null, "AllRelated");
         Assert.Contains("John Smith : 2", s.Text);

@@ -19,13 +19,6 @@ public class PortalToolsTests
         File.WriteAllText(SiteDir + file, text);
     }
 
-    static Dictionary<string, string> V(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     [Fact]
     public void FileLinkStreamsOnlyTheFileInsideTheApplication()
     {
@@ -33,13 +26,13 @@ public class PortalToolsTests
         string title = Site.Unique("link");
         Put("upload/t/" + title + ".txt", "file body");
         s.Get(IC + "link/main.add.aspx");
-        s.Post(V("Title", title, "Path", "upload/t/" + title + ".txt", "Type", "text/plain"), "Add");
+        s.Post(Site.Form("Title", title, "Path", "upload/t/" + title + ".txt", "Type", "text/plain"), "Add");
         Assert.Contains("Successfully added.", s.Text);
         object id = Site.Scalar("select ID from [Tools Files] where PID=52 and Title='" + title + "'");
         s.Get(IC + "link/main.aspx?ID=" + id);
         Assert.Equal("file body", s.Body);
         s.Get(IC + "link/main.modify.aspx?ID=" + id);
-        s.Post(V("Path", "../../etc/passwd"), "Modify");
+        s.Post(Site.Form("Path", "../../etc/passwd"), "Modify");
         s.Get(IC + "link/main.aspx?ID=" + id);
         Assert.Contains("cannot be shown", s.Body);
     }
@@ -51,7 +44,7 @@ public class PortalToolsTests
         string old = Site.Unique("old"), kw = Site.Unique("Kw");
         Site.Scalar("insert into [Tools Files](Title, Keyword, Information, [DateTime], PID) values ('" + old + "', '" + kw + "', '<root></root>', '2001-02-03 10:00:00', 0)");
         s.Get(IC + "detail/all.aspx");
-        s.Post(V("Keyword", kw), "All");
+        s.Post(Site.Form("Keyword", kw), "All");
         Assert.Contains("1 records from", s.Text);
         Assert.Contains(old, s.Text);
         s.Post(null, "Today");
@@ -66,14 +59,14 @@ public class PortalToolsTests
         Put(dir + "/" + a + ".txt", "alpha text");
         Put(dir + "/index.lst", a + ".txt;" + b);
         s.Get(IC + "import/import.aspx");
-        s.Post(V("Dir", dir, "Pattern", a + ".*"), "GetFiles");
+        s.Post(Site.Form("Dir", dir, "Pattern", a + ".*"), "GetFiles");
         s.Post(null, "Import");
-        s.Post(V("ImportOption", "New version"), "Import");
+        s.Post(Site.Form("ImportOption", "New version"), "Import");
         Assert.Equal("alpha text", Site.Scalar("select Information from [Tools Files] where Title='" + a + " (2)'"));
         s.Get(IC + "import/import2.aspx");
-        s.Post(V("Indexfile", dir + "/index.lst"), "GetFiles");
-        s.Post(V("ImportOption", "New Virsion"), "Import");
-        s.Post(V("ImportOption", "New Virsion"), "Import");
+        s.Post(Site.Form("Indexfile", dir + "/index.lst"), "GetFiles");
+        s.Post(Site.Form("ImportOption", "New Virsion"), "Import");
+        s.Post(Site.Form("ImportOption", "New Virsion"), "Import");
         Assert.Equal(2L, Site.Scalar("select count(*) from [Tools Files] where Title like '" + b + "%'"));
     }
 
@@ -108,16 +101,16 @@ public class PortalToolsTests
         Site.Scalar("insert into VM_User(Username, [Password], [Read], [Post], [Modify], [Super], [Group], Options) values ('" + name + "', 'pw', '*', '*', '*', '-', '', '')");
         Site s = Site.SignedIn(name, "pw");
         s.Get(IC + "user/options.aspx");
-        s.Post(V("GridPageSize", "15", "Columns", "2"), "Submit");
+        s.Post(Site.Form("GridPageSize", "15", "Columns", "2"), "Submit");
         s.Get(IC + "user/options.aspx");
         Assert.Equal("15", s.Fields()["GridPageSize"]);
         s.Get(IC + "user/link_edit.aspx?COL=1");
-        s.Post(V("ed", "Example;http://example.com/"), "Submit");
+        s.Post(Site.Form("ed", "Example;http://example.com/"), "Submit");
         s.Get(IC + "user/link.aspx");
         Assert.Contains("link_edit.aspx?COL=1", s.Body);
         Assert.Contains("<a href=http://example.com/>Example</a>", s.Body);
         s.Get(IC + "user/note.aspx?No=3");
-        s.Post(V("ed", "call back"), "Submit");
+        s.Post(Site.Form("ed", "call back"), "Submit");
         s.Get(IC + "user/note.aspx?No=3");
         Assert.Equal("call back", s.Fields()["ed"].Trim());
     }
@@ -138,7 +131,7 @@ public class PortalToolsTests
         Site s = Tools();
         string dir = Site.Unique("Dir");
         s.Get(IC + "system/CategoryList.aspx");
-        s.Post(V("Information", "Plans\n" + dir), "Modify");
+        s.Post(Site.Form("Information", "Plans\n" + dir), "Modify");
         s.Get(IC + "link/main.add.aspx");
         Assert.Contains("<option value=\"" + dir + "\">", s.Body);
         Site guest = Site.SignedIn("guest", "guest");
@@ -148,13 +141,13 @@ public class PortalToolsTests
 
         string name = Site.Unique("Acme & Sons ");
         s.Get(IC + "system/system_information.aspx");
-        s.Post(V("BusinessName", name, "Email", "a@b.example"), "Submit");
+        s.Post(Site.Form("BusinessName", name, "Email", "a@b.example"), "Submit");
         s.Get(IC + "system/system_information.aspx");
         Assert.Equal(name, s.Fields()["BusinessName"]);
 
         string msg = Site.Unique("Please add a folder ");
         s.Get(IC + "system/control_panel.aspx");
-        s.Post(V("DiscussionMsg", msg), "SubmitDiscussion");
+        s.Post(Site.Form("DiscussionMsg", msg), "SubmitDiscussion");
         Assert.Contains("Successfully submitted.", s.Text);
         bool mailed = false;
         foreach (string f in Directory.GetFiles(SiteDir + "../run/mail")) mailed |= File.ReadAllText(f).Contains(msg);

@@ -1,5 +1,5 @@
-using Xunit;
 using static InventoryTests;
+using Xunit;
 
 // 019_VmPurchase: the purchase desk raises the stock of 014's items; deleting a purchase lowers it again.
 public class PurchaseTests
@@ -14,7 +14,7 @@ public class PurchaseTests
         buy = "Buy " + Site.Unique("Desk");
         Site s = Site.InDepartment("Buy", buy.Substring(4));
         s.Get(Site.Root + Page + "options.aspx");
-        s.Post(Form("Inventory", "Inv/" + inv, "Supplier", "Inv/" + spl), "Submit");
+        s.Post(Site.Form("Inventory", "Inv/" + inv, "Supplier", "Inv/" + spl), "Submit");
         s.Get(Site.Root + Page + "main.add.aspx");
         return s;
     }
@@ -24,16 +24,16 @@ public class PurchaseTests
     {
         string inv, spl, buy;
         Site s = Desk(out inv, out spl, out buy);
-        s.Post(Form("code", "999", "qty", "1", "Price", "1.00"), "Scan");
+        s.Post(Site.Form("code", "999", "qty", "1", "Price", "1.00"), "Scan");
         Assert.Contains("No 999 record", s.Text);
-        s.Post(Form("code", "1001", "qty", "2", "Price", "9.00"), "Scan");
-        s.Post(Form("SupplierWord", "Acme"), "Lookup");
+        s.Post(Site.Form("code", "1001", "qty", "2", "Price", "9.00"), "Scan");
+        s.Post(Site.Form("SupplierWord", "Acme"), "Lookup");
         Assert.Equal("Acme", s.Fields()["SupplierName"]);
-        s.Post(Form("code", "1002", "qty", "3", "Price", "12.50"), "Scan");
-        s.Post(Form("code", "1002", "qty", "4", "Price", "1.00"), "Scan");
+        s.Post(Site.Form("code", "1002", "qty", "3", "Price", "12.50"), "Scan");
+        s.Post(Site.Form("code", "1002", "qty", "4", "Price", "1.00"), "Scan");
         s.Click("4", "Delete");
         Assert.Contains("Total 55.50", s.Text);
-        s.Post(Form("P1", "100"), "Change");
+        s.Post(Site.Form("P1", "100"), "Change");
         Assert.Equal("44.50", s.Fields()["P2"]);
         s.Post(null, "Transact");
         Assert.Contains("Successful", s.Text);
@@ -50,13 +50,13 @@ public class PurchaseTests
     {
         string inv, spl, buy;
         Site s = Desk(out inv, out spl, out buy);
-        s.Post(Form("code", "1002", "qty", "3", "Price", "2.00"), "Scan");
+        s.Post(Site.Form("code", "1002", "qty", "3", "Price", "2.00"), "Scan");
         s.Post(null, "Transact");
         Assert.Equal("10", Tag(inv, "1002", "Q_T"));
         Site.Scalar("insert into [" + buy + "] ([DateTime], Title, Information, PID) values (datetime('now'), 'Note 6.00', '', 0)");
         string id = Site.Scalar("select ID from [" + buy + "] where PID=101900").ToString();
         s.Get(Site.Root + Page + "overview_data.aspx");
-        s.Post(Form("Keyword", "6.00"), "All");
+        s.Post(Site.Form("Keyword", "6.00"), "All");
         Assert.Contains(": 1 records", s.Text);
         s.Click(id, "View");
         Assert.Contains("Pear 3 $2.00 $6.00 1002", s.Text);

@@ -1,5 +1,5 @@
-using Xunit;
 using static InventoryTests;
+using Xunit;
 
 // 020_VmSale: the point of sale lowers the stock of 014's items; deleting a sale puts it back.
 public class SaleTests
@@ -19,9 +19,9 @@ public class SaleTests
         sell = "Sell " + Site.Unique("Till");
         Site s = Site.InDepartment("Sell", sell.Substring(5));
         s.Get(Site.Root + Page + "options.aspx");
-        s.Post(Form("Inventory", "Inv/" + inv, "Custom", "Sell/NoSuchPlace"), "Submit");
+        s.Post(Site.Form("Inventory", "Inv/" + inv, "Custom", "Sell/NoSuchPlace"), "Submit");
         Assert.Contains("Wrong department.", s.Text);
-        s.Post(Form("Inventory", "Inv/" + inv, "Custom", "Sell/" + ctm), "Submit");
+        s.Post(Site.Form("Inventory", "Inv/" + inv, "Custom", "Sell/" + ctm), "Submit");
         return s;
     }
 
@@ -31,19 +31,19 @@ public class SaleTests
         string inv, sell, customer;
         Site s = Till(out inv, out sell, out customer);
         s.Get(Site.Root + Page + "main.add.aspx");
-        s.Post(Form("code", "999", "qty", "1"), "Scan");
+        s.Post(Site.Form("code", "999", "qty", "1"), "Scan");
         Assert.Contains("No 999 record", s.Text);
-        s.Post(Form("code", "1001", "qty", "2"), "Scan");
-        s.Post(Form("code", "1002", "qty", "3"), "Scan");
+        s.Post(Site.Form("code", "1001", "qty", "2"), "Scan");
+        s.Post(Site.Form("code", "1002", "qty", "3"), "Scan");
         Assert.Contains("Pear 3 $2.20 $0.20 $6.60 $0.60 1002", s.Text);
-        s.Post(Form("code", "9787111065203"), "Scan");
+        s.Post(Site.Form("code", "9787111065203"), "Scan");
         Assert.Contains("Total 22.00 (GST included 2.00 )", s.Text);
         Site l = Site.InDepartment("Sell", sell.Substring(5));
         l.Get(Site.Root + Page + "lookup2.aspx?keyword=Jones");
         Assert.Contains(customer + " Ann Jones 5 Bay Rd Select", l.Text);
-        s.Post(Form("ctm_id", customer), "Lookup");
+        s.Post(Site.Form("ctm_id", customer), "Lookup");
         Assert.Contains("Ann Jones, 5 Bay Rd", s.Text);
-        s.Post(Form("P1", "50"), "Change");
+        s.Post(Site.Form("P1", "50"), "Change");
         Assert.Equal("28.00", s.Fields()["P2"]);
         s.Post(null, "Transact");
         Assert.Contains("Successful", s.Text);
@@ -51,9 +51,9 @@ public class SaleTests
         Assert.Contains("Ann Jones, 5 Bay Rd", (string)Site.Scalar("select Title from [" + sell + "] where PID=101800"));
 
         s.Get(Site.Root + Page + "export.add.aspx");
-        s.Post(Form("code", "1001", "qty", "1"), "Scan");
+        s.Post(Site.Form("code", "1001", "qty", "1"), "Scan");
         Assert.Contains("Apple 1 $11.00 Export $0.00 $11.00 $0.00 1001", s.Text);
-        s.Post(Form("code", "9787302048695"), "Scan");
+        s.Post(Site.Form("code", "9787302048695"), "Scan");
         Assert.Equal("2", Tag(inv, "1001", "Q_T"));
     }
 
@@ -66,8 +66,8 @@ public class SaleTests
         Assert.Contains("1002 Pear Select", s.Text);
         Assert.DoesNotContain("Apple", s.Text);
         s.Get(Site.Root + Page + "main.add.aspx");
-        s.Post(Form("code", "1001", "qty", "2"), "Scan");
-        s.Post(Form("code", "1002", "qty", "3"), "Scan");
+        s.Post(Site.Form("code", "1001", "qty", "2"), "Scan");
+        s.Post(Site.Form("code", "1002", "qty", "3"), "Scan");
         s.Post(null, "Transact");
         string id = Site.Scalar("select ID from [" + sell + "] where PID=101800").ToString();
         s.Get(Site.Root + Page + "overview_data.aspx");

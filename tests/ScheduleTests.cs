@@ -14,16 +14,9 @@ public class ScheduleTests
         table = "[Schedule " + dep + "]";
         Site s = Site.InDepartment("Schedule", dep);
         s.Get(Site.Root + App + "list_staff.aspx");
-        s.Post(Form("Information", staff), "Modify");
+        s.Post(Site.Form("Information", staff), "Modify");
         s.Get("panel.aspx");
         return s;
-    }
-
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
     }
 
     static string Label(Site s, string id) { return Regex.Match(s.Body, "id=\"" + id + "\">([^<]*)<").Groups[1].Value; }
@@ -45,7 +38,7 @@ public class ScheduleTests
         s.Click("09:00 - 10:00", "Edit");
         Assert.Contains("main.add.aspx", s.Url.AbsolutePath);
         Assert.Equal("09:00 - 10:00", s.Fields()["Time"]);
-        s.Post(Form("Title", "Budget meeting", "Content", "Room 4"), "Add");
+        s.Post(Site.Form("Title", "Budget meeting", "Content", "Room 4"), "Add");
         s.Get("panel.aspx");
         Assert.Contains("09:00 - 10:00 Budget meeting View Edit", s.Text);
         s.Click("09:00 - 10:00", "Edit");
@@ -58,8 +51,8 @@ public class ScheduleTests
         Site s = Planner("Bob");
         s.Get("main.add.aspx?Staff=Bob&Date=2025-03-05&Time=19");
         Assert.Equal("Any time", s.Fields()["Time"]);
-        s.Post(Form("Title", "Call home", "Content", "first"), "Add");
-        s.Post(Form("Content", "second"), "Add");
+        s.Post(Site.Form("Title", "Call home", "Content", "first"), "Add");
+        s.Post(Site.Form("Content", "second"), "Add");
         Assert.Equal("Saved.", Label(s, "Msg"));
         string info = (string)Site.Scalar("select group_concat(Information) from " + table + " where PID=102200");
         Assert.Contains("&lt;D_E&gt;20250305&lt;/D_E&gt;", info);
@@ -67,7 +60,7 @@ public class ScheduleTests
         Assert.Contains("&lt;C_T&gt;second&lt;/C_T&gt;", info);
         s.Get("main.add.aspx?Staff=Bob&Date=2025-03-05&Time=0");
         Assert.Equal("00:00 - 06:00", s.Fields()["Time"]);
-        s.Post(Form("Title", "Call home", "Content", "again"), "Add");
+        s.Post(Site.Form("Title", "Call home", "Content", "again"), "Add");
         Assert.Equal("This title is already used.", Label(s, "Msg"));
     }
 
@@ -76,15 +69,15 @@ public class ScheduleTests
     {
         Site s = Planner("Cy");
         s.Get("main.add.aspx?Staff=Cy&Date=2025-03-05&Time=3");
-        s.Post(Form("Title", "Dentist", "Content", "Bring card"), "Add");
+        s.Post(Site.Form("Title", "Dentist", "Content", "Bring card"), "Add");
         string id = s.Fields()["infoid"];
         s.Get("main.aspx?ID=" + id);
         Assert.Contains("March", s.Fields()["Date"]);
         Assert.Equal("08:00 - 09:00", s.Fields()["Time"]);
         s.Get("main.modify.aspx?ID=" + id);
-        s.Post(Form("Content", "No card"), "Modify");
+        s.Post(Site.Form("Content", "No card"), "Modify");
         Assert.Contains("No card", (string)Site.Scalar("select Information from " + table + " where ID=" + id));
-        s.Post(Form("Content", ""), "Modify");
+        s.Post(Site.Form("Content", ""), "Modify");
         Assert.Equal(0L, Site.Scalar("select count(*) from " + table + " where ID=" + id));
     }
 }

@@ -7,13 +7,6 @@ public class ScoringInformationTests
 {
     const string S = "applications/ScoringInformation/";
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static string Id(string dep, string title) { return Site.Scalar("select ID from [Clinic " + dep + "] where Title='" + title + "'").ToString(); }
     static string Info(string dep, string title) { return WebUtility.HtmlDecode((string)Site.Scalar("select Information from [Clinic " + dep + "] where Title='" + title + "'")); }
 
@@ -25,24 +18,24 @@ public class ScoringInformationTests
         dep = Site.Unique("S");
         Site s = Site.InDepartment("Clinic", dep);
         s.Get(S + "studytypes.aspx");
-        s.Post(Form("Information", "PSG\nMSLT"), "Modify");
+        s.Post(Site.Form("Information", "PSG\nMSLT"), "Modify");
         s.Get("scorers.aspx");
-        s.Post(Form("Information", "Sam"), "Modify");
+        s.Post(Site.Form("Information", "Sam"), "Modify");
         s.Get(Site.Root + "applications/PatientInformation/Data_Basic/main.add.aspx");
-        s.Post(Form("Title", "Lee", "PatientID", "2001", "Surname", "Lee", "Givennames", "Kim"), "Add");
+        s.Post(Site.Form("Title", "Lee", "PatientID", "2001", "Surname", "Lee", "Givennames", "Kim"), "Add");
         foreach (string[] st in new[] { new[] { "Ned", "S-1", "Night" }, new[] { "Sal", "S-2", "Score" } })
             Site.Scalar("insert into [Clinic " + dep + "](PID, Title, Information) values (100500, '" + st[0] + "', '" + WebUtility.HtmlEncode("<root><H_R_S>" + st[1] + "</H_R_S><G_N>" + st[0] + "</G_N><S_N>" + st[2] + "</S_N></root>") + "')");
         s.Get(Site.Root + S + "main.add.aspx");
-        s.Post(Form("StudyTypeList", "PSG"), null, "StudyTypeList");
-        s.Post(Form("lk_id1", Id(dep, "Lee")), "Go1");
-        s.Post(Form("lk_id2", Id(dep, "Ned")), "Go2");
-        s.Post(Form("lk_id3", Id(dep, "Sal")), "Go3");
-        s.Post(Form("Title", "Study 1", "DA3", "2026", "DA2", "11", "DA1", "3", "DVD", "DVD-7", "ReportLink1", "index.htm"), "Add");
+        s.Post(Site.Form("StudyTypeList", "PSG"), null, "StudyTypeList");
+        s.Post(Site.Form("lk_id1", Id(dep, "Lee")), "Go1");
+        s.Post(Site.Form("lk_id2", Id(dep, "Ned")), "Go2");
+        s.Post(Site.Form("lk_id3", Id(dep, "Sal")), "Go3");
+        s.Post(Site.Form("Title", "Study 1", "DA3", "2026", "DA2", "11", "DA1", "3", "DVD", "DVD-7", "ReportLink1", "index.htm"), "Add");
         s.Get("main.add.aspx");
-        s.Post(Form("ScorerList", "Sam"), null, "ScorerList");
-        s.Post(Form("Title", "Study 2", "DA3", "2026", "DA2", "12", "DA1", "1", "PatientName", "Walk In", "StudyType", "MSLT", "ScorerCheck", "on", "DVD", "DVD-8", "DVDCheck", "on"), "Add");
+        s.Post(Site.Form("ScorerList", "Sam"), null, "ScorerList");
+        s.Post(Site.Form("Title", "Study 2", "DA3", "2026", "DA2", "12", "DA1", "1", "PatientName", "Walk In", "StudyType", "MSLT", "ScorerCheck", "on", "DVD", "DVD-8", "DVDCheck", "on"), "Add");
         s.Get("main.add.aspx");
-        s.Post(Form("Title", "Study 3", "DA3", "2026", "DA2", "12", "DA1", "2", "StudyType", "PSG", "NightTech", "Tina"), "Add");
+        s.Post(Site.Form("Title", "Study 3", "DA3", "2026", "DA2", "12", "DA1", "2", "StudyType", "PSG", "NightTech", "Tina"), "Add");
         return s;
     }
 
@@ -58,11 +51,11 @@ public class ScoringInformationTests
         Assert.Contains("<D_C>Not backed up</D_C>", Info(dep, "Study 3"));
 
         s.Get("main.modify.aspx?ID=" + Id(dep, "Study 1"));
-        s.Post(Form("ScorerCheck", "on", "DVDCheck", "on"), "Modify");
+        s.Post(Site.Form("ScorerCheck", "on", "DVDCheck", "on"), "Modify");
         one = Info(dep, "Study 1");
         foreach (string t in new[] { "<P_I_C>2001</P_I_C>", "<H_R_S_2>S-2</H_R_S_2>", "<S_C>Scored</S_C>", "<D_C>Checked</D_C>" }) Assert.Contains(t, one);
         s.Post(null, "Clear2");
-        s.Post(Form("NightTech", "Tom"), "Modify");
+        s.Post(Site.Form("NightTech", "Tom"), "Modify");
         Assert.DoesNotContain("S-1", Info(dep, "Study 1"));
 
         s.Get("main.aspx?ID=" + Id(dep, "Study 1"));
@@ -92,10 +85,10 @@ public class ScoringInformationTests
         Site s = Studies(out string dep);
         s.Get(Site.Root + S + "statistics_studytype.aspx");
         Assert.Contains("MSLT 1 PSG 2", s.Text);
-        s.Post(Form("DA3", "2026", "DA2", "12", "DA1", "1", "DB3", "2026", "DB2", "12", "DB1", "31"), "Period");
+        s.Post(Site.Form("DA3", "2026", "DA2", "12", "DA1", "1", "DB3", "2026", "DB2", "12", "DB1", "31"), "Period");
         Assert.Contains("MSLT 1 PSG 1", s.Text);
         s.Get("monthly_studytype.aspx");
-        s.Post(Form("FieldList", "PSG"), null, "FieldList");
+        s.Post(Site.Form("FieldList", "PSG"), null, "FieldList");
         s.Post(null, "Go");
         Assert.Contains("2026 December 1 2026 November 1", s.Text);
     }

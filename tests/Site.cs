@@ -14,6 +14,14 @@ public class Site
     public Uri Url;
     public HttpStatusCode Status;
 
+    // Form values as name, value, name, value ...
+    public static Dictionary<string, string> Form(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
     public static Site SignedIn(string user = "Administrator", string password = "admin")
     {
         Site s = new Site();

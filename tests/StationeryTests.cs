@@ -30,13 +30,6 @@ public class StationeryTests
         return "<D_T>" + date + "</D_T><S_T>" + staff + "</S_T><I_T>" + item + "</I_T><N_M>" + num + "</N_M><O_I></O_I>";
     }
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static string Label(Site s, string id) { return Regex.Match(s.Body, "id=\"" + id + "\">([^<]*)<").Groups[1].Value; }
 
     [Fact]
@@ -45,19 +38,19 @@ public class StationeryTests
         Site s = Dept();
         Insert(table, 100500, "Dan Smith", "<H_R_S>E07</H_R_S><G_N>Dan</G_N><S_N>Smith</S_N>");
         s.Get("list_item.aspx");
-        s.Post(Form("Information", "Pens\r\nPaper"), "Modify");
+        s.Post(Site.Form("Information", "Pens\r\nPaper"), "Modify");
         s.Get("put_in.add.aspx");
-        s.Post(Form("ItemList", "Paper"), null, "ItemList");
+        s.Post(Site.Form("ItemList", "Paper"), null, "ItemList");
         Assert.Equal("Paper", s.Fields()["Item"]);
-        s.Post(Form("Title", "Paper in", "Staff", "Carol", "Num", "20"), "Add");
+        s.Post(Site.Form("Title", "Paper in", "Staff", "Carol", "Num", "20"), "Add");
         Assert.Contains("&lt;I_T&gt;Paper&lt;/I_T&gt;", (string)Site.Scalar("select Information from " + table + " where PID=100400"));
 
         s.Get("take_out.add.aspx");
-        s.Post(Form("StaffID1", "X99"), "Go");
+        s.Post(Site.Form("StaffID1", "X99"), "Go");
         Assert.Equal("", s.Fields()["Staff"]);
-        s.Post(Form("StaffID1", "E07"), "Go");
+        s.Post(Site.Form("StaffID1", "E07"), "Go");
         Assert.Equal("Dan Smith", s.Fields()["Staff"]);
-        s.Post(Form("Title", "Paper out", "Item", "Paper", "Num", "5"), "Add");
+        s.Post(Site.Form("Title", "Paper out", "Item", "Paper", "Num", "5"), "Add");
         string info = (string)Site.Scalar("select Information from " + table + " where PID=100401");
         Assert.Contains("&lt;H_R_S&gt;E07&lt;/H_R_S&gt;", info);
         Assert.Contains("&lt;S_T&gt;Dan Smith&lt;/S_T&gt;", info);
@@ -79,7 +72,7 @@ public class StationeryTests
 
         s.Get("put_in.modify.aspx?ID=" + id);
         Assert.Equal("5", s.Fields()["DA1"]);
-        s.Post(Form("Num", "9"), "Modify");
+        s.Post(Site.Form("Num", "9"), "Modify");
         Assert.Contains("&lt;N_M&gt;9&lt;/N_M&gt;", (string)Site.Scalar("select Information from " + table + " where ID=" + id));
         s.Get("take_out.modify.aspx?ID=" + id2);
         s.Post(null, "Delete");
@@ -97,7 +90,7 @@ public class StationeryTests
         Assert.Contains("Pens out Eve Pens 3 View Edit", s.Text);
         Assert.Contains("<td>20</td><td>&nbsp;</td>", s.Body);
         Assert.Contains("<td>&nbsp;</td><td>3</td>", s.Body);
-        s.Post(Form("Keyword", "Pens"), "Go");
+        s.Post(Site.Form("Keyword", "Pens"), "Go");
         Assert.DoesNotContain("Paper in", s.Text);
         Assert.Contains("Pens out", s.Text);
     }
@@ -112,10 +105,10 @@ public class StationeryTests
         Insert(table, 100401, "Pens for Carol", Move("2025-03-03", "Carol", "Pens", "4"));
         s.Get("statistics_item.aspx");
         Assert.Contains("Staff Number Carol 4 Eve 8", s.Text);
-        s.Post(Form("Group", "Pens"), "Go");
+        s.Post(Site.Form("Group", "Pens"), "Go");
         Assert.Contains("Staff Number Carol 4 Eve 3", s.Text);
         s.Get("statistics_staff.aspx");
-        s.Post(Form("Group", "Eve"), "Go");
+        s.Post(Site.Form("Group", "Eve"), "Go");
         Assert.Equal("Eve", Label(s, "NM"));
         Assert.Contains("Item Number Paper 5 Pens 3", s.Text);
     }
@@ -129,9 +122,9 @@ public class StationeryTests
         string eve = Insert("[Stationery " + hr + "]", 100500, "Eve Jones", "<H_R_S>E08</H_R_S><G_N>Eve</G_N><S_N>Jones</S_N>");
         Site s = Dept();
         s.Get("options.aspx");
-        s.Post(Form("Staff", "Stationery/Nowhere"), "Submit");
+        s.Post(Site.Form("Staff", "Stationery/Nowhere"), "Submit");
         Assert.Equal("Wrong department.", Label(s, "Msg"));
-        s.Post(Form("Staff", "Stationery/" + hr), "Submit");
+        s.Post(Site.Form("Staff", "Stationery/" + hr), "Submit");
         Assert.Equal("Saved.", Label(s, "Msg"));
 
         s.Get("lookup.aspx?keyword=Jones");
@@ -139,9 +132,9 @@ public class StationeryTests
         Assert.DoesNotContain("Dan", s.Text);
         Assert.Contains("window.parent.returnValue='" + eve + "'", WebUtility.HtmlDecode(s.Body));
         s.Get("take_out.add.aspx");
-        s.Post(Form("sf_id1", eve), "Lookup");
+        s.Post(Site.Form("sf_id1", eve), "Lookup");
         Assert.Equal("Eve Jones", s.Fields()["Staff"]);
-        s.Post(Form("StaffID1", "E07"), "Go");
+        s.Post(Site.Form("StaffID1", "E07"), "Go");
         Assert.Equal("Dan Smith", s.Fields()["Staff"]);
     }
 }

@@ -27,13 +27,6 @@ public class StockTransactionTests
         return Site.Scalar("select max(ID) from " + table).ToString();
     }
 
-    static Dictionary<string, string> Form(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
     static string Label(Site s, string id) { return Regex.Match(s.Body, "id=\"" + id + "\">([^<]*)<").Groups[1].Value; }
 
     [Fact]
@@ -42,12 +35,12 @@ public class StockTransactionTests
         Site s = Dept();
         s.Get("buy.add.aspx");
         Assert.Equal("0.00", s.Fields()["Price"]);
-        s.Post(Form("Title", "IBM buy", "Symbol", "IBM", "StockName", "IBM Corp", "Price", "10", "Quantity", "100", "Expense", "5"), "Add");
+        s.Post(Site.Form("Title", "IBM buy", "Symbol", "IBM", "StockName", "IBM Corp", "Price", "10", "Quantity", "100", "Expense", "5"), "Add");
         Assert.Equal("Added.", Label(s, "Msg"));
         s.Get("sell.add.aspx");
-        s.Post(Form("Title", "IBM buy", "Symbol", "IBM", "Price", "12", "Quantity", "40"), "Add");
+        s.Post(Site.Form("Title", "IBM buy", "Symbol", "IBM", "Price", "12", "Quantity", "40"), "Add");
         Assert.Equal("This title is already used.", Label(s, "Msg"));
-        s.Post(Form("Title", "IBM sell"), "Add");
+        s.Post(Site.Form("Title", "IBM sell"), "Add");
         Assert.Contains("&lt;Q_U&gt;100&lt;/Q_U&gt;", (string)Site.Scalar("select Information from " + table + " where PID=100700"));
         Assert.Contains("&lt;P_R&gt;12&lt;/P_R&gt;", (string)Site.Scalar("select Information from " + table + " where PID=100701"));
     }
@@ -63,7 +56,7 @@ public class StockTransactionTests
         Assert.Equal("IBM", s.Fields()["Symbol"]);
         s.Get("buy.modify.aspx?ID=" + buy);
         Assert.Equal("2025 3 5", s.Fields()["DA3"] + " " + s.Fields()["DA2"] + " " + s.Fields()["DA1"]);
-        s.Post(Form("Quantity", "50", "DA1", "7"), "Modify");
+        s.Post(Site.Form("Quantity", "50", "DA1", "7"), "Modify");
         string info = (string)Site.Scalar("select Information from " + table + " where ID=" + buy);
         Assert.Contains("&lt;Q_U&gt;50&lt;/Q_U&gt;", info);
         Assert.Matches("March 0?7|0?7 March", info);
