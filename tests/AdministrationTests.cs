@@ -12,8 +12,13 @@ public class AdministrationTests
         s.Post(Site.Form("Username", "Administrator", "Password", "wrong"), "LoginButton");
         Assert.Contains("Invalid username or password.", s.Text);
         s.Post(Site.Form("Username", "administrator", "Password", "admin"), "LoginButton");
-        Assert.DoesNotContain("Login.aspx", s.Url.AbsolutePath);
+        Assert.EndsWith("/applications/InformationCenter/Default.aspx", s.Url.AbsolutePath);
         s.Get(Site.Root + "Administration/default.aspx");
+        Assert.Contains("Departments", s.Text);
+        s.Get(Site.Root + "applications/InformationCenter/frame/banner.aspx?a=Office&b=General");
+        s.Get(Site.Root + "Administration/default.aspx");
+        s.Post(Site.Form("Password", "admin"), "LoginButton");
+        Assert.EndsWith("/Administration/default.aspx", s.Url.AbsolutePath);
         Assert.Contains("Departments", s.Text);
         s.Get(Site.Root + "logging/Logout.aspx");
         Assert.EndsWith("/vm/index.htm", s.Url.AbsolutePath);

@@ -239,6 +239,7 @@ public class DaldaTraTests
 
         s.Get(A + "sys/import_p.aspx");
         s.Post(Site.Form("Indexfile", "applications/DaldaTra/invoices/index.txt"), "GetFiles2");
+        Assert.Contains("<span id=\"Num\">2</span>", s.Body);
         s.Post(Site.Form("Files", "inv-0003.htm\r\n"), "Import");
         Assert.Equal("100101", Db("PID", "inv-0003"));
     }

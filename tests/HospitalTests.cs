@@ -19,6 +19,11 @@ public class HospitalTests
     static void Admit(Site s, string title, params string[] more)
     {
         s.Get(Site.Root + H + "add.aspx?Link=" + H + "detail.aspx");
+        Fill(s, title, more);
+    }
+
+    static void Fill(Site s, string title, params string[] more)
+    {
         var f = Site.Form("Title", title, "Surname", "Smith", "Givennames", "Ann", "sex", "sex2", "Address", "1 Rd", "Phone", "555",
             "DA1", "3", "DA2", "4", "DA3", "1980", "DB1", "10", "DB2", "1", "DB3", Year, "DB4", "8", "DB5", "30",
             "DC1", "12", "DC2", "1", "DC3", Year, "DC4", "9", "DC5", "0", "Bed", "3");
@@ -32,13 +37,24 @@ public class HospitalTests
     public void AdmitAPatient()
     {
         Site s = Ward(out string dep);
-        Admit(s, "P1");
+        // Through the seeded plug-in link, filed as a document in add1 and opened from search1.
+        s.Get(Site.Root + "applications/InformationCenter/add/add1.aspx");
+        s.Post(Site.Form("category", "Hospital"), null, "category");
+        s.Post(Site.Form("plug", "VM Hospital: admit a patient"), null, "plug");
+        s.Post(Site.Form("Title", "Admit"), "Add");
+        s.Get(Site.Root + "applications/InformationCenter/search/search1.aspx");
+        s.Click(Id(dep, "Admit"), "Admit");
+        Fill(s, "P1");
         Assert.Contains("Successfully added.", s.Text);
+        s.Get(Site.Root + "applications/InformationCenter/search/search1.aspx");
+        s.Click(Id(dep, "P1"), "P1");
+        Assert.EndsWith(H + "detail.aspx?ID=" + Id(dep, "P1"), s.Url.PathAndQuery);
+        Assert.Equal("Smith", s.Fields()["Surname"]);
         Admit(s, "p1", "Surname", "Other");
         Assert.Contains("The title is existed in the database.", s.Text);
-        Assert.Equal(1L, Site.Scalar("select count(*) from [Hospital " + dep + "]"));
-        Assert.Equal(H + "detail.aspx", Site.Scalar("select Link from [Hospital " + dep + "]"));
-        string info = (string)Site.Scalar("select Information from [Hospital " + dep + "]");
+        Assert.Equal(1L, Site.Scalar("select count(*) from [Hospital " + dep + "] where Title<>'Admit'"));
+        Assert.Equal(H + "detail.aspx", Site.Scalar("select Link from [Hospital " + dep + "] where Title='P1'"));
+        string info = (string)Site.Scalar("select Information from [Hospital " + dep + "] where Title='P1'");
         foreach (string t in new[] { "[Surname]\r\nSmith\r\n[Given Names]\r\nAnn\r\n[Sex]\r\nF\r\n", "[Address]\r\n1 Rd\r\n[Phone]\r\n555\r\n",
             "[Start Time]\r\n01/10/" + Year + " 08:30:00\r\n[End Time]\r\n01/12/" + Year + " 09:00:00\r\n[Bed]\r\n3\r\n" }) Assert.Contains(t, info);
     }

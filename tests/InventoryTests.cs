@@ -38,8 +38,11 @@ public class InventoryTests
         string dep = Site.Unique("Suppliers");
         Site.InDepartment("Inv", dep);
         foreach (string n in names)
-            Site.Scalar("insert into [Inv " + dep + "] ([DateTime], Author, Title, Information, PID) values (datetime('now'), 'Administrator', '" + n +
-                "', '&lt;root&gt;&lt;N_M&gt;" + n + "&lt;/N_M&gt;&lt;A_D&gt;" + n + " Street&lt;/A_D&gt;&lt;/root&gt;', 101500)");
+        {
+            string x = System.Net.WebUtility.HtmlEncode(System.Net.WebUtility.HtmlEncode(n));
+            Site.Scalar("insert into [Inv " + dep + "] ([DateTime], Author, Title, Information, PID) values (datetime('now'), 'Administrator', '" + System.Net.WebUtility.HtmlEncode(n) +
+                "', '&lt;root&gt;&lt;N_M&gt;" + x + "&lt;/N_M&gt;&lt;A_D&gt;" + x + " Street&lt;/A_D&gt;&lt;/root&gt;', 101500)");
+        }
         return dep;
     }
 

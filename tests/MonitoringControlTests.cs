@@ -139,14 +139,14 @@ public class MonitoringControlTests
     {
         Site s = Fresh();
         LogData();
-        string id = Record(101302, "Table", "<D_B>VM_Data</D_B><T_F>{0:HH:mm}</T_F><I_O>91501;Temp;{0:F1}\n91502;Press;{0:F3}</I_O>");
+        string id = Record(101302, "Table", "<D_B>VM_Data</D_B><T_F>{0:HH:mm}</T_F><I_O>91501;Temp;{0:F1}\n91502;Temp;{0:F3}</I_O>");
         Open(s, "historical_data/main.aspx?ID=" + id);
-        Assert.EndsWith("Date Time Temp Press 08:00 21.5 1.013 09:30 22.3", s.Text);
+        Assert.EndsWith("Date Time Temp Temp 08:00 21.5 1.013 09:30 22.3", s.Text);
         Assert.Contains("<td>22.3</td><td>&nbsp;</td>", s.Body);
         s.Post(null, "Yesterday");
-        Assert.EndsWith("Date Time Temp Press 12:00 19.0", s.Text);
+        Assert.EndsWith("Date Time Temp Temp 12:00 19.0", s.Text);
         s.Post(null, "All");
-        Assert.EndsWith("Press 12:00 19.0 08:00 21.5 1.013 09:30 22.3", s.Text);
+        Assert.EndsWith("Temp 12:00 19.0 08:00 21.5 1.013 09:30 22.3", s.Text);
     }
 
     [Fact]

@@ -10,7 +10,7 @@ public class PurchaseTests
     static Site Desk(out string inv, out string spl, out string buy)
     {
         Items(out inv, "1001:Apple:11.00:1.00:5", "1002:Pear:2.20:0.20:7");
-        spl = Suppliers("Acme");
+        spl = Suppliers("Smith & Co");
         buy = "Buy " + Site.Unique("Desk");
         Site s = Site.InDepartment("Buy", buy.Substring(4));
         s.Get(Site.Root + Page + "options.aspx");
@@ -27,8 +27,8 @@ public class PurchaseTests
         s.Post(Site.Form("code", "999", "qty", "1", "Price", "1.00"), "Scan");
         Assert.Contains("No 999 record", s.Text);
         s.Post(Site.Form("code", "1001", "qty", "2", "Price", "9.00"), "Scan");
-        s.Post(Site.Form("SupplierWord", "Acme"), "Lookup");
-        Assert.Equal("Acme", s.Fields()["SupplierName"]);
+        s.Post(Site.Form("SupplierWord", "Smith"), "Lookup");
+        Assert.Equal("Smith & Co", s.Fields()["SupplierName"]);
         s.Post(Site.Form("code", "1002", "qty", "3", "Price", "12.50"), "Scan");
         s.Post(Site.Form("code", "1002", "qty", "4", "Price", "1.00"), "Scan");
         s.Click("4", "Delete");
@@ -40,8 +40,8 @@ public class PurchaseTests
         Assert.Equal("7", Tag(inv, "1001", "Q_T"));
         Assert.Equal("", Tag(inv, "1001", "S_P_L"));
         Assert.Equal("10", Tag(inv, "1002", "Q_T"));
-        Assert.Equal("Acme", Tag(inv, "1002", "S_N"));
-        Assert.Equal(Site.Scalar("select ID from [Inv " + spl + "] where Title='Acme'").ToString(), Tag(inv, "1002", "S_P_L"));
+        Assert.Equal("Smith &amp;amp; Co", Tag(inv, "1002", "S_N"));
+        Assert.Equal(Site.Scalar("select ID from [Inv " + spl + "] where Title='Smith &amp; Co'").ToString(), Tag(inv, "1002", "S_P_L"));
         Assert.Equal("12.50", Tag(inv, "1002", "S_P"));
     }
 

@@ -263,7 +263,10 @@ namespace IXRANEX
 		}
 		protected void UserRedirect(string user)
 		{
-			Response.Redirect("../applications/InformationCenter/Default.aspx");
+			string a=System.Web.Security.FormsAuthentication.GetRedirectUrl(user, false);
+			string[] b=a.Split('/');
+			if(b[b.Length-2]=="Administration") Response.Redirect(a);
+			else Response.Redirect("../applications/InformationCenter/Default.aspx");
 		}
 	}
 

@@ -85,13 +85,13 @@ namespace VmMonitoringControl
 	}
 
 		//-------------------------------------------------
-		// GetTable: the tables (Date_Time, Data) side by side, one row per time
+		// GetTable: the tables (Date_Time, Data) side by side, one row per time, one column per item captioned by its description
 		//-------------------------------------------------
 		protected DataTable GetTable(DataTable[] dts,string[] items)
 		{
 			DataTable dt=new DataTable();
 			dt.Columns.Add("Date Time",typeof(DateTime));
-			for(int i=0;i<items.Length;i++) dt.Columns.Add(items[i],typeof(double));
+			for(int i=0;i<items.Length;i++) dt.Columns.Add("Item"+i,typeof(double)).Caption=items[i];
 
 			System.Collections.Generic.SortedDictionary<DateTime,DataRow> rows=new System.Collections.Generic.SortedDictionary<DateTime,DataRow>();
 			for(int i=0;i<dts.Length;i++)
@@ -114,7 +114,7 @@ namespace VmMonitoringControl
 			for(int i=0;i<dt.Columns.Count;i++)
 			{
 				BoundColumn column=new BoundColumn();
-				column.HeaderText=dt.Columns[i].ColumnName;
+				column.HeaderText=dt.Columns[i].Caption;
 				column.DataField=dt.Columns[i].ColumnName;
 				column.DataFormatString=formats[i];
 				grid.Columns.Add(column);

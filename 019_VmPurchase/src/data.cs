@@ -180,7 +180,7 @@ namespace VmPurchase
 				double new_value=number_in_stock+dv;
 				ModifyItem(doc,"Q_T",new_value.ToString("F0"));
 				ModifyItem(doc,"S_P_L",spl_id);
-				ModifyItem(doc,"S_N",spl_nm);
+				ModifyItem(doc,"S_N",System.Web.HttpUtility.HtmlEncode(spl_nm));
 				ModifyItem(doc,"S_P",price.ToString("F2"));
 
 				System.IO.StringWriter sw=new StringWriter();

@@ -14,9 +14,9 @@ Object.defineProperty(window, "returnValue", { configurable: true, set: function
 <p>Date <asp:DropDownList id="DA3" runat="server" /> <asp:DropDownList id="DA2" runat="server" /> <asp:DropDownList id="DA1" runat="server" /></p>
 <p>Simulator <asp:DropDownList id="simulator" runat="server" /></p>
 <p>Patient ID <asp:Label id="PatientID" runat="server" /> Name <asp:TextBox id="PatientName" runat="server" /> Birth date <asp:Label id="PatientDOB" runat="server" />
- <input type="button" value="Pick" onclick="pick(1)" /> <asp:Button id="Go1" Text="Link" OnClick="OnGo1" runat="server" /> <asp:Button id="Clear1" Text="Clear" OnClick="OnClear1" runat="server" /> <asp:Button id="PatientDetail" Text="Patient" OnClick="OnPatientDetail" runat="server" /></p>
+ <input type="button" value="Pick" onclick="pick(1)" /> <asp:Button id="Go1" Text="Link" OnClick="OnGo1" style="display:none" runat="server" /> <asp:Button id="Clear1" Text="Clear" OnClick="OnClear1" runat="server" /> <asp:Button id="PatientDetail" Text="Patient" OnClick="OnPatientDetail" runat="server" /></p>
 <p>Parameter set <asp:Label id="ParametersTitle" runat="server" />
- <input type="button" value="Pick" onclick="pick(2)" /> <asp:Button id="Go2" Text="Link" OnClick="OnGo2" runat="server" /> <asp:Button id="Clear2" Text="Clear" OnClick="OnClear2" runat="server" /></p>
+ <input type="button" value="Pick" onclick="pick(2)" /> <asp:Button id="Go2" Text="Link" OnClick="OnGo2" style="display:none" runat="server" /> <asp:Button id="Clear2" Text="Clear" OnClick="OnClear2" runat="server" /></p>
 <p>Chicane <asp:TextBox id="Chicane" runat="server" /></p>
 <p>Straight <asp:TextBox id="Straight" runat="server" /></p>
 <p>Total time <asp:TextBox id="TotalTime" runat="server" /></p>
@@ -24,7 +24,7 @@ Object.defineProperty(window, "returnValue", { configurable: true, set: function
 <p>Seed <asp:TextBox id="Seed" runat="server" /></p>
 <p>Drive <asp:RadioButtonList id="Drive" RepeatDirection="Horizontal" runat="server"><asp:ListItem>Left</asp:ListItem><asp:ListItem>Right</asp:ListItem></asp:RadioButtonList></p>
 <p>Staff ID <asp:Label id="StaffID" runat="server" /> Name <asp:TextBox id="StaffName" runat="server" />
- <input type="button" value="Pick" onclick="pick(3)" /> <asp:Button id="Go3" Text="Link" OnClick="OnGo3" runat="server" /> <asp:Button id="Clear3" Text="Clear" OnClick="OnClear3" runat="server" /> <asp:Button id="StaffDetail" Text="Staff" OnClick="OnStaffDetail" runat="server" /></p>
+ <input type="button" value="Pick" onclick="pick(3)" /> <asp:Button id="Go3" Text="Link" OnClick="OnGo3" style="display:none" runat="server" /> <asp:Button id="Clear3" Text="Clear" OnClick="OnClear3" runat="server" /> <asp:Button id="StaffDetail" Text="Staff" OnClick="OnStaffDetail" runat="server" /></p>
 <p>Report 1 <asp:TextBox id="ReportLink1" runat="server" /> <asp:Button id="DefaultName1" Text="Default" OnClick="OnDefaultName1" runat="server" /></p>
 <p>Report 2 <asp:TextBox id="ReportLink2" runat="server" /> <asp:Button id="DefaultName2" Text="Default" OnClick="OnDefaultName2" runat="server" /></p>
 <p>Other information <asp:TextBox id="OtherInfo" runat="server" /></p>
