@@ -264,8 +264,7 @@ namespace IXRANEX
 		protected void UserRedirect(string user)
 		{
 			string a=System.Web.Security.FormsAuthentication.GetRedirectUrl(user, false);
-			string[] b=a.Split('/');
-			if(b[b.Length-2]=="Administration") Response.Redirect(a);
+			if(VirtualPathUtility.ToAppRelative(a).StartsWith("~/Administration/")) Response.Redirect(a);
 			else Response.Redirect("../applications/InformationCenter/Default.aspx");
 		}
 	}
