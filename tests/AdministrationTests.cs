@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // 026_VmAdministration's pages in the running site.
@@ -129,5 +130,30 @@ public class AdministrationTests
         s.Click(name + "c", "Delete");
         s.Click(name + "b", "Delete");
         Assert.DoesNotContain(name, s.Text);
+    }
+
+    // Deleting the one row on the last page of a paged grid (20 rows a page) shows the page before.
+    [Fact]
+    public void DeletingTheLastPagesOnlyRowShowsThePageBefore()
+    {
+        string name = Site.Unique("zzzz"), filler = name.Replace("zzzz", "yyyy");
+        while ((long)Site.Scalar("select count(*) from VM_Plug") % 20 != 0)
+            Site.Scalar("insert into VM_Plug(Name, Category, Link) values ('" + filler + "', 'Tools', 'x.htm')");
+        while ((long)Site.Scalar("select count(*) from VM_Department") % 20 != 0)
+            Site.Scalar("insert into VM_Department(Category, Department) values ('" + filler + "', 'D')");
+        Site.Scalar("insert into VM_Plug(Name, Category, Link) values ('" + name + "', 'Tools', 'x.htm')");
+        Site.Scalar("insert into VM_Department(Category, Department) values ('" + name + "', 'Last')");
+        Site.Scalar("create table [" + name + " Last](ID INT)");
+        Site s = Site.SignedIn();
+        foreach (string page in new[] { "Administration/plug/grid.aspx", "Administration/department/department.aspx" })
+        {
+            s.Get(Site.Root + page);
+            for (Match m; (m = Regex.Match(System.Net.WebUtility.HtmlDecode(s.Body), "__doPostBack\\('([^']*)',''\\)\">></a>")).Success; ) s.Post(null, null, m.Groups[1].Value);
+            s.Click(name, "Delete");
+            Assert.Contains(filler, s.Text);
+            Assert.DoesNotContain(name + " ", s.Text);
+        }
+        Site.Scalar("delete from VM_Plug where Name='" + filler + "'");
+        Site.Scalar("delete from VM_Department where Category='" + filler + "'");
     }
 }

@@ -68,8 +68,8 @@ namespace VmAdministration
 				Modify.Value=t10.Text;
 				Super.Value=t11.Text;
 				Group.Value=t12.Text;
-				c.ExecuteNonQuery();
-				c1.Close();
+				try{c.ExecuteNonQuery();}
+				finally{c1.Close();}
 				lb.Text="Sucseessfull to add the new user.";
 			}
 			else lb.Text="existed.";

@@ -65,10 +65,14 @@ namespace VmAdministration
 						cmd.CommandText="DROP TABLE ["+(e.Item.Cells[1].Text+" "+e.Item.Cells[2].Text).Replace("]","]]")+"]";
 						cmd.ExecuteNonQuery();				
 						trans.Commit();
+						// The one row of the last page is gone: show the page before it.
+						DataGrid grid=(DataGrid)FindControl("grid");
+						if(grid.CurrentPageIndex>0 && grid.Items.Count==1) grid.CurrentPageIndex--;
 					}
 					catch(Exception err)
 					{
 						try{trans.Rollback();}catch(Exception err2){}
+						((Label)FindControl("Msg")).Text="Error.";
 					}
 					cnn.Close();
 					BindData();
@@ -363,6 +367,9 @@ namespace VmAdministration
 						cmd.Parameters.Add("",OleDbType.Integer).Value=int.Parse(e.Item.Cells[0].Text);
 						cmd.ExecuteNonQuery();					
 						trans.Commit();
+						// The one row of the last page is gone: show the page before it.
+						DataGrid grid=(DataGrid)FindControl("grid");
+						if(grid.CurrentPageIndex>0 && grid.Items.Count==1) grid.CurrentPageIndex--;
 					}
 					catch(Exception err)
 					{

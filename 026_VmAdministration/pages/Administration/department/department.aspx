@@ -15,5 +15,6 @@
 <asp:ButtonColumn CommandName="Delete" Text="Delete" />
 </Columns>
 </asp:DataGrid>
+<asp:Label id="Msg" runat="server" />
 <asp:Button id="Add" Text="Add" OnClick="OnAdd" runat="server" />
 </form></body></html>
