@@ -65,5 +65,10 @@ public class PurchaseTests
         s.Click(id, "Delete");
         Assert.Contains(": 0 records", s.Text);
         Assert.Equal("7", Tag(inv, "1002", "Q_T"));
+        s.Get(Site.Root + Page + "options.aspx");
+        s.Post(Site.Form("Supplier", "Inv/NoSuchPlace"), "Submit");
+        Assert.Contains("Wrong department.", s.Text);
+        s.Get(Site.Root + Page + "options.aspx");
+        Assert.Equal("Inv/" + spl, s.Fields()["Supplier"]);
     }
 }

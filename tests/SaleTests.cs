@@ -30,6 +30,9 @@ public class SaleTests
     {
         string inv, sell, customer;
         Site s = Till(out inv, out sell, out customer);
+        s.Post(Site.Form("Inventory", "Inv/NoSuchPlace"), "Submit");
+        s.Get(Site.Root + Page + "options.aspx");
+        Assert.Equal("Inv/" + inv, s.Fields()["Inventory"]);
         s.Get(Site.Root + Page + "main.add.aspx");
         s.Post(Site.Form("code", "999", "qty", "1"), "Scan");
         Assert.Contains("No 999 record", s.Text);

@@ -38,10 +38,10 @@ namespace VmPurchase
 			int I_Y=get_department_id(get_textbox("Inventory"));
 			int S_P=get_department_id(get_textbox("Supplier"));
 
-			on_modify_system(101950,CreateInfo());
-
 			if (I_Y==0 || S_P==0)
 				set_label("Msg","Wrong department.");
+			else
+				on_modify_system(101950,CreateInfo());
 		}
 	}
 }

@@ -35,8 +35,8 @@ namespace VmSale
 		{
 			int did1=get_department_id(get_textbox("Inventory"));
 			int did2=get_department_id(get_textbox("Custom"));
-			on_modify_system(101850,CreateInfo());
 			if (did1==0 || did2==0) {set_label("Msg","Wrong department.");}
+			else on_modify_system(101850,CreateInfo());
 		}
 	}
 }

@@ -35,8 +35,8 @@ namespace VmStationeryManagement
         public void OnSubmit(object s, EventArgs e)
 	{
             int id=this.get_department_id(this.get_textbox("Staff"));
-            this.on_modify_system(100453,CreateInfo());
             if(id==0)this.set_label("Msg","Wrong department.");
+            else this.on_modify_system(100453,CreateInfo());
 	}
   }
 }
