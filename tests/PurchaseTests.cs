@@ -26,6 +26,8 @@ public class PurchaseTests
         Site s = Desk(out inv, out spl, out buy);
         s.Post(Site.Form("code", "999", "qty", "1", "Price", "1.00"), "Scan");
         Assert.Contains("No 999 record", s.Text);
+        s.Post(Site.Form("code", "1001", "qty", "2", "Price", ""), "Scan");
+        Assert.Contains("id=\"Msg\">Error<", s.Body);
         s.Post(Site.Form("code", "1001", "qty", "2", "Price", "9.00"), "Scan");
         s.Post(Site.Form("SupplierWord", "Smith"), "Lookup");
         Assert.Equal("Smith & Co", s.Fields()["SupplierName"]);

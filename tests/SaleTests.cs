@@ -36,6 +36,8 @@ public class SaleTests
         s.Get(Site.Root + Page + "main.add.aspx");
         s.Post(Site.Form("code", "999", "qty", "1"), "Scan");
         Assert.Contains("No 999 record", s.Text);
+        s.Post(Site.Form("code", "1001", "qty", "two"), "Scan");
+        Assert.Contains("id=\"Msg\">Error<", s.Body);
         s.Post(Site.Form("code", "1001", "qty", "2"), "Scan");
         s.Post(Site.Form("code", "1002", "qty", "3"), "Scan");
         Assert.Contains("Pear 3 $2.20 $0.20 $6.60 $0.60 1002", s.Text);

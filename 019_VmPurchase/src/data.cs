@@ -56,9 +56,11 @@ namespace VmPurchase
 					}
 
 					string item=GetItem(doc,"I_M");
-					double price=double.Parse(get_textbox("Price"));
-					double qty=double.Parse(get_textbox("qty"));
-					AddToCart(code,spl_id,spl_nm,item,qty,price);
+					double price,qty;
+					if (double.TryParse(get_textbox("Price"),out price) && double.TryParse(get_textbox("qty"),out qty))
+						AddToCart(code,spl_id,spl_nm,item,qty,price);
+					else
+						set_label("Msg","Error");
 				}
 				else
 					set_label("Msg","No "+code+" record");

@@ -223,8 +223,9 @@ namespace VmSale
 					string taxCat = GetItem(infoDoc,"T_C");
 					double price = double.Parse(GetItem(infoDoc,"P_C"));
 					double tax = double.Parse(GetItem(infoDoc,"T_A"));
-					double qty = double.Parse(get_textbox("qty"));
-					add_to_chart(tmp,item,qty,price,taxCat,tax);
+					double qty;
+					if (double.TryParse(get_textbox("qty"),out qty)) add_to_chart(tmp,item,qty,price,taxCat,tax);
+					else set_label("Msg","Error");
 				}
 				else
 				{
@@ -316,8 +317,8 @@ namespace VmSale
 					string code = (string)dt.Rows[i]["Barcode"];
 					double qty = (double)dt.Rows[i]["Quantity"];
 					System.Threading.Monitor.Enter(MonitorObject());
-					inc_value(code, qty);
-					System.Threading.Monitor.Exit(MonitorObject());
+					try {inc_value(code, qty);}
+					finally {System.Threading.Monitor.Exit(MonitorObject());}
 				}
 			}
 		}
