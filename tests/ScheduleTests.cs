@@ -80,4 +80,14 @@ public class ScheduleTests
         s.Post(Site.Form("Content", ""), "Modify");
         Assert.Equal(0L, Site.Scalar("select count(*) from " + table + " where ID=" + id));
     }
+
+    [Fact]
+    public void EntryOfAStaffMemberWithAnAmpersandIsShownOnThePanel()
+    {
+        Site s = Planner("Smith & Jones");
+        s.Click("10:00 - 11:00", "Edit");
+        s.Post(Site.Form("Title", "Audit", "Content", "Books"), "Add");
+        s.Get("panel.aspx");
+        Assert.Contains("10:00 - 11:00 Audit View Edit", s.Text);
+    }
 }

@@ -90,7 +90,7 @@ public class overview_common1 : common0
 			}
 
 			string de_id=date_to_id(Date);
-			string Condition = " AND Information Like '" + HttpUtility.HtmlEncode("%<S_N>" + Staff
+			string Condition = " AND Information Like '" + HttpUtility.HtmlEncode("%<S_N>" + Staff.Replace("&","&amp;").Replace("<","&lt;").Replace(">","&gt;")
 			+"</S_N>%").Replace("'","''") + "' AND Information Like '" + HttpUtility.HtmlEncode("%<D_E>" +  de_id
 			+ "</D_E>%") + "' ";
 			DataTable dt0=get_table("select * from "+TableName()+" "+GetWhere()+Condition);
@@ -162,7 +162,7 @@ public class overview_common1 : common0
 		  
 		  if(id=="0")
 		  		Response.Redirect("main.add.aspx?Staff="
-		  		+get_textbox("Staff")
+		  		+HttpUtility.UrlEncode(get_textbox("Staff"))
 		  		+"&Date="
 		  		+Date
 		  		+"&Time="+Time);
