@@ -19,7 +19,7 @@ namespace VmScoringInformation
 		  DataTable dt=new DataTable();
 		  dt.Columns.Add(new DataColumn("ID",System.Type.GetType("System.Int32")));
 		  dt.Columns.Add(new DataColumn("DDate",System.Type.GetType("System.DateTime")));                                                              
-		  dt.Columns.Add(new DataColumn("Number",System.Type.GetType("System.String")));
+		  dt.Columns.Add(new DataColumn("Number",System.Type.GetType("System.Int32")));
 		  return dt;
 	  }
       protected override void BindData()
