@@ -26,6 +26,8 @@ public class PurchaseTests
         Site s = Desk(out inv, out spl, out buy);
         s.Post(Site.Form("code", "999", "qty", "1", "Price", "1.00"), "Scan");
         Assert.Contains("No 999 record", s.Text);
+        s.Post(Site.Form("code", "1001", "qty", "2", "Price", ""), "Scan");
+        Assert.Contains("id=\"Msg\">Error<", s.Body);
         s.Post(Site.Form("code", "1001", "qty", "2", "Price", "9.00"), "Scan");
         s.Post(Site.Form("SupplierWord", "Smith"), "Lookup");
         Assert.Equal("Smith & Co", s.Fields()["SupplierName"]);
@@ -65,5 +67,10 @@ public class PurchaseTests
         s.Click(id, "Delete");
         Assert.Contains(": 0 records", s.Text);
         Assert.Equal("7", Tag(inv, "1002", "Q_T"));
+        s.Get(Site.Root + Page + "options.aspx");
+        s.Post(Site.Form("Supplier", "Inv/NoSuchPlace"), "Submit");
+        Assert.Contains("Wrong department.", s.Text);
+        s.Get(Site.Root + Page + "options.aspx");
+        Assert.Equal("Inv/" + spl, s.Fields()["Supplier"]);
     }
 }
