@@ -79,6 +79,19 @@ public class HospitalTests
     }
 
     [Fact]
+    public void DayPastTheMonthsEndAndARecordFromAnEarlierYear()
+    {
+        Site s = Ward(out string dep);
+        Admit(s, "P1", "DB1", "31", "DB2", "4");
+        Assert.Contains("Successfully added.", s.Text);
+        Assert.Contains("[Start Time]\r\n04/30/" + Year + " 08:30:00", (string)Site.Scalar("select Information from [Hospital " + dep + "] where Title='P1'"));
+        string last = (DateTime.Today.Year - 1).ToString();
+        Site.Scalar("update [Hospital " + dep + "] set Information=replace(Information, '/" + Year + " ', '/" + last + " ') where Title='P1'");
+        s.Get(Site.Root + H + "modify.aspx?ID=" + Id(dep, "P1") + "&Link=" + H + "detail.aspx");
+        Assert.Equal(new[] { last, last }, new[] { s.Fields()["DB3"], s.Fields()["DC3"] });
+    }
+
+    [Fact]
     public void ViewAPatient()
     {
         Site s = Ward(out string dep);

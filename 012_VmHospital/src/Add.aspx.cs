@@ -14,8 +14,8 @@ namespace VmHospital
     public class common:common0
     {
         /// <summary>
-        /// Always offers 1–31 whatever the month, so a choice such as 31 with month 2 only fails
-        /// later in GetDateTime.
+        /// Always offers 1–31 whatever the month; GetDateTime takes a choice such as 31 with month 2
+        /// as the month's last day.
         /// </summary>
         protected void DayList(DropDownList List)
         {
@@ -97,16 +97,18 @@ namespace VmHospital
             List.SelectedValue = DateTime.Today.Year.ToString();
         }
         /// <summary>
-        /// new DateTime throws ArgumentOutOfRangeException for an impossible day such as 30 in
-        /// month 2, and int.Parse throws if nothing is selected.
+        /// A day past the month's end, such as 30 in month 2, becomes the month's last day; int.Parse
+        /// throws if nothing is selected.
         /// </summary>
         protected DateTime GetDateTime(DropDownList Year, DropDownList Month, DropDownList Day)
         {
-            return new DateTime(int.Parse(Year.SelectedItem.Text), int.Parse(Month.SelectedItem.Text), int.Parse(Day.SelectedItem.Text));
+            int y = int.Parse(Year.SelectedItem.Text), m = int.Parse(Month.SelectedItem.Text);
+            return new DateTime(y, m, Math.Min(int.Parse(Day.SelectedItem.Text), DateTime.DaysInMonth(y, m)));
         }
         protected DateTime GetDateTime(DropDownList Year, DropDownList Month, DropDownList Day, DropDownList Hour, DropDownList Minute)
         {
-            return new DateTime(int.Parse(Year.SelectedItem.Text), int.Parse(Month.SelectedItem.Text), int.Parse(Day.SelectedItem.Text), int.Parse(Hour.SelectedItem.Text), int.Parse(Minute.SelectedItem.Text), 0);
+            int y = int.Parse(Year.SelectedItem.Text), m = int.Parse(Month.SelectedItem.Text);
+            return new DateTime(y, m, Math.Min(int.Parse(Day.SelectedItem.Text), DateTime.DaysInMonth(y, m)), int.Parse(Hour.SelectedItem.Text), int.Parse(Minute.SelectedItem.Text), 0);
         }
         /// <summary>
         /// Control IDs: DA* is birth day/month/year, DB* is start day/month/year/hour/minute, DC*
@@ -547,6 +549,8 @@ namespace VmHospital
             DateTime T = DateTime.Parse(value);
             D1.SelectedValue = T.Day.ToString();
             D2.SelectedValue = T.Month.ToString();
+            // The list starts at the current year: a record from an earlier year adds its year.
+            if (D3.Items.FindByValue(T.Year.ToString()) == null) D3.Items.Insert(0, T.Year.ToString());
             D3.SelectedValue = T.Year.ToString();
             D4.SelectedValue = T.Hour.ToString();
             D5.SelectedValue = T.Minute.ToString();
@@ -570,14 +574,14 @@ namespace VmHospital
             p2.Value = User.Identity.Name.Split(';')[0];
             p3.Value = HttpUtility.HtmlEncode(TB0.Text);
             p4.Value = HttpUtility.HtmlEncode(TB5.Text);
-            // Link comes straight from the query string, so it is null when the page has no Link
-            // parameter.
-            p5.Value = Request.QueryString["Link"];
+            // Link comes straight from the query string; without a Link parameter it is stored as
+            // null, as OleDb takes no null value.
+            p5.Value = (object)Request.QueryString["Link"] ?? DBNull.Value;
             // The whole tagged record is encoded here, and the load methods decode it before they
             // parse it.
             p6.Value = HttpUtility.HtmlEncode(data);
-            cmd.ExecuteNonQuery();
-            cnn.Close();
+            try { cmd.ExecuteNonQuery(); }
+            finally { cnn.Close(); }
         }
     }
 }

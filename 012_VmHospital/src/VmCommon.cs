@@ -98,7 +98,8 @@ namespace VmHospital {
                 ((HtmlInputControl)st).Value=sT0;
                 ((HtmlInputControl)et).Value=sT2;
                 ((HtmlInputControl)bd).Value=sXID;
-                DateTime dt0=DateTime.Parse(sT0);
+                DateTime dt0;
+                DateTime.TryParse(sT0, out dt0);
                 ((HtmlInputControl)h0).Value="0";
                 ((HtmlInputControl)h1).Value="86400";
                 DateTime xmin=dt0;
@@ -111,7 +112,8 @@ namespace VmHospital {
                 HealthCareNo=((HtmlInputControl)pc).Value;
                 sT0=((HtmlInputControl)st).Value;
                 sXID=((HtmlInputControl)bd).Value;
-                DateTime dt0=DateTime.Parse(sT0);
+                DateTime dt0;
+                DateTime.TryParse(sT0, out dt0);
                 
                 HtmlInputHidden hv1=(HtmlInputHidden)FindControl("HV1");
                 HtmlInputHidden h2=(HtmlInputHidden)FindControl("HV2");
@@ -161,8 +163,10 @@ namespace VmHospital {
         void BindData(string PatientName,string PatientID,string Bed,DateTime dt0,DateTime dt1,DateTime dt2,int TB){
             int[] cc1=new int[]{0+TB, 10+TB, 20+TB, 30+TB};
             string cnn=System.Web.HttpRuntime.AppDomainAppPath;
+            int nBed;
+            int.TryParse(Bed, out nBed);
             string CP = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+cnn+
-                "db/HospitalBed"+Bed+".config";
+                "db/HospitalBed"+nBed+".config";
             string S="";
             
             S+="StartTime='"+dt0.ToLongDateString()+"';";
@@ -397,7 +401,7 @@ namespace VmHospital {
                 p2.Value=User.Identity.Name.Split(';')[0];
                 p3.Value=System.Web.HttpUtility.HtmlEncode(Title.Text);
                 p4.Value=System.Web.HttpUtility.HtmlEncode(Keyword.Text);
-                p5.Value=Request.QueryString["Link"];
+                p5.Value=(object)Request.QueryString["Link"] ?? DBNull.Value;
                 p6.Value=Bed.SelectedValue;
                 sqlCmd.ExecuteNonQuery();
                 myCnn.Close();
@@ -479,7 +483,7 @@ namespace VmHospital {
                 p2.Value=User.Identity.Name.Split(';')[0];
                 p3.Value=System.Web.HttpUtility.HtmlEncode(Title.Text);
                 p4.Value=System.Web.HttpUtility.HtmlEncode(Keyword.Text);
-                p5.Value=Request.QueryString["Link"];
+                p5.Value=(object)Request.QueryString["Link"] ?? DBNull.Value;
                 p6.Value=Bed.SelectedValue;
                 sqlCmd.ExecuteNonQuery();
                 myCnn.Close();
