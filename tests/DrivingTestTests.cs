@@ -126,7 +126,7 @@ public class DrivingTestTests
         // (limited1 reads D_Y from that department's settings)
         Site o = Site.InDepartment("Drive", dep + "o");
         o.Get(D + "options.aspx");
-        o.Post(Site.Form("Directory", "simulator"), "Submit");
+        o.Post(Site.Form("Patient", "Drive/" + dep, "Staff", "Drive/" + dep, "Parameters", "Drive/" + dep, "Directory", "simulator"), "Submit");
         o.Get(D + "main.add.aspx");
         o.Post(Site.Form("Title", "Far test"), "Add");
         s.Get(D + "main.aspx?TB=Drive%20" + dep + "o&ID=" + Site.Scalar("select ID from [Drive " + dep + "o] where Title='Far test'"));
@@ -197,7 +197,7 @@ public class DrivingTestTests
         s.Post(Site.Form("Staff", "Nowhere/none"), "Submit");
         Assert.Contains("Wrong department.", s.Text);
         s.Get(D + "options.aspx");
-        Assert.Equal("", s.Fields()["Staff"]);
+        Assert.Equal("Drive/" + dep, s.Fields()["Staff"]);
         Assert.Equal("simulator", s.Fields()["Directory"]);
         string name = Site.Unique("clerk");
         Site.Scalar("insert into VM_User(Username, [Password], SameAs, Limited1, [Read], [Post], [Modify], [Super], [Group]) values ('" + name + "', 'pw', '', '-', '*', '*', '*', '-', '')");

@@ -42,9 +42,10 @@ public class options : common0
         int S_T = get_department_id(get_textbox("Staff"));
         int P_S = get_department_id(get_textbox("Parameters"));
         
-        on_modify_system(100852, CreateInfo());
         if (P_T == 0 || S_T == 0 || P_S == 0)
             set_label("Msg", "Wrong department.");
+        else
+            on_modify_system(100852, CreateInfo());
     }
 }
 }
