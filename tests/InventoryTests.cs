@@ -56,6 +56,9 @@ public class InventoryTests
         s.Get(Site.Root + Page + "main.add.aspx");
         s.Post(Site.Form("Price", "11.00", "TaxRateList", "10%"), null, "TaxRateList");
         Assert.Equal("1.00", s.Fields()["TaxAmount"]);
+        s.Post(Site.Form("Price", "", "TaxRateList", "0%"), null, "TaxRateList");
+        Assert.Equal("0.00", s.Fields()["TaxAmount"]);
+        s.Post(Site.Form("Price", "11.00", "TaxRateList", "10%"), null, "TaxRateList");
         s.Post(Site.Form("Title", "Apple", "Barcode", "1001", "Item", "Apple", "Quantity", "5", "SupplierName", "Acme", "spl_id", "7", "spl_nm", "Acme"), "Add");
         Assert.Contains("Successfully added.", s.Text);
         Assert.Equal("7", Tag(dep, "1001", "S_P_L"));

@@ -174,7 +174,8 @@ namespace VmInventory
 			string	str0 = get_dropdownlist("TaxRateList");
 			string	str1 = str0.Substring(0, str0.Length-1);
 			double	tx_rat = double.Parse(str1)/(double)100.0;
-			double	amt = double.Parse(get_textbox("Price"));
+			double	amt;
+			double.TryParse(get_textbox("Price"), out amt);
 			double	tx_amt = tx_rat*amt/((double)1.0+tx_rat);
 			set_textbox("TaxAmount", tx_amt.ToString("F2"));
 			list_to_first = "TaxRateList";
@@ -308,8 +309,8 @@ namespace VmInventory
 			else
 			{
 				System.Threading.Monitor.Enter(MonitorObject());
-				on_modify(get_hidden_value("infoid"), CreateInfo());
-				System.Threading.Monitor.Exit(MonitorObject());
+				try { on_modify(get_hidden_value("infoid"), CreateInfo()); }
+				finally { System.Threading.Monitor.Exit(MonitorObject()); }
 				init_page();
 			}
 		}		
@@ -516,9 +517,10 @@ namespace VmInventory
 		protected void OnSubmit(object sender, System.EventArgs e)
 		{
 			int	v_id = get_department_id(get_textbox("Supplier"));
-			on_modify_system(101751, CreateInfo());
 			if(v_id==0)
 				set_label("Msg", "Wrong department.");
+			else
+				on_modify_system(101751, CreateInfo());
 		}
 	}
 	
