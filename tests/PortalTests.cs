@@ -81,6 +81,44 @@ public class PortalTests
     }
 
     [Fact]
+    public void TreeMenuNestsKeywordsUnderTheirOwnRootAndQuotesThem()
+    {
+        string dep = Site.Unique("Tree");
+        Site s = Site.InDepartment("Library", dep);
+        foreach (string k in new[] { "Maps", "O''Brien", "Maps Roads" }) Doc("Library " + dep, Site.Unique("d"), k);
+        s.Get(IC + "frame/treemenu.aspx");
+        Assert.Contains("E01=insFld(E00, gFld('Roads'", s.Body);
+        Assert.DoesNotContain("'O'Brien'", s.Body);
+    }
+
+    [Fact]
+    public void DirectoryPagesKeepTheKeywordsFoundByGo()
+    {
+        string dep = Site.Unique("Index");
+        Site s = Site.InDepartment("Library", dep);
+        for (int i = 0; i < 70; i++) { Doc("Library " + dep, Site.Unique("k") + i, "Kw" + i); Doc("Library " + dep, Site.Unique("o") + i, "Other" + i); }
+        s.Get(IC + "search/dir1.aspx");
+        s.Post(new Dictionary<string, string> { { "edit", "Kw" } }, "Go");
+        Assert.Contains("Keywords: 70", s.Text);
+        s.Post(null, null, Target(s, "2"));
+        Assert.Contains("Keywords: 70", s.Text);
+        Assert.DoesNotContain("Other", s.Text);
+    }
+
+    [Fact]
+    public void ADepartmentNameHoldingTheSeparatorIsNotEntered()
+    {
+        string dep = Site.Unique("Stacks");
+        Site.InDepartment("Library", "R;" + dep);
+        Site s = Site.InDepartment("Library", dep);
+        string title = Site.Unique("book");
+        Doc("Library " + dep, title, "");
+        s.Get(IC + "frame/banner.aspx?a=Library&b=" + Uri.EscapeDataString("R;" + dep));
+        s.Get(IC + "search/search1.aspx");
+        Assert.Contains(title, s.Text);
+    }
+
+    [Fact]
     public void ListPagesSearchesAndOpensByPluginLinkOrText()
     {
         Site s = Site.InDepartment("Library", "Catalogue");
@@ -139,6 +177,19 @@ public class PortalTests
         g.Get(IC + "frame/banner.aspx?a=Library&b=Intake");
         g.Get(IC + "add/add2.aspx");
         Assert.EndsWith("add/error.htm", g.Url.ToString());
+
+        // A poster whose open form is sent after moving to a department where they may only read.
+        string other = Site.Unique("Annex"), name = Site.Unique("poster");
+        Department(other, "Forum");
+        Site.Scalar("insert into VM_User(Username, [Password], [Read], [Post], [Modify], [Super], [Group]) values ('" + name + "', 'pw', 'Library/*', 'Library/Intake', '-', '-', '')");
+        Site c = Site.SignedIn(name, "pw");
+        c.Get(IC + "frame/banner.aspx?a=Library&b=Intake");
+        c.Get(IC + "add/add2.aspx");
+        string form = c.Body; Uri at = c.Url;
+        c.Get(IC + "frame/banner.aspx?a=Library&b=" + other);
+        c.Body = form; c.Url = at;
+        c.Post(new Dictionary<string, string> { { "Title", "late" }, { "PenName", "Al" }, { "Information", "x" } }, "Submit");
+        Assert.Equal(0L, Site.Scalar("select count(*) from [Library " + other + "]"));
     }
 
     [Fact]

@@ -92,6 +92,7 @@ public class PortalToolsTests
         Assert.Equal("AB", File.ReadAllText(SiteDir + "upload/" + name));
         Assert.Contains("The file is existed", upload(name));
         Assert.Contains(">Error<", upload("../" + name));
+        Assert.Contains(">Error<", upload(Site.Unique("up/page") + ".aspx"));
     }
 
     [Fact]
@@ -105,14 +106,18 @@ public class PortalToolsTests
         s.Get(IC + "user/options.aspx");
         Assert.Equal("15", s.Fields()["GridPageSize"]);
         s.Get(IC + "user/link_edit.aspx?COL=1");
-        s.Post(Site.Form("ed", "Example;http://example.com/"), "Submit");
+        s.Post(Site.Form("ed", "R&D;http://example.com/"), "Submit");
+        s.Get(IC + "user/link_edit.aspx?COL=1");
+        s.Post(null, "Submit");
         s.Get(IC + "user/link.aspx");
         Assert.Contains("link_edit.aspx?COL=1", s.Body);
-        Assert.Contains("<a href=http://example.com/>Example</a>", s.Body);
+        Assert.Contains("<a href=http://example.com/>R&amp;D</a>", s.Body);
         s.Get(IC + "user/note.aspx?No=3");
-        s.Post(Site.Form("ed", "call back"), "Submit");
+        s.Post(Site.Form("ed", "call back & <ask>"), "Submit");
         s.Get(IC + "user/note.aspx?No=3");
-        Assert.Equal("call back", s.Fields()["ed"].Trim());
+        s.Post(null, "Submit");
+        s.Get(IC + "user/note.aspx?No=3");
+        Assert.Equal("call back & <ask>", s.Fields()["ed"].Trim());
     }
 
     [Fact]

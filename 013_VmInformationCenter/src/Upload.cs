@@ -26,8 +26,10 @@ string FName = Request.ApplicationPath + "/upload/" + txt.Text;
 // and file name
 string FileName=Path.GetFullPath(MapPath(FName));
 string BaseDir=Path.GetFullPath(MapPath(Request.ApplicationPath + "/upload/")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+// Files that the server would run as code are not taken.
+string[] ServerPages={".aspx",".asmx",".ashx",".asax",".ascx",".master",".axd",".svc",".rem",".soap",".config",".cshtml",".vbhtml"};
 
-if(!FileName.StartsWith(BaseDir, StringComparison.OrdinalIgnoreCase))
+if(!FileName.StartsWith(BaseDir, StringComparison.OrdinalIgnoreCase) || Array.IndexOf(ServerPages, Path.GetExtension(FileName).ToLowerInvariant())>=0)
 {
 msg.Text = "Error";
 return;

@@ -21,6 +21,11 @@ namespace VmInformationCenter
 		#region
 		public void OnSubmit(Object s, System.EventArgs e)
 		{
+			if(User.Identity.Name.Split(new char[]{';'})[2]!="1")
+			{
+				Response.Redirect("error.htm");
+				return;
+			}
 			//get textbox content
 			TextBox Title=(TextBox)FindControl("Title");
 			TextBox PenName=(TextBox)FindControl("PenName");

@@ -22,7 +22,8 @@ public class banner : common0
                 String category = Request.QueryString["a"];
                 String group = Request.QueryString["b"];
 
-                if ( category != null && group != null ) OnChange(category, group);
+                // ';' separates the fields of the sign-in name, so a name holding it is not entered.
+                if ( category != null && group != null && (category + group).IndexOf(';') < 0 ) OnChange(category, group);
 
         }
 

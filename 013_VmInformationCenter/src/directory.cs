@@ -114,6 +114,7 @@ DataTable dt=GetTreeTable(Level,item_name);
 
 if ( dt.Rows.Count>1 || ( dt.Rows.Count==1 && (String)dt.Rows[0][0] != thislevel ) )
 {
+ViewState.Remove("dirword");
 BindData(dt);
 }
 
@@ -137,6 +138,7 @@ else
 public void OnGo(Object s, EventArgs e)
 {
 set_hidden_value("keyword","");
+ViewState["dirword"]=get_textbox("edit");
 grid_full_tree_by_dirword( get_textbox("edit") );
 }
 
@@ -320,7 +322,13 @@ grid.CurrentPageIndex=e.NewPageIndex;
 int level=GetLevel();
 String keyword=get_hidden_value("keyword");
 DataTable dt;
-if ( Request.QueryString["Keyword"] == null )
+// After Go the pages are those of the keywords found.
+if ( ViewState["dirword"] != null )
+{
+dt=GetFullTreeTable_by_dirword((String)ViewState["dirword"]);
+}
+
+else if ( Request.QueryString["Keyword"] == null )
 {
 dt=GetTreeTable(level,keyword);
 }

@@ -41,6 +41,7 @@ namespace VmInformationCenter
 				StreamReader objReader = new StreamReader(locFile);
 				
 				content=objReader.ReadToEnd();				
+				objReader.Close();
 				link="";
 			}			
 			

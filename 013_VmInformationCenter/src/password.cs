@@ -60,6 +60,9 @@ String c=((HtmlInputControl)err).Value;
 String InfoID = Request.QueryString["ID"];
 String Action = Request.QueryString["Action"];
 String Link = Request.QueryString["Link"];
+// Only a page of this site is followed, as the path it resolves to.
+Uri To;
+if ( Link != null ) Link = Uri.TryCreate(Request.Url, Link, out To) && To.Authority == Request.Url.Authority && !To.AbsolutePath.StartsWith("//") ? To.PathAndQuery : "";
 
 String pw_input = TextBoxPW.Text;
 String pw = GetPW(InfoID, Action);

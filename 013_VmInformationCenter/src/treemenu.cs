@@ -44,6 +44,8 @@ namespace VmInformationCenter
 
 
 				}
+				// Sorted by character code, each folder comes after its parent and before the next root.
+				mylist.Sort(StringComparer.Ordinal);
 
 				int treei=-1;
 				for (int i=0;i<mylist.Count;i++)
@@ -53,19 +55,26 @@ namespace VmInformationCenter
 					if (len==1)
 					{
 						treei++;
-						string addr="javascript:open_dir(\"" + ss[0] + "\")";				
-						str+="E"+treei+"0=insFld(foldersTree, gFld('"+ss[0]+"','" + addr + "'))\n";					
+						string addr="javascript:open_dir(\"" + Js(Js(System.Web.HttpUtility.HtmlDecode(ss[0]))) + "\")";				
+						str+="E"+treei+"0=insFld(foldersTree, gFld('"+Js(ss[0])+"','" + addr + "'))\n";					
 					}
 					else if (len>1)
 					{
-						string addr="javascript:open_dir(\"" +(string)mylist[i] + "\")";						
-						str+="E"+treei+(len-1)+"=insFld(E"+treei+(len-2)+", gFld('"+ss[len-1]+"','" + addr + "'))\n";
+						string addr="javascript:open_dir(\"" +Js(Js(System.Web.HttpUtility.HtmlDecode((string)mylist[i]))) + "\")";						
+						str+="E"+treei+(len-1)+"=insFld(E"+treei+(len-2)+", gFld('"+Js(ss[len-1])+"','" + addr + "'))\n";
 					}
 
 				}
 
 				ScriptBlock="<script>"+str+"</script>";
 			}
+		}
+
+		// Text for a quoted string of the script; & and % too, as the tree script writes the link
+		// into an HTML attribute and a javascript: link decodes %.
+		static string Js(string s)
+		{
+			return System.Web.HttpUtility.JavaScriptStringEncode(s).Replace("&", "\\u0026").Replace("%", "\\u0025");
 		}
 	}
 }

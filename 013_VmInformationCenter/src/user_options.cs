@@ -76,7 +76,7 @@ namespace VmInformationCenter
 						cell.VerticalAlign=VerticalAlign.Top;
 						cell.Text="<a href='link_edit.aspx?COL=" + i + "'  target=_self><font color='#808080'>Edit</font></a><br>";
 						
-						string srcItem=(string)GetItem(user_opt,"C_" + i);
+						string srcItem=System.Web.HttpUtility.HtmlDecode((string)GetItem(user_opt,"C_" + i));
 
 						if (srcItem!="")
 						{
@@ -98,9 +98,9 @@ namespace VmInformationCenter
 								}catch (Exception ){}
 								
 								if (link != "")
-									cell.Text+="<a href=" + link + ">" + title + "</a><br>" ;
+									cell.Text+="<a href=" + System.Web.HttpUtility.HtmlEncode(link) + ">" + System.Web.HttpUtility.HtmlEncode(title) + "</a><br>" ;
 								else
-									cell.Text+=title + "<br>" ;
+									cell.Text+=System.Web.HttpUtility.HtmlEncode(title) + "<br>" ;
 							}
 
 						}
@@ -122,7 +122,7 @@ namespace VmInformationCenter
 				string COL=Request.QueryString["COL"];
 
 
-				set_textbox("ed",get_user_options_item("C_" + COL));
+				set_textbox("ed",System.Web.HttpUtility.HtmlDecode(get_user_options_item("C_" + COL)));
 			}
 			public void OnSubmit(object s, EventArgs e)
 			{	
@@ -139,7 +139,7 @@ namespace VmInformationCenter
 			protected override void init_page()
 			{
 				string No=Request.QueryString["No"];
-				set_textbox("ed",get_user_options_item("N_" + No));
+				set_textbox("ed",System.Web.HttpUtility.HtmlDecode(get_user_options_item("N_" + No)));
 			}
 			public void OnSubmit(object s, EventArgs e)
 			{	
