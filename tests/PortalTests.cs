@@ -103,6 +103,12 @@ public class PortalTests
         s.Post(null, null, Target(s, "2"));
         Assert.Contains("Keywords: 70", s.Text);
         Assert.DoesNotContain("Other", s.Text);
+        for (int i = 0; i < 61; i++) Doc("Library " + dep, Site.Unique("d") + i, "Deep Mid K" + i);
+        s.Get(IC + "search/dir1.aspx");
+        s.Post(null, null, Target(s, "Deep"));
+        s.Post(null, null, Target(s, "Mid"));
+        s.Post(null, null, Target(s, "2"));
+        Assert.Contains("Keywords: 61", s.Text);
     }
 
     [Fact]

@@ -330,7 +330,7 @@ dt=GetFullTreeTable_by_dirword((String)ViewState["dirword"]);
 
 else if ( Request.QueryString["Keyword"] == null )
 {
-dt=GetTreeTable(level,keyword);
+dt=GetTreeTable(level,keyword.Substring(keyword.LastIndexOf(' ')+1));
 }
 
 else
