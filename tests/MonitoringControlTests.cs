@@ -119,6 +119,16 @@ public class MonitoringControlTests
     }
 
     [Fact]
+    public void TitleWithAnApostropheStaysOneScriptString()
+    {
+        Site s = Fresh();
+        string d = Add(s, "realtime_data", "Title", "Smith's boiler", "ServerPort", "5000", "ScanTime", "1000", "IOParam", "1;10;AI;2;Temp");
+        string t = Add(s, "realtime_trend", "Title", "Smith's oven", "ServerPort", "5001", "ScanTime", "2000", "IOParam", "1;10;0xFF0000;Heat");
+        Assert.Contains("GroupName='Smith\\u0027s boiler';", Open(s, "realtime_data/main.aspx?ID=" + d).Body);
+        Assert.Contains("GroupName='Smith\\u0027s oven';", Open(s, "realtime_trend/main.aspx?ID=" + t).Body);
+    }
+
+    [Fact]
     public void HistoricalViewsAreDefinedAndModified()
     {
         Site s = Fresh();
@@ -176,6 +186,32 @@ public class MonitoringControlTests
         Assert.EndsWith("Date Time Data Description 08:00:00 21.5 Temp 09:30:00 22.25 Temp 08:00:00 1.0125 Press", s.Text);
         s.Post(null, "Yesterday");
         Assert.EndsWith("Date Time Data Description 12:00:00 19 Temp", s.Text);
+    }
+
+    [Fact]
+    public void HistoricalViewsReadTheTableTheyName()
+    {
+        Site s = Fresh();
+        Site.Scalar("create table if not exists VM_Data_Tests (ID INT, Date_Time DATETIME, Data DOUBLE)");
+        Site.Scalar("delete from VM_Data_Tests");
+        Site.Scalar("insert into VM_Data_Tests values (91501, '" + Today + "08:00:00', 7.5)");
+        Open(s, "historical_data/main.aspx?ID=" + Record(101302, "Table", "<D_B>VM_Data_Tests</D_B><T_F>{0:HH:mm}</T_F><I_O>91501;Temp;{0:F1}</I_O>"));
+        Assert.EndsWith("Date Time Temp 08:00 7.5", s.Text);
+        Open(s, "historical_event/main.aspx?ID=" + Record(101304, "Events", "<D_B>VM_Data_Tests</D_B><T_F>{0:HH:mm:ss}</T_F><I_O>91501;Temp</I_O>"));
+        Assert.EndsWith("Date Time Data Description 08:00:00 7.5 Temp", s.Text);
+        Open(s, "historical_trend/main.aspx?ID=" + Record(101303, "Trend", "<D_B>VM_Data_Tests</D_B><I_O>91501;0xFF0000;Temp</I_O>"));
+        Assert.Contains("xy1='7.50,7.50';", s.Body);
+    }
+
+    [Fact]
+    public void HistoricalViewsWithoutItemsOpen()
+    {
+        Site s = Fresh();
+        foreach (string kind in new[] { "historical_data", "historical_event", "historical_trend" })
+        {
+            string id = Add(s, kind, "Title", "Empty " + kind, "DBTable", "VM_Data", "IOParam", "");
+            Assert.Contains(" Empty " + kind + " From ", Open(s, kind + "/main.aspx?ID=" + id).Text);
+        }
     }
 
     [Fact]

@@ -316,7 +316,7 @@ namespace VmMonitoringControl
 			int Grids=N;
 
 			string s_JS="Select=1;";
-			s_JS+="GroupName='"+Title+"';";
+			s_JS+="GroupName='"+HttpUtility.JavaScriptStringEncode(Title)+"';";
 			s_JS+="PageIndex="+s.ToString()+";";
 			s_JS+="N="+Grids.ToString()+";";
 			s_JS+="Step="+ScanTime+";";
@@ -593,7 +593,7 @@ namespace VmMonitoringControl
 			//-------------------------------------
 			// create script data
 			//-------------------------------------
-			string Title="'"+(string)rows["Title"]+"'";
+			string Title="'"+HttpUtility.JavaScriptStringEncode((string)rows["Title"])+"'";
 
 			string s_JS="Select=1;";
 			s_JS+="GroupName="+Title +";";
@@ -746,7 +746,7 @@ namespace VmMonitoringControl
 			string strIO=GetItem(doc,"I_O");
 			
 
-			string[] s0s=re_make_lines(strIO.Split('\n'));
+			string[] s0s=strIO.Trim().Length==0?new string[0]:re_make_lines(strIO.Split('\n'));
 			string[] IDs=new string[s0s.Length];
 			string[] Descriptions=new string[s0s.Length];
 
@@ -812,7 +812,7 @@ namespace VmMonitoringControl
 				for(int i=0;i<n;i++)
 				{
 					string s_SQL="select Date_Time, Data from "+table;
-					s_SQL+=" Where VM_Data.ID=@id";
+					s_SQL+=" Where ID=@id";
 					s_SQL+=" AND Date_Time>=@t1 AND Date_Time<@t2";
 					s_SQL+=" ORDER BY Date_Time";
 
@@ -836,7 +836,7 @@ namespace VmMonitoringControl
 				return dt;
 			}
 			
-			return null;
+			return GetTable(new DataTable[0],Items);
 		}
 
 		//-------------------------------------------------------------

@@ -38,7 +38,7 @@ public class historical_event_main : common0
 		string param = GetItem(doc, "I_O");
 		string[] lines;
 		char[] split1 = "\n".ToCharArray();
-		lines = re_make_lines(param.Split(split1));
+		lines = param.Trim().Length == 0 ? new string[0] : re_make_lines(param.Split(split1));
 		string[] IDs = new string[lines.Length];
 		string[] Items = new string[lines.Length];
 		char[] split2 = ";".ToCharArray();
@@ -108,7 +108,7 @@ public class historical_event_main : common0
 			for(int j=0; j<n; j++)
 			{
 				string sql = "select Date_Time, Data from " + DB;
-				sql += " Where VM_Data.ID=@id";
+				sql += " Where ID=@id";
 				sql += " AND Date_Time>=@t1 AND Date_Time<@t2";
 				sql += " ORDER BY Date_Time";
 				OleDbCommand cmd = new OleDbCommand(sql, GetCnn());
@@ -124,7 +124,7 @@ public class historical_event_main : common0
 			return dt;
 		}
 		else
-			return null;
+			return JoinTable(new DataTable[0], Items);
 	}
 }
 }

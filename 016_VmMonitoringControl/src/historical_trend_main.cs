@@ -35,7 +35,7 @@ public class historical_trend_main : common0
 		string param = GetItem(doc, "I_O");
 
 		char[] split1 = "\n".ToCharArray();
-		string[] lines = re_make_lines(param.Split(split1));
+		string[] lines = param.Trim().Length == 0 ? new string[0] : re_make_lines(param.Split(split1));
 		string[] IDs = new string[lines.Length];
 		string[] Colors = new string[lines.Length];
 		string[] Items = new string[lines.Length];
@@ -138,7 +138,7 @@ public class historical_trend_main : common0
 	{
 		OleDbConnection cnn = GetCnn();
 		string str = "select Date_Time, Data from " + DB;
-		str += " Where VM_Data.ID=@p1";
+		str += " Where ID=@p1";
 		str += " AND Date_Time>=@p2 AND Date_Time<@p3";
 		str += " ORDER BY Date_Time";
 		OleDbCommand cmd = new OleDbCommand(str, cnn);
@@ -213,7 +213,7 @@ public class historical_trend_main : common0
 	{
 		OleDbConnection cnn = GetCnn();
 		string str = "select Date_Time, Data from " + DB;
-		str += " Where VM_Data.ID=@p1";
+		str += " Where ID=@p1";
 		str += " AND Date_Time>=@p2 AND Date_Time<@p3";
 		str += " ORDER BY Date_Time";
 		OleDbCommand cmd = new OleDbCommand(str, cnn);
