@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Xunit;
@@ -16,6 +17,8 @@ public class IOServicesTests
     static readonly int P = int.Parse(Environment.GetEnvironmentVariable("VM_CONTROLLER_PORT") ?? "8092");
     static Controller A, B;
     static string list, msg;
+    static TcpListener reset;   // plays controller D until D answers: resets each link in its handshake
+    static int resets;
 
     // Starts controllers A (data and alarm) and B (data only), saves the list once through ioservices.
     static void SetUp()
@@ -23,7 +26,10 @@ public class IOServicesTests
         if (A != null) return;
         A = new Controller("127.0.0.2", P, "Acme");
         B = new Controller("127.0.0.3", P, "Bolt");
-        list = L + "\r\nA;127.0.0.2;" + P + ";1000;1;1\r\nB;127.0.0.3;" + P + ";1000;1;0\r\nC;127.0.0.9;" + P + ";1000\r\n";
+        reset = new TcpListener(IPAddress.Parse("127.0.0.4"), P);
+        reset.Start();
+        new Thread(() => { try { while (true) { Socket k = reset.AcceptSocket(); k.Receive(new byte[64]); k.LingerState = new LingerOption(true, 0); k.Close(); resets++; } } catch (Exception) { } }) { IsBackground = true }.Start();
+        list = L + "\r\nA;127.0.0.2;" + P + ";1000;1;1\r\nB;127.0.0.3;" + P + ";1000;1;0\r\nC;127.0.0.9;" + P + ";1000\r\nD;127.0.0.4;" + P + ";1000;1;0\r\n";
         Site s = Site.SignedIn();
         s.Get("Administration/ioservices.aspx");
         Socket old = Client(51, "");   // closed when the running application ends
@@ -31,6 +37,7 @@ public class IOServicesTests
         msg = s.Text;
         old.ReceiveTimeout = 30000;
         try { while (old.Receive(new byte[16]) > 0) { } } catch (SocketException) { }
+        resets = 0;   // count the links of the application that reads the new list
         Status(s, "A 127.0.0.2 " + P + " 1000 On On");
     }
 
@@ -91,6 +98,17 @@ public class IOServicesTests
     }
 
     [Fact]
+    public void ControllerThatResetItsFirstLinkIsLinkedLater()
+    {
+        SetUp();
+        for (int i = 0; i < 100 && resets == 0; i++) Thread.Sleep(100);
+        reset.Stop();
+        Assert.NotEqual(0, resets);
+        new Controller("127.0.0.4", P, "Dyne");
+        Status(Site.SignedIn(), "D 127.0.0.4 " + P + " 1000 On Off");
+    }
+
+    [Fact]
     public void PageTellsTheServerPort()
     {
         Site s = Site.SignedIn();
@@ -110,10 +128,9 @@ public class IOServicesTests
             Assert.Equal("05 00 01 02 " + Hex(new[] { (byte)id[0] }), Hex(Read(k, 5)));
             k.Close();
         }
-        Socket z = Client(50, "Z");
-        z.Send(new byte[] { 1, 2 });
+        Socket z = Client(50, "Z");   // no such controller: the server closes the link
         z.ReceiveTimeout = 1500;
-        Assert.Throws<SocketException>(() => z.Receive(new byte[10]));
+        Assert.Equal(0, z.Receive(new byte[10]));
         z.Close();
     }
 
@@ -137,6 +154,7 @@ public class IOServicesTests
         SetUp();
         Assert.Equal("3E 00", Hex(A.Order("put62 temp room1 1.5 -3")));
         Assert.Equal("3D 00 02 00 " + Hex(BitConverter.GetBytes(1.5)) + " " + Hex(BitConverter.GetBytes(-3.0)), Hex(A.Order("get61 temp room1")));
+        Assert.Equal("00 00", Hex(A.Order("get65 temp room1")));   // numbers asked for as text: refused, the server goes on
         Assert.Equal("3F 00", Hex(A.Order("put63 count x 7 65535")));
         Assert.Equal("08 00 02 00 07 00 FF FF", Hex(A.Order("get72 count x")));
         Assert.Equal("42 00", Hex(A.Order("put66 note x hi")));

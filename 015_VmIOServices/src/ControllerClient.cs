@@ -50,6 +50,7 @@ namespace VmIOServices
                                 {
                                     VmThreadControllerClient workerLs = new VmThreadControllerClient(bGRed, DA, sw);
                                     workerLs.client = Listener.socket;
+                                    Listener.socket = null;
                                     workerLs.I = j;
                                     workerLs.Controllers = Controllers;
                                     workerLs.StartThread();
@@ -71,8 +72,10 @@ namespace VmIOServices
                                     sw.WriteLine(DateTime.Now.ToLongTimeString() + " Open  " + ip + " Alarm");
                                     sw.Flush();
                                 }
+                                Listener.socket = null;
                             }
                         }
+                    if (Listener.socket != null) Listener.socket.Close();
                     Listener.hasnew = false;
                 }
                 Thread.Sleep(100);

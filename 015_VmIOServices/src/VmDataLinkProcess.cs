@@ -80,7 +80,7 @@ namespace VmIOServices
             Int16 p_len = (Int16)(BitConverter.ToInt16(bytes, 2) + 3);
             string password = BytesPickString(bytes, 2 + p_len);
             object[] datas = new object[10000];
-            int len = 10000;
+            int len = (bytes.Length - 4) / sizeof(UInt16);
             bool bret = false;
             lock (DA)
             {

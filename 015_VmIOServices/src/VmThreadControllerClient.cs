@@ -98,8 +98,11 @@ namespace VmIOServices
                         ici = 0;
                         Controllers.knock[I] = false;
                         Controllers.bad[I] = true;
-                        sw.WriteLine(DateTime.Now.ToLongTimeString() + " controller send/receive " + ex1.Message);
-                        sw.Flush();
+                        if (sw != null)
+                        {
+                            sw.WriteLine(DateTime.Now.ToLongTimeString() + " controller send/receive " + ex1.Message);
+                            sw.Flush();
+                        }
                     }
                 }
                 if (ici > 0)

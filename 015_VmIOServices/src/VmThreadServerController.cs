@@ -53,6 +53,8 @@ namespace VmIOServices
 					if(bSocketExit)
 					{
 						int code=BitConverter.ToInt16(bytes,0);
+						try
+						{
 						switch(code)
 						{
 							case 1:
@@ -170,6 +172,17 @@ namespace VmIOServices
 								else
 									Controllers.sk[I].Send(flag0);
 								break;
+						}
+						}
+						catch(Exception)
+						{
+							try
+							{
+								Controllers.sk[I].Send(flag0);
+							}
+							catch(Exception)
+							{
+							}
 						}
 					}
 				} 

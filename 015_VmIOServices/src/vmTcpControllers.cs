@@ -196,8 +196,11 @@ namespace VmIOServices
             for (int i = 0; i < Num; i++)
                 if (cnn[i] == 1)
                     sk[i].Close();
-            sw.WriteLine(DateTime.Now.ToLongTimeString() + " End");
-            sw.Flush();
+            if (sw != null)
+            {
+                sw.WriteLine(DateTime.Now.ToLongTimeString() + " End");
+                sw.Flush();
+            }
         }
         private void Reopen(int i)
         {
@@ -303,6 +306,7 @@ namespace VmIOServices
             catch (Exception)
             {
                 cnn[i] = 0;
+                opening[i] = 0;
             }
         }
         public void StartThread()
