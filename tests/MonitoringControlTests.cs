@@ -4,7 +4,7 @@ using System.Net;
 using Xunit;
 
 // 016_VmMonitoringControl: monitoring views in a department of their own, emptied before each test;
-// the logged data the historical views read are VM_Data rows of IDs 91501 and 91502.
+// the logged data the historical views read are VM_Data (and VM_Data_Tests) rows of IDs 91501 and 91502.
 public class MonitoringControlTests
 {
     const string App = "applications/MonitoringControl/";
