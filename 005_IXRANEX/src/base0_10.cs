@@ -32,9 +32,10 @@ namespace IXRANEX
         }
         private int information_id(string tb, int pid, string tag, string value)
         {
-            string s = "'%<" + tag + ">" + value + "</" + tag + ">%'";
-            s = HttpUtility.HtmlEncode(s);
-            DataTable dt = get_table("select * from [" + tb.Replace("]", "]]") + "] where PID=" + pid.ToString() + " AND Information LIKE " + s);
+            string s = "%" + HttpUtility.HtmlEncode("<" + tag + ">" + value + "</" + tag + ">") + "%";
+            OleDbCommand cmd = new OleDbCommand("select * from [" + tb.Replace("]", "]]") + "] where PID=" + pid.ToString() + " AND Information LIKE ?", GetCnn());
+            cmd.Parameters.Add("", OleDbType.BSTR).Value = s;
+            DataTable dt = GetTable(cmd);
             if (dt.Rows.Count > 0)
                 return Convert.ToInt32(dt.Rows[0][0]);
             else return 0;

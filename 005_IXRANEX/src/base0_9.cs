@@ -39,9 +39,10 @@ namespace IXRANEX
                 tbname = bracket_name(tb);
             else
                 tbname = TableName();
-            string s = "'%<" + tag2 + ">" + value + "</" + tag2 + ">%'";
-            s = HttpUtility.HtmlEncode(s);
-            DataTable dt = get_table("select Information from " + tbname + " Where PID=" + pid.ToString() + " AND Information LIKE " + s);
+            string s = "%" + HttpUtility.HtmlEncode("<" + tag2 + ">" + value + "</" + tag2 + ">") + "%";
+            OleDbCommand cmd = new OleDbCommand("select Information from " + tbname + " Where PID=" + pid.ToString() + " AND Information LIKE ?", GetCnn());
+            cmd.Parameters.Add("", OleDbType.BSTR).Value = s;
+            DataTable dt = GetTable(cmd);
             if (dt.Rows.Count > 0)
             {
                 XmlDocument doc = get_xml_information(dt.Rows[0]);
@@ -89,9 +90,10 @@ namespace IXRANEX
                 tbname = bracket_name(tb);
             else
                 tbname = TableName();
-            string s = "'%<" + tag + ">" + value + "</" + tag + ">%'";
-            s = HttpUtility.HtmlEncode(s);
-            DataTable dt = get_table("select * from " + tbname + " Where PID=" + pid.ToString() + " AND Information LIKE " + s);
+            string s = "%" + HttpUtility.HtmlEncode("<" + tag + ">" + value + "</" + tag + ">") + "%";
+            OleDbCommand cmd = new OleDbCommand("select * from " + tbname + " Where PID=" + pid.ToString() + " AND Information LIKE ?", GetCnn());
+            cmd.Parameters.Add("", OleDbType.BSTR).Value = s;
+            DataTable dt = GetTable(cmd);
             if (dt.Rows.Count > 0)
                 return (string)dt.Rows[0]["Title"];
             else return "";
