@@ -65,4 +65,16 @@ public class HelperTests : IXRANEX.base1
         Assert.Equal(3.5, field_sum(dt, "SubTotal"));
         Assert.Equal(0, field_sum(dt, "Missing"));
     }
+
+    [Fact]
+    public void LookupPickHandsBackTheCellTextAsAScriptString()
+    {
+        var item = new System.Web.UI.WebControls.DataGridItem(0, 0, System.Web.UI.WebControls.ListItemType.Item);
+        item.Cells.Add(new System.Web.UI.WebControls.TableCell { Text = "O'Neil" });
+        var pick = new System.Web.UI.WebControls.TableCell();
+        pick.Controls.Add(new System.Web.UI.WebControls.LinkButton());
+        item.Cells.Add(pick);
+        Item_Bound_r(null, new System.Web.UI.WebControls.DataGridItemEventArgs(item));
+        Assert.Contains("returnValue='O\\u0027Neil';", ((System.Web.UI.WebControls.LinkButton)pick.Controls[0]).Attributes["onclick"]);
+    }
 }

@@ -362,7 +362,7 @@ namespace IXRANEX
 					TableCell tc = e.Item.Cells[n - 1];
 					LinkButton rb = (LinkButton)tc.Controls[0];
 					rb.Attributes.Add("onclick", "javascript: window.parent.returnValue='" +
-					e.Item.Cells[0].Text + "';window.close()");
+					HttpUtility.JavaScriptStringEncode(e.Item.Cells[0].Text) + "';window.close()");
 					if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
 					{
 						e.Item.Attributes.Add("onmouseover", "currentcolor=this.style.backgroundColor;this.style.backgroundColor='#ffffe0'");
@@ -385,7 +385,7 @@ namespace IXRANEX
 					TableCell tc = e.Item.Cells[1];
 					LinkButton rb = (LinkButton)tc.Controls[0];
 					rb.Attributes.Add("onclick", "javascript: window.parent.returnValue='" +
-					e.Item.Cells[0].Text + "';window.close()");
+					HttpUtility.JavaScriptStringEncode(e.Item.Cells[0].Text) + "';window.close()");
 					if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
 					{
 						e.Item.Attributes.Add("onmouseover", "currentcolor=this.style.backgroundColor;this.style.backgroundColor='#ffffe0'");
