@@ -51,4 +51,14 @@ public class CodecTests
         Assert.Equal(5, codec.SetBytes(raw, 0, new byte[] { 9, 8 }, 2));
         Assert.Equal(new byte[] { 2, 0, 9, 8, 0 }, new ArraySegment<byte>(raw, 0, 5));
     }
+
+    [Fact]
+    public void FileBufferReadsAFileThatAnotherReaderHolds()
+    {
+        string path = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
+        using (new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
+            Assert.Equal(new byte[] { 1, 2, 3 }, codec.FileBuffer(path));
+        System.IO.File.Delete(path);
+    }
 }

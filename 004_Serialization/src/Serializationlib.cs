@@ -89,7 +89,7 @@ namespace Serialization
 
         public byte[] FileBuffer(string filename)
         {
-            FileStream fs = new FileStream(filename, FileMode.Open);
+            FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
             int fl = (int)fs.Length;
             byte[] fb = new byte[fl];
             fs.Read(fb, 0, fl);
