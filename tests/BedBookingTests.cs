@@ -88,6 +88,7 @@ public class BedBookingTests
         s.Get(Site.Root + B + "options.aspx");
         s.Post(Site.Form("Patient", "Beds/" + dep, "Staff1", "Beds/" + dep, "Staff2", "Beds/nowhere"), "Submit");
         Assert.Contains("Wrong department.", s.Text);
+        Assert.Null(Site.Scalar("select Information from [Beds " + dep + "] where PID=102352"));
         s.Post(Site.Form("Staff2", "Office/General"), "Submit");
         Assert.Contains("Saved.", s.Text);
         s.Get(Site.Root + B + "options.aspx");
