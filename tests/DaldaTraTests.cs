@@ -116,6 +116,8 @@ public class DaldaTraTests
         string[] rows = s.Fields()["DTable"].Trim().Split('\n');
         Assert.Equal("2005,   10000.00,    2235.62,    7764.38", rows[0]);
         Assert.StartsWith("2011,", rows[rows.Length - 1]);
+        s.Post(Site.Form("DT", "1 July 2023"), "Caculate");
+        Assert.Equal("2024,   10000.00,    3008.22,    6991.78", s.Fields()["DTable"].Trim().Split('\n')[0]);
         s.Post(Site.Form("Title", "Dep 1"), "Add");
         Assert.Contains("&lt;N_N&gt;7&lt;/N_N&gt;", Db("Information", "Dep 1"));
         s.Post(null, "Detail");
@@ -194,6 +196,19 @@ public class DaldaTraTests
         Setting(s, "options", "Submit", "first_month", "1");
         s.Get(A + "detail/taxable_income.aspx");
         Assert.Contains("2023 1000.00 0.00 0.00 1000.00 2024 100.00 0.00 163.36 -63.36", s.Text);
+    }
+
+    [Fact]
+    public void RecordsWithoutGst()
+    {
+        Site s = Books();
+        Add(s, "receipts/main.add.aspx", "Cash sale", "2023-10-10", "ReceiptAmount", "500", "TaxAmount", "");
+        Add(s, "payments/main.add.aspx", "Desk", "2023-10-10", "PaymentAmount", "400", "TaxAmount", "", "Capital", "on");
+        s.Get(A + "depreciation/capital_purchase_lookup.aspx");
+        Assert.Contains("Desk Pick", s.Text);
+        Setting(s, "options", "Submit", "first_month", "7");
+        s.Get(A + "detail/taxable_income.aspx");
+        Assert.Contains("2023 500.00", s.Text);
     }
 
     [Fact]

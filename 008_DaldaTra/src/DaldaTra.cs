@@ -259,6 +259,7 @@ public class detail_taxable_income : detail_common1 {
         j = d1.Year-dt1_0.Year;
         if (d1.Month<month) j--;
         string amount = GetItem(doc, "G_A");
+        if (amount=="") amount = "0";
         string r0_1 = GetItem(doc, "R_A");
         string r0_2 = GetItem(doc, "P_A");
         string r0_3 = GetItem(doc, "N_N");

@@ -45,8 +45,10 @@ namespace DaldaTra
 			DataTable fdt=TableFrame();
 			for(int i=0; i<dt.Rows.Count; i++) {
 				XmlDocument doc=get_xml_information(dt.Rows[i]);
-				// Only purchases over 300 after tax are listed. Values that are not numbers throw.
-				double amount=Double.Parse(GetItem(doc, "P_A"))-Double.Parse(GetItem(doc, "G_A"));
+				// Only purchases over 300 after tax are listed. An empty tax counts as 0; other values
+				// that are not numbers throw.
+				string tax=GetItem(doc, "G_A");
+				double amount=Double.Parse(GetItem(doc, "P_A"))-(tax=="" ? 0 : Double.Parse(tax));
 				if(amount>300) {
 					DataRow dr=fdt.NewRow();
 					dr["ID"]=dt.Rows[i]["ID"];

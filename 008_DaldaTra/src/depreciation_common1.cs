@@ -42,9 +42,9 @@ namespace DaldaTra
 			yyy=year;
 			int day0=(new DateTime(year, 7, 1)).DayOfYear;
 			int day_started=dd.DayOfYear;
-			// E.g. 1 Oct 2004: day 275 is on or after day 182 (1 Jul 2005), so 365-(275-182)=272
-			// days are counted.
-			if(day_started>=day0) day_started=365-(day_started-day0); else day_started=182-day_started;
+			// E.g. 1 Oct 2004 is after June: day 275 less day 182 (1 Jul 2005) gives 365-(275-182)=272
+			// days counted.
+			if(month_started>6) day_started=365-(day_started-day0); else day_started=182-day_started;
 			// Never fewer than one day.
 			if(day_started<1) day_started=1;
 			double d1=amount;
@@ -148,7 +148,8 @@ namespace DaldaTra
 			if(rr!=null) {
 				XmlDocument doc=get_xml_information(rr);
 				// The depreciable amount is the payment less its tax.
-				double amount=Double.Parse(GetItem(doc, "P_A"))-Double.Parse(GetItem(doc, "G_A"));
+				string tax=GetItem(doc, "G_A");
+				double amount=Double.Parse(GetItem(doc, "P_A"))-(tax=="" ? 0 : Double.Parse(tax));
 				set_textbox("ItemTitle", (string)rr["Title"]);
 				set_textbox("DT", GetItem(doc, "D_T"));
 				set_textbox("Amount", amount.ToString("F2"));

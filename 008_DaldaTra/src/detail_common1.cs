@@ -21,13 +21,14 @@ namespace DaldaTra {
         protected void OnPrintAll(Object s, EventArgs e) {
             js="<Script language=JavaScript>Flag=1;</Script>";
             // Binds every row on one page for printing, then puts the user's page size back.
+            int size=((DataGrid)FindControl("grid")).PageSize;
             set_grid_pagesize("grid", 10000);
             BindData();
             int m=0;
             try {
                 m=int.Parse (get_user_options_item("P_S"))-3;
             } catch(Exception ex){}
-            if(m!=0) set_grid_pagesize("grid", m);
+            set_grid_pagesize("grid", m!=0 ? m : size);
         }
     }
 }
