@@ -99,9 +99,7 @@ namespace IXRANEX
 	    for ( int i = 0 ; i < lines.Length ; i++ )
 	    if ( lines[i].Length > 0 ) 
 		{
-		// This tests i, not whether anything has been kept yet, so if line 0 is empty the result
-		// starts with an empty entry.
-		if ( i == 0 ) str = str + lines[i] ;
+		if ( str.Length == 0 ) str = str + lines[i] ;
 		else str = str + "\n" + lines[i] ;
 		}
 
@@ -275,13 +273,12 @@ namespace IXRANEX
 	}
 
 	/// <summary>
-	/// The 1000-day expiry is set only when the cookie is created; an existing request cookie is
-	/// sent back without an Expires value.
+	/// The cookie is sent back with a 1000-day expiry, whether it is new or came with the request.
 	/// </summary>
 	protected void set_cookie( string cookie_name, string tag, string value )
 	{
 	    HttpCookie aCookie = Request.Cookies[ cookie_name ] ;
-	    if ( aCookie != null ) aCookie.Values[ tag ] = value ;
+	    if ( aCookie != null ) { aCookie.Values[ tag ] = value ; aCookie.Expires = DateTime.Now.Add( new TimeSpan(1000,0,0,0) ) ; }
 	    else {
 		aCookie = new HttpCookie( cookie_name ) ;
 		DateTime now = DateTime.Now ;

@@ -44,8 +44,8 @@ namespace IXRANEX
                 cmd.Parameters.Add("", OleDbType.BSTR).Value = HttpUtility.HtmlEncode(this.get_dropdownlist_2("GroupID"));
                 cmd.Parameters.Add("", OleDbType.Integer).Value = QID;
                 cmd.Connection.Open();
-                cmd.ExecuteNonQuery();
-                cmd.Connection.Close();
+                try { cmd.ExecuteNonQuery(); }
+                finally { cmd.Connection.Close(); }
                 this.show_hidden_value_on_lable("mod", "Msg");
             }
         }
@@ -76,8 +76,8 @@ namespace IXRANEX
                 cmd.Parameters.Add("", OleDbType.BSTR).Value = HttpUtility.HtmlEncode(this.get_dropdownlist_2("GroupID"));
                 cmd.Parameters.Add("", OleDbType.Integer).Value = QID;
                 cmd.Connection.Open();
-                cmd.ExecuteNonQuery();
-                cmd.Connection.Close();
+                try { cmd.ExecuteNonQuery(); }
+                finally { cmd.Connection.Close(); }
                 this.show_hidden_value_on_lable("mod", "Msg");
             }
         }

@@ -121,11 +121,11 @@ namespace IXRANEX
 				if (root[root.Length - 1] != '/')
 					app = "/";
 				string real_path = map_in_app(Request.ApplicationPath + app + vir_dir_file);
-				StreamReader sr = new StreamReader(real_path);
-				return sr.ReadToEnd();
+				using (StreamReader sr = new StreamReader(real_path))
+					return sr.ReadToEnd();
 			}
 			catch (Exception)
-			{ return ""; }
+			{ throw; }
 		}
 
 		protected void OnGetFiles2(object s, EventArgs e)
@@ -200,7 +200,7 @@ namespace IXRANEX
 				if (file.Length > 0)
 					add_link(file);
 			}
-			if (files.Length > 0)
+			if (sfiles.Replace("\n", "").Length > 0)
 				show_hidden_value_on_lable("suc", "Msg");
 		}
 

@@ -156,8 +156,8 @@ namespace IXRANEX
 			OleDbCommand cmd=new OleDbCommand("delete from "+TableName()+" where ID=?", cnn);
 			cmd.Parameters.AddWithValue("@ID", id);
 			cnn.Open();
-			cmd.ExecuteNonQuery();
-			cnn.Close();
+			try { cmd.ExecuteNonQuery(); }
+			finally { cnn.Close(); }
 		}
 	}
 	public class base0_12 : base0_11

@@ -446,8 +446,8 @@ namespace IXRANEX
 			OleDbCommand cmd=new OleDbCommand("update " + TableName() + " set Visit=Visit+1 where ID=?",Conn);
 			cmd.Parameters.Add("",OleDbType.Integer).Value=int.Parse(e.Item.Cells[0].Text);
 			Conn.Open();
-			cmd.ExecuteNonQuery();
-			Conn.Close();
+			try { cmd.ExecuteNonQuery(); }
+			finally { Conn.Close(); }
 		}
 
 		protected DateTime get_first_date(string where,string id)
@@ -719,8 +719,8 @@ namespace IXRANEX
 		    myCommandXQ22.Parameters.Add("",OleDbType.BSTR).Value=UserName();
 			myConnectionXQ2.Open();
 					
-		    myCommandXQ22.ExecuteNonQuery();
-		    myConnectionXQ2.Close();
+		    try { myCommandXQ22.ExecuteNonQuery(); }
+		    finally { myConnectionXQ2.Close(); }
 		}
 	protected string get_user_options_item(string tag)
 		{
