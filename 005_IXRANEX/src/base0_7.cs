@@ -19,9 +19,10 @@ namespace IXRANEX
     {
         protected void set_or_change_id()
         {
-            string title = HttpUtility.HtmlDecode(get_textbox("Title").Replace("'", "''"));
-            string sql = "select * from " + this.TableName() + " where Title='" + HttpUtility.HtmlEncode(title) + "'";
-            DataTable dt = this.get_table(sql);
+            string title = get_textbox("Title");
+            OleDbCommand cmd = new OleDbCommand("select * from " + this.TableName() + " where Title=?", GetCnn());
+            cmd.Parameters.Add("", OleDbType.BSTR).Value = HttpUtility.HtmlEncode(title);
+            DataTable dt = this.GetTable(cmd);
             if (dt.Rows.Count > 0)
                 set_hidden_value("infoid", ((int)dt.Rows[0]["ID"]).ToString());
         }
