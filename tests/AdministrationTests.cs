@@ -137,10 +137,10 @@ public class AdministrationTests
     public void DeletingTheLastPagesOnlyRowShowsThePageBefore()
     {
         string name = Site.Unique("zzzz"), filler = name.Replace("zzzz", "yyyy");
-        while ((long)Site.Scalar("select count(*) from VM_Plug") % 20 != 0)
-            Site.Scalar("insert into VM_Plug(Name, Category, Link) values ('" + filler + "', 'Tools', 'x.htm')");
-        while ((long)Site.Scalar("select count(*) from VM_Department") % 20 != 0)
-            Site.Scalar("insert into VM_Department(Category, Department) values ('" + filler + "', 'D')");
+        do Site.Scalar("insert into VM_Plug(Name, Category, Link) values ('" + filler + "', 'Tools', 'x.htm')");
+        while ((long)Site.Scalar("select count(*) from VM_Plug") % 20 != 0);
+        do Site.Scalar("insert into VM_Department(Category, Department) values ('" + filler + "', 'D')");
+        while ((long)Site.Scalar("select count(*) from VM_Department") % 20 != 0);
         Site.Scalar("insert into VM_Plug(Name, Category, Link) values ('" + name + "', 'Tools', 'x.htm')");
         Site.Scalar("insert into VM_Department(Category, Department) values ('" + name + "', 'Last')");
         Site.Scalar("create table [" + name + " Last](ID INT)");

@@ -19,7 +19,7 @@ public class DrivingTestTests
         string x = "<root>";
         for (int i = 0; i < tags.Length; i += 2) x += "<" + tags[i] + ">" + tags[i + 1] + "</" + tags[i] + ">";
         Site.Scalar("insert into " + t + " (PID, [DateTime], Author, Title, Keyword, Link, Information, Visit, PWView, PWEdit, [Group]) values ("
-            + pid + ", datetime('now'), 'Administrator', '" + title + "', '', '', '" + WebUtility.HtmlEncode(x + "</root>") + "', 0, '', '', '')");
+            + pid + ", datetime('now'), 'Administrator', '" + title + "', '', '', '" + WebUtility.HtmlEncode(x + "</root>").Replace("&#39;", "''") + "', 0, '', '', '')");
         return Id(title);
     }
 
@@ -148,6 +148,11 @@ public class DrivingTestTests
         Site.Scalar("insert or ignore into VM_Plugin (ID, Path) values (100900, 'applications/PatientInformation/Data_Basic/main.aspx')");
         s.Post(null, "PatientDetail");
         Assert.Contains("ID=" + Id("Jones"), s.Url.Query);
+        Row(100900, "Neil", "P_I_C", "O'5");
+        s.Get(D + "parameters.aspx");
+        s.Post(Site.Form("Simulator", dep + "A"), null, "Simulator");
+        s.Post(Site.Form("PatientID", "O'5"), "PatientDetail");
+        Assert.Contains("ID=" + Id("Neil"), s.Url.Query);
         s.Get(D + "parameters.aspx");
         s.Post(Site.Form("Simulator", dep + "B"), null, "Simulator");
         Assert.Contains("The simulator has no file.", s.Text);
