@@ -34,9 +34,9 @@ namespace VmBedBooking {
           int CC1=get_department_id(get_textbox("Patient"));
           int CC2=get_department_id(get_textbox("Staff1"));
           int CC3=get_department_id(get_textbox("Staff2"));
-          if (CC1!=0 && CC2!=0 && CC3!=0) on_modify_system(102352,CreateInfo());
           if (CC1==0 || CC2==0 || CC3==0)
              set_label("Msg","Wrong department.");
+          else on_modify_system(102352,CreateInfo());
       }
 
   }

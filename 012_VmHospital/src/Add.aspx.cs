@@ -102,13 +102,11 @@ namespace VmHospital
         /// </summary>
         protected DateTime GetDateTime(DropDownList Year, DropDownList Month, DropDownList Day)
         {
-            int y = int.Parse(Year.SelectedItem.Text), m = int.Parse(Month.SelectedItem.Text);
-            return new DateTime(y, m, Math.Min(int.Parse(Day.SelectedItem.Text), DateTime.DaysInMonth(y, m)));
+            return get_date(Year.ID, Month.ID, Day.ID);
         }
         protected DateTime GetDateTime(DropDownList Year, DropDownList Month, DropDownList Day, DropDownList Hour, DropDownList Minute)
         {
-            int y = int.Parse(Year.SelectedItem.Text), m = int.Parse(Month.SelectedItem.Text);
-            return new DateTime(y, m, Math.Min(int.Parse(Day.SelectedItem.Text), DateTime.DaysInMonth(y, m)), int.Parse(Hour.SelectedItem.Text), int.Parse(Minute.SelectedItem.Text), 0);
+            return get_date(Year.ID, Month.ID, Day.ID).AddHours(int.Parse(Hour.SelectedItem.Text)).AddMinutes(int.Parse(Minute.SelectedItem.Text));
         }
         /// <summary>
         /// Control IDs: DA* is birth day/month/year, DB* is start day/month/year/hour/minute, DC*
