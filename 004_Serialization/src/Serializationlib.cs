@@ -20,8 +20,7 @@ namespace Serialization
             char[] cc = new char[strlen];
             for (int i = 0; i < strlen; i++)
                 cc[i] = (char)bytes[start + 2 + i];
-            string st = new string(cc);
-            return st;
+            return new string(cc);
         }
 
         public int Int16ToBytes(byte[] buf, int index, Int16 n)
@@ -150,8 +149,7 @@ namespace Serialization
             char[] cc = new char[strlen];
             for (int i = 0; i < strlen; i++)
                 cc[i] = (char)bytes[start + 2 + i];
-            string st = new string(cc);
-            return st;
+            return new string(cc);
         }
 
         /// <summary>
@@ -163,8 +161,7 @@ namespace Serialization
             char[] cc = new char[len];
             for (int i = 0; i < len; i++)
                 cc[i] = (char)bytes[i];
-            string st = new string(cc);
-            return st;
+            return new string(cc);
         }
     }
 
