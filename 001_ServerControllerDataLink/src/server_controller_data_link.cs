@@ -23,7 +23,7 @@ namespace ServerControllerDataLink
         public bool from_controller_to_here(string Cmd, string Param, Object[] v, int N)
         {
             Object[] d = new Object[N];
-            for (int i = 0; i < N; i++) d[i] = v[i] is byte ? v[i] : (Object)Convert.ToDouble(v[i]);
+            for (int i = 0; i < N; i++) d[i] = v[i] is byte ? v[i] : Convert.ToDouble(v[i]);
             store[Cmd + "\0" + Param] = d;
             return true;
         }
