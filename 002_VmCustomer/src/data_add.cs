@@ -9,7 +9,7 @@ namespace VmCustomer
 		protected override void init_page()
 		{
 			init_title();
-			set_info_to_list(101651,"GroupList");
+			set_info_to_list(CTM_GPLS,"GroupList");
 			disable_button("Modify");
 			if(!may_post())disable_button("Add");
 		}

@@ -36,7 +36,7 @@ namespace VmCustomer
 		protected void OnAdd(Object s, EventArgs e)
 		{
 			if(!MessageNum(50))show_hidden_value_on_lable("max","Msg"); 
-			else on_add_with_pid(101600, CreateInfo());
+			else on_add_with_pid(CTM_DATA, CreateInfo());
 		}
 		
 		protected void OnGroupListChange(Object s, EventArgs e)

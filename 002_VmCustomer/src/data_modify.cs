@@ -12,7 +12,7 @@ namespace VmCustomer
 		protected override void init_page()
 		{
 			init_title();
-			set_info_to_list(101651,"GroupList");
+			set_info_to_list(CTM_GPLS,"GroupList");
 			DataRow r=row;
 			if(r!=null)
 			{

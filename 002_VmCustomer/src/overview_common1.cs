@@ -10,7 +10,7 @@ namespace VmCustomer
 	{
 		protected override void init_page()
 		{
-			set_info_to_list(101651,"GroupList");
+			set_info_to_list(CTM_GPLS,"GroupList");
 			set_label("BusinessName", get_information(51,"B_N"));
 			set_hidden_value("sort","Name");
 			BindData();
@@ -57,7 +57,7 @@ namespace VmCustomer
 		}
 		protected override String GetWhere()
 		{
-			String where="where (PID="+ 101600 +")";
+			String where="where (PID="+ CTM_DATA +")";
 			String keyword=keyword_sql(get_textbox("Keyword"));
 			if(keyword!="")return where+" AND"+keyword;
 			return where;
