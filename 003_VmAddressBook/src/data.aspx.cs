@@ -60,7 +60,7 @@ namespace VmAddressBook
 		protected void OnAdd(object s,EventArgs e)
 		{
 			if (!MessageNum(100)) show_hidden_value_on_lable("max","Msg");
-			else on_add_with_pid(100600,CreateInfo());		
+			else on_add_with_pid(ADB_DATA,CreateInfo());		
 		}
 
 	}
@@ -87,7 +87,7 @@ namespace VmAddressBook
 		protected override void init_page()
 		{
 			init_title();
-			set_info_to_list(100650,"GroupList");		
+			set_info_to_list(ADB_GPLT,"GroupList");		
      	disable_button("Modify");
 			if (!may_post()) disable_button("Add");
 		}
@@ -98,7 +98,7 @@ namespace VmAddressBook
 		protected override void init_page()
 		{
 			init_title();
-			set_info_to_list(100650,"GroupList");		
+			set_info_to_list(ADB_GPLT,"GroupList");		
 			DataRow dr=row;
 			if (dr!=null)
 			{

@@ -15,7 +15,7 @@ namespace VmAddressBook
 	{
 		protected override void init_page()
 		{
-			set_info_to_list(100650,"GroupList");		
+			set_info_to_list(ADB_GPLT,"GroupList");		
       set_label("BusinessName",get_information(SYS_INFO,"B_N"));
 			set_hidden_value("sort","Name");
 			BindData();
