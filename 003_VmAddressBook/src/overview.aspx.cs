@@ -41,21 +41,21 @@ namespace VmAddressBook
 		{
 			string group=get_textbox("Group");
 			DataTable dt=get_table("select * from "+TableName()+" "+ GetWhere());
-			DataTable dt1=TableFrame();
+			DataTable frame=TableFrame();
 			for (int i=0;i<dt.Rows.Count;i++)
 			{
                 XmlDocument doc=get_xml_information(dt.Rows[i]);
                 if (group!="" && group!="All" && group!=GetItem(doc,"G_P")) continue;
 				
-                DataRow row=dt1.NewRow();			
+                DataRow row=frame.NewRow();			
 				row["ID"] =dt.Rows[i]["ID"];
 				SetRow(row,doc,dt);
-				dt1.Rows.Add(row);
+				frame.Rows.Add(row);
 			}
 
 			DataGrid grid=(DataGrid) FindControl("grid");
-			dt1.DefaultView .Sort =get_hidden_value("sort");
-			grid.DataSource =dt1;
+			frame.DefaultView .Sort =get_hidden_value("sort");
+			grid.DataSource =frame;
 			if (!may_modify()) hide_grid_column(grid,1);
 			grid.DataBind ();
 		}
