@@ -10,7 +10,7 @@ using System.Web.Security;
 namespace VmBedBooking {
   public class options : common0 {
       protected override void init_page() {
-         DataTable dt=get_table("select Information from "+TableName()+" Where PID="+102352);
+         DataTable dt=get_table("select Information from "+TableName()+" Where PID="+BED_BOOKING_OPTIONS);
          if (dt.Rows.Count>0) {
             XmlDocument doc=get_xml_information(dt.Rows[0]);
             set_textbox("Patient",get_department_name(GetItem(doc,"P_T")));
@@ -36,7 +36,7 @@ namespace VmBedBooking {
           int CC3=get_department_id(get_textbox("Staff2"));
           if (CC1==0 || CC2==0 || CC3==0)
              set_label("Msg","Wrong department.");
-          else on_modify_system(102352,CreateInfo());
+          else on_modify_system(BED_BOOKING_OPTIONS,CreateInfo());
       }
 
   }

@@ -34,7 +34,7 @@ namespace VmBedBooking {
     }
 
     protected void OnAdd(Object s, EventArgs e) {
-       on_add_with_pid(102300,DateTime.Parse(get_textbox("DT")),CreateInfo());
+       on_add_with_pid(BED_BOOKING_ROSTER_DATA,DateTime.Parse(get_textbox("DT")),CreateInfo());
     }
   }
 

@@ -113,7 +113,7 @@ namespace VmBedBooking {
     protected override void HideEdit(DataGrid grid){}
 
     protected override string GetWhere() {
-       return "where (PID="+102300  +")AND DT1>=? AND DT1<=? AND "+basic_sql();
+       return "where (PID="+BED_BOOKING_ROSTER_DATA  +")AND DT1>=? AND DT1<=? AND "+basic_sql();
     }
 
 
