@@ -66,20 +66,20 @@ namespace VmBedBooking {
 
        for  (int  i=0;i<t.Rows.Count;i++) {
          XmlDocument doc=get_xml_information(t.Rows[i]);
-         int ii=Int32.Parse(GetItem(doc,"B_D"));
+         int bed=Int32.Parse(GetItem(doc,"B_D"));
          DateTime dtt=(DateTime)t.Rows[i]["DT1"];
-         int  id=(dtt-dt1).Days;
+         int  day=(dtt-dt1).Days;
          for (int j=0;j<3;j++) {
-            string[] ids=((string)dt.Rows[3*id+j]["ID"]).Split(',');
-            ids[ii-1]=t.Rows[i]["ID"].ToString();
-            dt.Rows[3*id+j]["ID"]=string.Join(",",ids);
+            string[] ids=((string)dt.Rows[3*day+j]["ID"]).Split(',');
+            ids[bed-1]=t.Rows[i]["ID"].ToString();
+            dt.Rows[3*day+j]["ID"]=string.Join(",",ids);
             string txt=null;
             switch (j) {
             case 0: txt=GetItem(doc,"M_N");break;
             case 1: txt=GetItem(doc,"A_N");break;
             case 2: txt=GetItem(doc,"E_N");break;
             }
-            dt.Rows[3*id+j][ii+1]=txt; 
+            dt.Rows[3*day+j][bed+1]=txt; 
          }   
       }   
       DataGrid dg=(DataGrid)FindControl("grid");
