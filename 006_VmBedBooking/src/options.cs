@@ -31,10 +31,10 @@ namespace VmBedBooking {
       }
 
       public  void OnSubmit(Object s, EventArgs e){
-          int CC1=get_department_id(get_textbox("Patient"));
-          int CC2=get_department_id(get_textbox("Staff1"));
-          int CC3=get_department_id(get_textbox("Staff2"));
-          if (CC1==0 || CC2==0 || CC3==0)
+          int patient=get_department_id(get_textbox("Patient"));
+          int staff1=get_department_id(get_textbox("Staff1"));
+          int staff2=get_department_id(get_textbox("Staff2"));
+          if (patient==0 || staff1==0 || staff2==0)
              set_label("Msg","Wrong department.");
           else on_modify_system(BED_BOOKING_OPTIONS,CreateInfo());
       }
