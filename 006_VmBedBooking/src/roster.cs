@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Xml;
 
-// The Roster pages tool.roster.view.cs:105,107 opens (and VM_Plugin 102300's view page), for
+// The Roster pages tool.roster.view.cs opens (and VM_Plugin 102300's view page), for
 // which no class exists: a booking of bed B_D on day DT1 with the morning, afternoon and evening
 // names M_N, A_N, E_N.
 namespace VmBedBooking {
