@@ -18,7 +18,7 @@ namespace VmDrivingTest {
 		/// Base id for this module's settings; other ids are offsets from it: +1 simulator list, +2
 		/// table names and data year, +3 current-test list, -50 records, +50 patient, -350 staff.
 		/// </summary>
-		protected int		 	SYS_INFO			=	100850 ;
+		protected int		 	SYS_INFO			=	DRT_INFO ;
 		string appstr	=	"VM Driving Test";
 
 		/// <summary>

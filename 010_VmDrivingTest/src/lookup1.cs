@@ -26,7 +26,7 @@ public class lookup1 : common0
 
     protected override void BindData()
     {
-        string tb_name = get_tb_name1(100852,"P_T");
+        string tb_name = get_tb_name1(DRT_OPTS,"P_T");
         DataTable dt = get_table("select * from "+tb_name+" "+GetWhere());
 
         if (dt != null)
@@ -59,7 +59,7 @@ public class lookup1 : common0
 
     protected override string GetWhere()
     {
-        string basic_where = "where (PID="+100900+")";
+        string basic_where = "where (PID="+PIC_DATA+")";
         string extend_where = keyword_sql(get_textbox("Keyword"));
         
         if(extend_where != "")

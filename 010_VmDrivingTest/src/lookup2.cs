@@ -29,7 +29,7 @@ public class lookup2 : common0
 
     protected override void BindData()
     {
-        string tb_name = get_tb_name1(100852,"P_S");
+        string tb_name = get_tb_name1(DRT_OPTS,"P_S");
         DataTable dt = get_table("select * from "+tb_name+" "+GetWhere());
 
         if (dt != null)
@@ -65,7 +65,7 @@ public class lookup2 : common0
     
     protected override string GetWhere()
     {
-        string basic_where = "where (PID="+101000+")";
+        string basic_where = "where (PID="+DRP_DATA+")";
         string extend_where = keyword_sql(get_textbox("Keyword"));
         
         if(extend_where != "")

@@ -26,7 +26,7 @@ public class lookup3 : common0
 
     protected override void BindData()
     {
-        string tb_name = get_tb_name1(100852, "S_T");
+        string tb_name = get_tb_name1(DRT_OPTS, "S_T");
         DataTable dt = get_table("select * from " + tb_name + " " + GetWhere());
 
         if (dt != null)
@@ -59,7 +59,7 @@ public class lookup3 : common0
 
     protected override string GetWhere()
     {
-        string where = "where (PID=" + 100500 + ") AND " +
+        string where = "where (PID=" + HRS_DATA + ") AND " +
                        basic_sql() + " AND " +
                        hrs_sql(get_textbox("Keyword"));
         return where;

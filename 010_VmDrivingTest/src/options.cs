@@ -11,7 +11,7 @@ public class options : common0
 {
     protected override void init_page()
     {
-        DataRow dr = get_row(100852);
+        DataRow dr = get_row(DRT_OPTS);
         
         if(dr != null)
         {
@@ -45,7 +45,7 @@ public class options : common0
         if (P_T == 0 || S_T == 0 || P_S == 0)
             set_label("Msg", "Wrong department.");
         else
-            on_modify_system(100852, CreateInfo());
+            on_modify_system(DRT_OPTS, CreateInfo());
     }
 }
 }

@@ -10,7 +10,7 @@ public class parameters : common0
 {
     protected override void init_page()
     {
-        set_info_to_list(100851, "Simulator", "sel");
+        set_info_to_list(DRT_SMLS, "Simulator", "sel");
         disable_button("PatientDetail");
     }
 
@@ -30,8 +30,8 @@ public class parameters : common0
 
     public void OnPatientDetail(Object s, EventArgs e)
     {
-        string tb_name = get_tb_name0(100852, "P_T");
-        open_information_with_tb_pid_tag_value(tb_name, 100900, "P_I_C", get_textbox("PatientID"));
+        string tb_name = get_tb_name0(DRT_OPTS, "P_T");
+        open_information_with_tb_pid_tag_value(tb_name, PIC_DATA, "P_I_C", get_textbox("PatientID"));
     }
 
     private void parameters_parse(string name, string param)
@@ -72,7 +72,7 @@ public class parameters : common0
     protected void simulator_file()
     {
         set_label("Msg", "");
-        string Directory = get_information(100852, "D_Y");
+        string Directory = get_information(DRT_OPTS, "D_Y");
         string path = Request.ApplicationPath;
         
         if (path[path.Length-1] != '/')
