@@ -59,10 +59,9 @@ public class lookup3 : common0
 
     protected override string GetWhere()
     {
-        string where = "where (PID=" + HRS_DATA + ") AND " +
+        return "where (PID=" + HRS_DATA + ") AND " +
                        basic_sql() + " AND " +
                        hrs_sql(get_textbox("Keyword"));
-        return where;
     }
 }
 }
