@@ -259,9 +259,9 @@ namespace VmDrivingTest
 			set_textbox("PatientName", GetItem(doc, "N_1"));
 			string tb_name	=	get_tb_name0(SYS_INFO+2, "P_S");
 			string param_title	=	"";
-			string title		=	GetItem(doc, "D_R_P");
-			if(title != ""){
-				param_title		=	get_title(tb_name, title);
+			string param_id		=	GetItem(doc, "D_R_P");
+			if(param_id != ""){
+				param_title		=	get_title(tb_name, param_id);
 			}
 			set_textbox("ParametersTitle", param_title);
 			set_textbox("Chicane", GetItem(doc, "C_E"));
