@@ -299,7 +299,6 @@ namespace VmDrivingTest
 			// Creates the file or overwrites it.
 			StreamWriter sw	=	new StreamWriter(full_path);
 			sw.WriteLine("Test ID=" + get_hidden_value("infoid"));
-			get_title(Request.QueryString["TB"], get_hidden_value("infoid"));
 			sw.WriteLine("Title=" + get_title(Request.QueryString["TB"], get_hidden_value("infoid")));
 			if(get_textbox("PatientID") != "")
 				sw.WriteLine("Patient ID=" + get_textbox("PatientID"));
