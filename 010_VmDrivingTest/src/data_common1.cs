@@ -329,12 +329,12 @@ namespace VmDrivingTest
 			string cur_t	=	get_system_info(SYS_INFO+3);
 
 			string[] t_list = cur_t.Split(',');
-			int k	=	0;
+			int found	=	0;
 			if(t_list != null)
 				for(int i=0; i<t_list.Length/2; i++){
 					if(t_list[2*i] == simulator){
 						t_list[2*i+1] = infoid;
-						k		=	1;
+						found		=	1;
 					}
 					if(i == 0)
 						str	=	t_list[2*i] + "," + t_list[2*i+1];
@@ -342,7 +342,7 @@ namespace VmDrivingTest
 						str	=	str + "," + t_list[2*i] + "," + t_list[2*i+1];
 				}
 			// A simulator not found in the list is appended as a new pair.
-			if(k == 0)
+			if(found == 0)
 				if(str == "")
 					str	=	simulator + "," + infoid;
 				else
