@@ -16,7 +16,7 @@ namespace VmDrivingTest
 {
 	public class data_common1 : common0
 	{
-		protected void DisableEanble(){}
+		protected void DisableEnable(){}
 
 		protected void OnAdd (Object s, EventArgs e) {
 			// Without a full licence, within_limit is asked with 30. When it refuses, the "max"
