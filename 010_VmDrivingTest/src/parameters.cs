@@ -105,13 +105,13 @@ public class parameters : common0
         if (Sreader != null)
         {
             string str = Sreader.ReadLine();
-            string[] line;
+            string[] parts;
             
             while (str != null)
             {
-                line = str.Split(new Char[] {'='});
-                if (line.Length > 1)
-                    parameters_parse(line[0], line[1]);
+                parts = str.Split(new Char[] {'='});
+                if (parts.Length > 1)
+                    parameters_parse(parts[0], parts[1]);
                 str = Sreader.ReadLine();
             }
             Sreader.Close();
