@@ -78,9 +78,9 @@ namespace VmDrivingTest	{
 		protected override string GetWhere(){
 			// Restricts the list to records saved by OnAdd (PID 100800).
 			string wh	=	"where (PID="+(SYS_INFO-50).ToString()+")";
-			string k		=	keyword_sql(get_textbox("Keyword"));
-			if(k != "")
-				return wh + " AND" + k;
+			string keyword		=	keyword_sql(get_textbox("Keyword"));
+			if(keyword != "")
+				return wh + " AND" + keyword;
 			else
 				return wh;
 		}
