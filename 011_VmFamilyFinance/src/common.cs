@@ -15,7 +15,7 @@ namespace VmFamilyFinance
 	/// </summary>
 	public class common0 : base1
 	{
-		protected int SYS_INFO = 100254;
+		protected int SYS_INFO = FMF_INFO;
 		private string appstr="VM Family Finance";
 		static DateTime dt0=DateTime.Now;
 

@@ -59,12 +59,12 @@ namespace VmFamilyFinance
 					amount=0;
 					// Only one of the two amount columns is filled per row; the other stays
 					// DBNull.
-					if((int)dt.Rows[i]["PID"]==100200){
+					if((int)dt.Rows[i]["PID"]==FMF_INCM){
 						// An amount that cannot be parsed counts as 0, so a bad entry still lists
 						// but adds nothing.
 						try{amount=double.Parse(GetItem(doc,"I_N"));}catch(Exception ex){}
 						dr["Income"]=amount;total_i+=amount;}
-					if((int)dt.Rows[i]["PID"]==100201){
+					if((int)dt.Rows[i]["PID"]==FMF_EXPS){
 						try{amount=double.Parse(GetItem(doc,"E_X"));}catch(Exception ex){}
 						dr["Expense"]=amount;total_e+=amount;}
 					

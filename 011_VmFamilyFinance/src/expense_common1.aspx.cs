@@ -44,7 +44,7 @@ namespace VmFamilyFinance
 			// Records are stored under 100201, the value the list and statistics pages select for
 			// expenses.
 			if(!MessageNum(100)) set_label("Msg",get_hidden_value("max"));
-			else on_add_with_pid(100201,CreateInfo());
+			else on_add_with_pid(FMF_EXPS,CreateInfo());
 		}
 	}
 	public class expense_main : expense_common1
@@ -73,8 +73,8 @@ namespace VmFamilyFinance
             if(!may_post()) disable_button("Add");
 
 			// Expense lists use 100250 and 100251; income pages use 100252 and 100253.
-			set_info_to_list(100250,"CategoryList");
-			set_info_to_list(100251,"SubCategoryList");
+			set_info_to_list(FMF_EXLS,"CategoryList");
+			set_info_to_list(FMF_ESLS,"SubCategoryList");
 
 			// Starts at 0.00 so an untouched amount still parses as a number.
 			set_textbox("Expense","0.00");
@@ -86,8 +86,8 @@ namespace VmFamilyFinance
 		{
 			init_title();
 			set_date_dropdownlist("DA3","DA2","DA1",15);
-			set_info_to_list(100250,"CategoryList");
-			set_info_to_list(100251,"SubCategoryList");
+			set_info_to_list(FMF_EXLS,"CategoryList");
+			set_info_to_list(FMF_ESLS,"SubCategoryList");
 
 			DataRow dr=row;
 			if(dr!=null){

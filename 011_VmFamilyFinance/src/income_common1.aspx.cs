@@ -50,7 +50,7 @@ namespace VmFamilyFinance
 			// When MessageNum refuses, the message from the hidden field "max" is shown and
 			// nothing is stored.
 			if(!MessageNum(100)) set_label("Msg",get_hidden_value("max"));
-			else on_add_with_pid(100200,CreateInfo());
+			else on_add_with_pid(FMF_INCM,CreateInfo());
 		}
 	}
 	public class income_main : income_common1
@@ -78,8 +78,8 @@ namespace VmFamilyFinance
 			disable_button("Modify");
             if(!may_post()) disable_button("Add");
 
-			set_info_to_list(100252,"CategoryList");
-			set_info_to_list(100253,"SubCategoryList");
+			set_info_to_list(FMF_INLS,"CategoryList");
+			set_info_to_list(FMF_ISLS,"SubCategoryList");
 
 			set_textbox("Income","0.00");
 		}
@@ -90,8 +90,8 @@ namespace VmFamilyFinance
 		{
 			init_title();
 			set_date_dropdownlist("DA3","DA2","DA1",15);
-			set_info_to_list(100252,"CategoryList");
-			set_info_to_list(100253,"SubCategoryList");
+			set_info_to_list(FMF_INLS,"CategoryList");
+			set_info_to_list(FMF_ISLS,"SubCategoryList");
 
 			DataRow dr=row;
 			if(dr!=null){

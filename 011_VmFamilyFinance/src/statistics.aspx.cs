@@ -54,7 +54,7 @@ namespace VmFamilyFinance
 				XmlDocument doc=get_xml_information(dt.Rows[i]);
 				DateTime dt0=DateTime.Parse(GetItem(doc,"D_T"));
 				if(dt0>=dt1 && dt0<=dt2){
-					if((int)dt.Rows[i]["PID"]==100200){
+					if((int)dt.Rows[i]["PID"]==FMF_INCM){
 						string ss=GetItem(doc,"C_A");
 						// A blank category is grouped under a single space, so all uncategorized
 						// entries form one row.
@@ -75,7 +75,7 @@ namespace VmFamilyFinance
 						}
 					}
 					amount=0;
-					if((int)dt.Rows[i]["PID"]==100200){
+					if((int)dt.Rows[i]["PID"]==FMF_INCM){
 						try{amount=double.Parse(GetItem(doc,"I_N"));}catch(Exception ex){}
 						// The amount is parsed a second time for the grand total, so the sum of
 						// the rows always equals total_i.
@@ -123,7 +123,7 @@ namespace VmFamilyFinance
 				XmlDocument doc=get_xml_information(dt.Rows[i]);
 				DateTime dt0=DateTime.Parse(GetItem(doc,"D_T"));
 				if(dt0>=dt1 && dt0<=dt2){
-					if((int)dt.Rows[i]["PID"]==100200){
+					if((int)dt.Rows[i]["PID"]==FMF_INCM){
 						// Subcategories fill the column named "Category" so the same table layout
 						// works.
 						string ss=GetItem(doc,"S_C");
@@ -143,7 +143,7 @@ namespace VmFamilyFinance
 						}
 					}
 					amount=0;
-					if((int)dt.Rows[i]["PID"]==100200){
+					if((int)dt.Rows[i]["PID"]==FMF_INCM){
 						try{amount=double.Parse(GetItem(doc,"I_N"));}catch(Exception ex){}
 						total_i+=amount;}
 				}
@@ -186,7 +186,7 @@ namespace VmFamilyFinance
 				DateTime dt0=DateTime.Parse(GetItem(doc,"D_T"));
 				if(dt0>=dt1 && dt0<=dt2){
 					// Same grouping as for income, but for PID 100201 using the E_X amount.
-					if((int)dt.Rows[i]["PID"]==100201){
+					if((int)dt.Rows[i]["PID"]==FMF_EXPS){
 						string ss=GetItem(doc,"C_A");
 						if(ss=="") ss=" ";
 						if(!col.Contains(ss)){
@@ -203,7 +203,7 @@ namespace VmFamilyFinance
 						}
 					}
 					amount=0;
-					if((int)dt.Rows[i]["PID"]==100201){
+					if((int)dt.Rows[i]["PID"]==FMF_EXPS){
 						try{amount=double.Parse(GetItem(doc,"E_X"));}catch(Exception ex){}
 						total_e+=amount;}
 				}
@@ -246,7 +246,7 @@ namespace VmFamilyFinance
 				XmlDocument doc=get_xml_information(dt.Rows[i]);
 				DateTime dt0=DateTime.Parse(GetItem(doc,"D_T"));
 				if(dt0>=dt1 && dt0<=dt2){
-					if((int)dt.Rows[i]["PID"]==100201){
+					if((int)dt.Rows[i]["PID"]==FMF_EXPS){
 						// Subcategory names go into the "Category" column.
 						string ss=GetItem(doc,"S_C");
 						if(ss=="") ss=" ";
@@ -264,7 +264,7 @@ namespace VmFamilyFinance
 						}
 					}
 					amount=0;
-					if((int)dt.Rows[i]["PID"]==100201){
+					if((int)dt.Rows[i]["PID"]==FMF_EXPS){
 						try{amount=double.Parse(GetItem(doc,"E_X"));}catch(Exception ex){}
 						total_e+=amount;}
 				}

@@ -55,7 +55,7 @@ namespace VmFamilyFinance
 					}
 					
 					
-					if((int)dt.Rows[i]["PID"]==100200){
+					if((int)dt.Rows[i]["PID"]==FMF_INCM){
 						int ind=c_arrayList.IndexOf(dtf);
 						double a=(double)i_arrayList[ind];
 						amount=0;
@@ -63,7 +63,7 @@ namespace VmFamilyFinance
 						try{amount=double.Parse(GetItem(doc,"I_N"));}catch(Exception ex){}
 						i_arrayList[ind]=a+amount;
 					}
-					if((int)dt.Rows[i]["PID"]==100201){
+					if((int)dt.Rows[i]["PID"]==FMF_EXPS){
 						int ind=c_arrayList.IndexOf(dtf);
 						double a=(double)e_arrayList[ind];
 						amount=0;
@@ -72,10 +72,10 @@ namespace VmFamilyFinance
 					}
 
 					amount=0;
-					if((int)dt.Rows[i]["PID"]==100200){
+					if((int)dt.Rows[i]["PID"]==FMF_INCM){
 						try{amount=double.Parse(GetItem(doc,"I_N"));}catch(Exception ex){}
 						total_i+=amount;}
-					if((int)dt.Rows[i]["PID"]==100201){
+					if((int)dt.Rows[i]["PID"]==FMF_EXPS){
 						try{amount=double.Parse(GetItem(doc,"E_X"));}catch(Exception ex){}
 						total_e+=amount;}
 				}
