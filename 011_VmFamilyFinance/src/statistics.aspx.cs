@@ -86,7 +86,7 @@ namespace VmFamilyFinance
 			{
 				DataRow dr=dtx.NewRow();
 				dr["Category"]=col[i];
-				dr["Sum"]=(double)amountArrayList[i];
+				dr["Sum"]=amountArrayList[i];
 				// Share of the total, e.g. 300 of 1200 gives 25; with a zero total every share is
 				// 0, avoiding division by zero.
 				if(total_i!=0) dr["Percentage"]=(100*((double)amountArrayList[i])/total_i);
@@ -152,7 +152,7 @@ namespace VmFamilyFinance
 			{
 				DataRow dr=dtx.NewRow();
 				dr["Category"]=col[i];
-				dr["Sum"]=(double)amountArrayList[i];
+				dr["Sum"]=amountArrayList[i];
 				// A zero total gives every share as 0; otherwise shares add up to about 100.
 				if(total_i!=0) dr["Percentage"]=(100*((double)amountArrayList[i])/total_i);
 				else dr["Percentage"]=0;
@@ -212,7 +212,7 @@ namespace VmFamilyFinance
 			{
 				DataRow dr=dtx.NewRow();
 				dr["Category"]=col[i];
-				dr["Sum"]=(double)amountArrayList[i];
+				dr["Sum"]=amountArrayList[i];
 				// Shares are of total expense, e.g. 50 of 200 gives 25.
 				if(total_e!=0) dr["Percentage"]=(100*((double)amountArrayList[i])/total_e);
 				else dr["Percentage"]=0;
@@ -273,7 +273,7 @@ namespace VmFamilyFinance
 			{
 				DataRow dr=dtx.NewRow();
 				dr["Category"]=col[i];
-				dr["Sum"]=(double)amountArrayList[i];
+				dr["Sum"]=amountArrayList[i];
 				// With a zero expense total every share is 0.
 				if(total_e!=0) dr["Percentage"]=(100*((double)amountArrayList[i])/total_e);
 				else dr["Percentage"]=0;

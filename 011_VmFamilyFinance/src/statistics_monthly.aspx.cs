@@ -83,9 +83,9 @@ namespace VmFamilyFinance
 			for (int i=0;i<c_arrayList.Count ;i++)
 			{
 				DataRow dr=dtx.NewRow();
-				dr["DDate"]=(DateTime)c_arrayList[i];
-				dr["Income"]=(double)i_arrayList[i];
-				dr["Expense"]=(double)e_arrayList[i];
+				dr["DDate"]=c_arrayList[i];
+				dr["Income"]=i_arrayList[i];
+				dr["Expense"]=e_arrayList[i];
 				dtx.Rows.Add(dr);
 			}
 			// Net over the whole range, e.g. 3000 income minus 2100 expense gives 900.
