@@ -33,9 +33,7 @@ namespace VmFamilyFinance
 
 			StringWriter sw=new StringWriter();//temp string container
 			doc.Save(sw);
-			string s1=sw.ToString();
-
-			return s1;
+			return sw.ToString();
 		}
 		protected void SetPage(XmlDocument doc)
 		{
