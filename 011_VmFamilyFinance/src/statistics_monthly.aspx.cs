@@ -32,7 +32,6 @@ namespace VmFamilyFinance
 			dt1=cut_days(dt1);
 
 			double total_i=0,total_e=0,total=0,amount;
-			StringCollection col=new StringCollection();
 			ArrayList c_arrayList=new ArrayList();
 			ArrayList i_arrayList=new ArrayList();
 			ArrayList e_arrayList=new ArrayList();
