@@ -32,7 +32,7 @@ namespace VmFamilyFinance
 			dt1=cut_days(dt1);
 
 			double total_i=0,total_e=0,total=0,amount;
-			ArrayList c_arrayList=new ArrayList();
+			ArrayList month_arrayList=new ArrayList();
 			ArrayList i_arrayList=new ArrayList();
 			ArrayList e_arrayList=new ArrayList();
 			DataTable dtx=TableFrame();
@@ -47,15 +47,15 @@ namespace VmFamilyFinance
 					
 					// A month gets its row, with zero income and expense, on its first matching
 					// entry, so months appear in query order (DDate).
-					if(!c_arrayList.Contains(dtf)){
-						c_arrayList.Add(dtf);
+					if(!month_arrayList.Contains(dtf)){
+						month_arrayList.Add(dtf);
 						i_arrayList.Add((double)0);
 						e_arrayList.Add((double)0);
 					}
 					
 					
 					if((int)dt.Rows[i]["PID"]==FMF_INCM){
-						int ind=c_arrayList.IndexOf(dtf);
+						int ind=month_arrayList.IndexOf(dtf);
 						double a=(double)i_arrayList[ind];
 						amount=0;
 						// An amount that cannot be parsed adds 0 to its month.
@@ -63,7 +63,7 @@ namespace VmFamilyFinance
 						i_arrayList[ind]=a+amount;
 					}
 					if((int)dt.Rows[i]["PID"]==FMF_EXPS){
-						int ind=c_arrayList.IndexOf(dtf);
+						int ind=month_arrayList.IndexOf(dtf);
 						double a=(double)e_arrayList[ind];
 						amount=0;
 						try{amount=double.Parse(GetItem(doc,"E_X"));}catch(Exception ex){}
@@ -79,10 +79,10 @@ namespace VmFamilyFinance
 						total_e+=amount;}
 				}
 			}
-			for (int i=0;i<c_arrayList.Count ;i++)
+			for (int i=0;i<month_arrayList.Count ;i++)
 			{
 				DataRow dr=dtx.NewRow();
-				dr["DDate"]=c_arrayList[i];
+				dr["DDate"]=month_arrayList[i];
 				dr["Income"]=i_arrayList[i];
 				dr["Expense"]=e_arrayList[i];
 				dtx.Rows.Add(dr);
