@@ -39,10 +39,10 @@ namespace VmHospital {
         {
             if(!IsPostBack && !CheckLicense()) return;
             
-            string sID="";
-            string sEID="";
-            string sXID="";
-            string sT0="", sT2="";
+            string sGivenNames="";
+            string sSurname="";
+            string sBed="";
+            string sStartTime="", sEndTime="";
             string HealthCareNo="";
             
             HtmlInputHidden h0=(HtmlInputHidden)FindControl("LeftT");
@@ -81,39 +81,39 @@ namespace VmHospital {
                                 i++;
                             
                                 switch(sName){
-                                    case "Surname": sEID=sValue; break;
-                                    case "Given Names": sID=sValue; break;
-                                    case "Start Time": sT0=sValue; break;
-                                    case "End Time": sT2=sValue; break;
-                                    case "Bed": sXID=sValue; break;
+                                    case "Surname": sSurname=sValue; break;
+                                    case "Given Names": sGivenNames=sValue; break;
+                                    case "Start Time": sStartTime=sValue; break;
+                                    case "End Time": sEndTime=sValue; break;
+                                    case "Bed": sBed=sValue; break;
                                 }
                             }
                         }
                     }
                 }
-                string SurNameGivenName=sID+" "+sEID;
+                string SurNameGivenName=sGivenNames+" "+sSurname;
 
                 ((HtmlInputControl)pn).Value=SurNameGivenName;
                 ((HtmlInputControl)pc).Value=HealthCareNo;
-                ((HtmlInputControl)st).Value=sT0;
-                ((HtmlInputControl)et).Value=sT2;
-                ((HtmlInputControl)bd).Value=sXID;
+                ((HtmlInputControl)st).Value=sStartTime;
+                ((HtmlInputControl)et).Value=sEndTime;
+                ((HtmlInputControl)bd).Value=sBed;
                 DateTime dt0;
-                DateTime.TryParse(sT0, out dt0);
+                DateTime.TryParse(sStartTime, out dt0);
                 ((HtmlInputControl)h0).Value="0";
                 ((HtmlInputControl)h1).Value="86400";
                 DateTime xmin=dt0;
                 DateTime xmax=dt0.AddDays(1);
-                BindData(SurNameGivenName, HealthCareNo, sXID, dt0, xmin, xmax, 4);
+                BindData(SurNameGivenName, HealthCareNo, sBed, dt0, xmin, xmax, 4);
             }
             else
             {
                 string SurNameGivenName=((HtmlInputControl)pn).Value;
                 HealthCareNo=((HtmlInputControl)pc).Value;
-                sT0=((HtmlInputControl)st).Value;
-                sXID=((HtmlInputControl)bd).Value;
+                sStartTime=((HtmlInputControl)st).Value;
+                sBed=((HtmlInputControl)bd).Value;
                 DateTime dt0;
-                DateTime.TryParse(sT0, out dt0);
+                DateTime.TryParse(sStartTime, out dt0);
                 
                 HtmlInputHidden hv1=(HtmlInputHidden)FindControl("HV1");
                 HtmlInputHidden h2=(HtmlInputHidden)FindControl("HV2");
@@ -156,7 +156,7 @@ namespace VmHospital {
                 DateTime xmin=dt0.AddSeconds(v4x);
                 DateTime xmax=dt0.AddSeconds(v5xx);
 
-                BindData(SurNameGivenName, HealthCareNo,sXID,dt0,xmin,xmax, v3);
+                BindData(SurNameGivenName, HealthCareNo,sBed,dt0,xmin,xmax, v3);
             }
         }
 
