@@ -162,10 +162,10 @@ namespace VmHospital {
 
         void BindData(string PatientName,string PatientID,string Bed,DateTime dt0,DateTime dt1,DateTime dt2,int TB){
             int[] cc1=new int[]{0+TB, 10+TB, 20+TB, 30+TB};
-            string cnn=System.Web.HttpRuntime.AppDomainAppPath;
+            string appPath=System.Web.HttpRuntime.AppDomainAppPath;
             int nBed;
             int.TryParse(Bed, out nBed);
-            string CP = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+cnn+
+            string CP = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+appPath+
                 "db/HospitalBed"+nBed+".config";
             string S="";
             
