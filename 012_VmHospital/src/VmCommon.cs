@@ -178,8 +178,7 @@ namespace VmHospital {
             int LPoints=600;
             for (int cs=0; cs<4; cs++) 
             {
-                double[] data=null;
-                data=Read2(CP, cc1[cs], dt1, dt2, LPoints);
+                double[] data=Read2(CP, cc1[cs], dt1, dt2, LPoints);
                 long rows;
                 if (data==null) rows=0;
                 else rows=data.Length/3;
