@@ -195,10 +195,10 @@ namespace VmHospital {
                     S+="';";
                 }
                 S=S+"xy"+(cs+1).ToString()+"='";
-                long temp=1;
+                long firstItem=1;
                 for (a1=0; a1<rows; a1++) 
                 {
-                    if (temp == 1) temp=0;
+                    if (firstItem == 1) firstItem=0;
                     else S+=",";
                     S=S+data[rows + a1].ToString("F0")+","+data[2*rows + a1].ToString("F0");
                 }
