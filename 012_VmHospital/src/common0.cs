@@ -25,13 +25,13 @@ namespace VmHospital
             // long keeps the ID out of the SQL text.
             if (!long.TryParse(id, out idNum)) return s;
             OleDbConnection oDBcon1 = new OleDbConnection((string)Application["VmInformationCenterDB"]);
-            string s1="[" ;
+            string sTable="[" ;
             // Table name is the second ';'-separated part of the user name; doubling ']' keeps it
             // inside the bracketed identifier. A name without ';' throws IndexOutOfRange.
-            s1+=User.Identity.Name.Split(new char[] {';'})[1].Replace("]","]]");
-            s1+="]";
+            sTable+=User.Identity.Name.Split(new char[] {';'})[1].Replace("]","]]");
+            sTable+="]";
 
-            DataTable dt=GetTable("select Information from " + s1 +" Where ID=" + idNum,oDBcon1);
+            DataTable dt=GetTable("select Information from " + sTable +" Where ID=" + idNum,oDBcon1);
             if (dt.Rows.Count>0)
             {
                 try{
@@ -48,14 +48,14 @@ namespace VmHospital
         protected bool CheckLinkAccess()
         {
             OleDbConnection oDBcon1 = new OleDbConnection((string)Application["VmInformationCenterDB"]);
-            string s1="[" ;
-            s1+=User.Identity.Name.Split(new char[] {';'})[1].Replace("]","]]");
-            s1+="]";
+            string sTable="[" ;
+            sTable+=User.Identity.Name.Split(new char[] {';'})[1].Replace("]","]]");
+            sTable+="]";
 
             DataTable dt=null;
             long idNum;
             if (long.TryParse(Request.QueryString["ID"], out idNum))
-                dt=GetTable("select Link from " + s1 +" Where ID=" + idNum,oDBcon1);
+                dt=GetTable("select Link from " + sTable +" Where ID=" + idNum,oDBcon1);
 
             if (dt!=null && dt.Rows.Count>0)
             {
