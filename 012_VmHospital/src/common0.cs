@@ -61,17 +61,17 @@ namespace VmHospital
             {
                 // Compares the path from "APPLICATIONS" up to ".ASPX", case-insensitive, in both
                 // the request and the stored link; if either lacks these markers Substring throws.
-                string q=Request.Path;
-                string l1=(string)dt.Rows[0][0];
-                string o5=q.ToUpper();
-                int p1 = o5.IndexOf("APPLICATIONS");
-                int p2 = o5.IndexOf(".ASPX");
-                string sn=o5.Substring(p1,p2-p1);
-                o5=l1.ToUpper();
-                p1 = o5.IndexOf("APPLICATIONS");
-                p2= o5.IndexOf(".ASPX");
-                string sn1=o5.Substring(p1,p2-p1);
-                if (sn==sn1) return true;
+                string path=Request.Path;
+                string link=(string)dt.Rows[0][0];
+                string upper=path.ToUpper();
+                int p1 = upper.IndexOf("APPLICATIONS");
+                int p2 = upper.IndexOf(".ASPX");
+                string requestPage=upper.Substring(p1,p2-p1);
+                upper=link.ToUpper();
+                p1 = upper.IndexOf("APPLICATIONS");
+                p2= upper.IndexOf(".ASPX");
+                string linkPage=upper.Substring(p1,p2-p1);
+                if (requestPage==linkPage) return true;
             }
             // Reached for a bad ID, no row, or mismatched page.
             Response.Redirect("error.htm");
