@@ -297,52 +297,52 @@ namespace VmHospital
             string[] lines = T0.Split('\r');
             for (int i = 0; i < lines.Length; i++)
             {
-                string v1 = GetName(lines[i]);
-                if (v1.Length > 0)
+                string name = GetName(lines[i]);
+                if (name.Length > 0)
                 {
                     // A value is every line up to the next line that starts with "[", joined with
                     // no separator. A two-line address "A" + "B" comes back as "AB", and a value
                     // line that starts with "[" would be read as a tag.
-                    string v2 = GetValue(lines, i + 1);
+                    string value = GetValue(lines, i + 1);
                     // An empty value leaves its control at the default set above, so a blank
                     // surname or phone stays blank and an empty Sex stays male.
-                    if (v2.Length > 0)
+                    if (value.Length > 0)
                     {
                         // This skips only the first value line. Any extra lines of a multi-line
                         // value are then passed to GetName, which ignores them because they do not
                         // start with "[".
                         i++; 
-                        switch (v1)
+                        switch (name)
                         {
                             case "Surname":
-                                TB1.Text = v2;
+                                TB1.Text = value;
                                 break;
                             case "Given Names":
-                                TB2.Text = v2;
+                                TB2.Text = value;
                                 break;
                             case "Sex":
-                                if (v2 == "F") CB1.Checked = true;
+                                if (value == "F") CB1.Checked = true;
                                 break;
                             case "Address":
-                                TB3.Text = v2;
+                                TB3.Text = value;
                                 break;
                             case "Phone":
-                                TB4.Text = v2;
+                                TB4.Text = value;
                                 break;
                             // Add writes the birth date with ToString() and Modify writes it with
                             // ToLongDateString(). SetTime has to parse both forms with
                             // DateTime.Parse under the current culture.
                             case "Date of Birth":
-                                SetTime(D1, D2, D3, v2);
+                                SetTime(D1, D2, D3, value);
                                 break;
                             case "Start Time":
-                                SetTime(D4, D5, D6, D7, D8, v2);
+                                SetTime(D4, D5, D6, D7, D8, value);
                                 break;
                             case "End Time":
-                                SetTime(D9, D10, D11, D12, D13, v2);
+                                SetTime(D9, D10, D11, D12, D13, value);
                                 break;
                             case "Bed":
-                                D20.SelectedValue=v2;
+                                D20.SelectedValue=value;
                                 break;
                         }
                     }
@@ -453,44 +453,44 @@ namespace VmHospital
                 string[] lines = T0.Split('\r');
                 for (int i = 0; i < lines.Length; i++)
                 {
-                    string v1 = GetName(lines[i]);
-                    if (v1.Length > 0)
+                    string name = GetName(lines[i]);
+                    if (name.Length > 0)
                     {
-                        string v2 = GetValue(lines, i + 1);
-                        if (v2.Length > 0)
+                        string value = GetValue(lines, i + 1);
+                        if (value.Length > 0)
                         {
                             i++;
-                            switch (v1)
+                            switch (name)
                             {
                                 case "Surname":
-                                    TB1.Text =v2;
+                                    TB1.Text =value;
                                     break;
                                 case "Given Names":
-                                    TB2.Text =v2;
+                                    TB2.Text =value;
                                     break;
                                 case "Sex":
-                                    if (v2 == "F") TB3.Text="Female";
+                                    if (value == "F") TB3.Text="Female";
                                     break;
                                 case "Address":
-                                    TB5.Text =v2;
+                                    TB5.Text =value;
                                     break;
                                 case "Phone":
-                                    TB6.Text =v2;
+                                    TB6.Text =value;
                                     break;
                                 case "Date of Birth":
                                     // Detail shows the stored date text as written, so its format
                                     // depends on whether the record was last saved by Add or
                                     // Modify.
-                                    TB4.Text =v2;
+                                    TB4.Text =value;
                                     break;
                                 case "Start Time":
-                                    TB7.Text =v2;
+                                    TB7.Text =value;
                                     break;
                                 case "End Time":
-                                    TB8.Text =v2;
+                                    TB8.Text =value;
                                     break;
                                 case "Bed":
-                                    TB20.Text = v2;
+                                    TB20.Text = value;
                                     break;
                             }
                         }
