@@ -504,12 +504,10 @@ namespace VmHospital
         /// </summary>
         protected string GetName(string line)
         {
-            int L = line.Length;
             if (!line.StartsWith("["))
                 return "";
             int i = line.IndexOf("]");
-            string n = line.Substring(1, i - 1);
-            return n;
+            return line.Substring(1, i - 1);
         }
         /// <summary>
         /// Joins the lines from i0 up to, but not including, the next tag line. It returns "" when
