@@ -488,9 +488,9 @@ namespace VmHospital {
                 myCnn.Close();
                 Msg.Text = "Successfully modified.";
 
-                HtmlInputHidden s1=(HtmlInputHidden)FindControl("step");
-                int s2=int.Parse(s1.Value);
-                s1.Value=(s2+1).ToString();
+                HtmlInputHidden hStep=(HtmlInputHidden)FindControl("step");
+                int nStep=int.Parse(hStep.Value);
+                hStep.Value=(nStep+1).ToString();
             }
         }
     }
