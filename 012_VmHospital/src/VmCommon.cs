@@ -426,7 +426,7 @@ namespace VmHospital {
                 myCmd.Parameters.Add("@ID",OleDbType.Integer).Value=ID;
                 System.Data.DataTable myTable=GetTable(myCmd);
                 if(myTable.Rows.Count>0){
-                    string s="";
+                    string sBed="";
                     try {
                         Title.Text = System.Web.HttpUtility.HtmlDecode((string)myTable.Rows[0]["Title"]);
                     }
@@ -438,11 +438,11 @@ namespace VmHospital {
                     catch(Exception e1){
                     }
                     try {
-                        s = System.Web.HttpUtility.HtmlDecode((string)myTable.Rows[0]["Information"]);
+                        sBed = System.Web.HttpUtility.HtmlDecode((string)myTable.Rows[0]["Information"]);
                     }
                     catch(Exception e1){
                     }
-                    if(s.Length>0) Bed.SelectedValue=s;
+                    if(sBed.Length>0) Bed.SelectedValue=sBed;
                 }
             }
         }
