@@ -16,7 +16,7 @@ namespace VmDrivingTest
 {
 	public class data_common1 : common0
 	{
-		protected void DisableEanble(){}
+		protected void DisableEnable(){}
 
 		protected void OnAdd (Object s, EventArgs e) {
 			// Without a full licence, within_limit is asked with 30. When it refuses, the "max"
@@ -259,9 +259,9 @@ namespace VmDrivingTest
 			set_textbox("PatientName", GetItem(doc, "N_1"));
 			string tb_name	=	get_tb_name0(SYS_INFO+2, "P_S");
 			string param_title	=	"";
-			string title		=	GetItem(doc, "D_R_P");
-			if(title != ""){
-				param_title		=	get_title(tb_name, title);
+			string param_id		=	GetItem(doc, "D_R_P");
+			if(param_id != ""){
+				param_title		=	get_title(tb_name, param_id);
 			}
 			set_textbox("ParametersTitle", param_title);
 			set_textbox("Chicane", GetItem(doc, "C_E"));
@@ -299,7 +299,6 @@ namespace VmDrivingTest
 			// Creates the file or overwrites it.
 			StreamWriter sw	=	new StreamWriter(full_path);
 			sw.WriteLine("Test ID=" + get_hidden_value("infoid"));
-			get_title(Request.QueryString["TB"], get_hidden_value("infoid"));
 			sw.WriteLine("Title=" + get_title(Request.QueryString["TB"], get_hidden_value("infoid")));
 			if(get_textbox("PatientID") != "")
 				sw.WriteLine("Patient ID=" + get_textbox("PatientID"));
@@ -330,12 +329,12 @@ namespace VmDrivingTest
 			string cur_t	=	get_system_info(SYS_INFO+3);
 
 			string[] t_list = cur_t.Split(',');
-			int k	=	0;
+			int found	=	0;
 			if(t_list != null)
 				for(int i=0; i<t_list.Length/2; i++){
 					if(t_list[2*i] == simulator){
 						t_list[2*i+1] = infoid;
-						k		=	1;
+						found		=	1;
 					}
 					if(i == 0)
 						str	=	t_list[2*i] + "," + t_list[2*i+1];
@@ -343,7 +342,7 @@ namespace VmDrivingTest
 						str	=	str + "," + t_list[2*i] + "," + t_list[2*i+1];
 				}
 			// A simulator not found in the list is appended as a new pair.
-			if(k == 0)
+			if(found == 0)
 				if(str == "")
 					str	=	simulator + "," + infoid;
 				else

@@ -39,10 +39,10 @@ namespace VmHospital {
         {
             if(!IsPostBack && !CheckLicense()) return;
             
-            string sID="";
-            string sEID="";
-            string sXID="";
-            string sT0="", sT2="";
+            string sGivenNames="";
+            string sSurname="";
+            string sBed="";
+            string sStartTime="", sEndTime="";
             string HealthCareNo="";
             
             HtmlInputHidden h0=(HtmlInputHidden)FindControl("LeftT");
@@ -81,39 +81,39 @@ namespace VmHospital {
                                 i++;
                             
                                 switch(sName){
-                                    case "Surname": sEID=sValue; break;
-                                    case "Given Names": sID=sValue; break;
-                                    case "Start Time": sT0=sValue; break;
-                                    case "End Time": sT2=sValue; break;
-                                    case "Bed": sXID=sValue; break;
+                                    case "Surname": sSurname=sValue; break;
+                                    case "Given Names": sGivenNames=sValue; break;
+                                    case "Start Time": sStartTime=sValue; break;
+                                    case "End Time": sEndTime=sValue; break;
+                                    case "Bed": sBed=sValue; break;
                                 }
                             }
                         }
                     }
                 }
-                string SurNameGivenName=sID+" "+sEID;
+                string SurNameGivenName=sGivenNames+" "+sSurname;
 
                 ((HtmlInputControl)pn).Value=SurNameGivenName;
                 ((HtmlInputControl)pc).Value=HealthCareNo;
-                ((HtmlInputControl)st).Value=sT0;
-                ((HtmlInputControl)et).Value=sT2;
-                ((HtmlInputControl)bd).Value=sXID;
+                ((HtmlInputControl)st).Value=sStartTime;
+                ((HtmlInputControl)et).Value=sEndTime;
+                ((HtmlInputControl)bd).Value=sBed;
                 DateTime dt0;
-                DateTime.TryParse(sT0, out dt0);
+                DateTime.TryParse(sStartTime, out dt0);
                 ((HtmlInputControl)h0).Value="0";
                 ((HtmlInputControl)h1).Value="86400";
                 DateTime xmin=dt0;
                 DateTime xmax=dt0.AddDays(1);
-                BindData(SurNameGivenName, HealthCareNo, sXID, dt0, xmin, xmax, 4);
+                BindData(SurNameGivenName, HealthCareNo, sBed, dt0, xmin, xmax, 4);
             }
             else
             {
                 string SurNameGivenName=((HtmlInputControl)pn).Value;
                 HealthCareNo=((HtmlInputControl)pc).Value;
-                sT0=((HtmlInputControl)st).Value;
-                sXID=((HtmlInputControl)bd).Value;
+                sStartTime=((HtmlInputControl)st).Value;
+                sBed=((HtmlInputControl)bd).Value;
                 DateTime dt0;
-                DateTime.TryParse(sT0, out dt0);
+                DateTime.TryParse(sStartTime, out dt0);
                 
                 HtmlInputHidden hv1=(HtmlInputHidden)FindControl("HV1");
                 HtmlInputHidden h2=(HtmlInputHidden)FindControl("HV2");
@@ -156,16 +156,16 @@ namespace VmHospital {
                 DateTime xmin=dt0.AddSeconds(v4x);
                 DateTime xmax=dt0.AddSeconds(v5xx);
 
-                BindData(SurNameGivenName, HealthCareNo,sXID,dt0,xmin,xmax, v3);
+                BindData(SurNameGivenName, HealthCareNo,sBed,dt0,xmin,xmax, v3);
             }
         }
 
         void BindData(string PatientName,string PatientID,string Bed,DateTime dt0,DateTime dt1,DateTime dt2,int TB){
             int[] cc1=new int[]{0+TB, 10+TB, 20+TB, 30+TB};
-            string cnn=System.Web.HttpRuntime.AppDomainAppPath;
+            string appPath=System.Web.HttpRuntime.AppDomainAppPath;
             int nBed;
             int.TryParse(Bed, out nBed);
-            string CP = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+cnn+
+            string CP = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+appPath+
                 "db/HospitalBed"+nBed+".config";
             string S="";
             
@@ -178,8 +178,7 @@ namespace VmHospital {
             int LPoints=600;
             for (int cs=0; cs<4; cs++) 
             {
-                double[] data=null;
-                data=Read2(CP, cc1[cs], dt1, dt2, LPoints);
+                double[] data=Read2(CP, cc1[cs], dt1, dt2, LPoints);
                 long rows;
                 if (data==null) rows=0;
                 else rows=data.Length/3;
@@ -196,10 +195,10 @@ namespace VmHospital {
                     S+="';";
                 }
                 S=S+"xy"+(cs+1).ToString()+"='";
-                long temp=1;
+                long firstItem=1;
                 for (a1=0; a1<rows; a1++) 
                 {
-                    if (temp == 1) temp=0;
+                    if (firstItem == 1) firstItem=0;
                     else S+=",";
                     S=S+data[rows + a1].ToString("F0")+","+data[2*rows + a1].ToString("F0");
                 }
@@ -427,7 +426,7 @@ namespace VmHospital {
                 myCmd.Parameters.Add("@ID",OleDbType.Integer).Value=ID;
                 System.Data.DataTable myTable=GetTable(myCmd);
                 if(myTable.Rows.Count>0){
-                    string s="";
+                    string sBed="";
                     try {
                         Title.Text = System.Web.HttpUtility.HtmlDecode((string)myTable.Rows[0]["Title"]);
                     }
@@ -439,11 +438,11 @@ namespace VmHospital {
                     catch(Exception e1){
                     }
                     try {
-                        s = System.Web.HttpUtility.HtmlDecode((string)myTable.Rows[0]["Information"]);
+                        sBed = System.Web.HttpUtility.HtmlDecode((string)myTable.Rows[0]["Information"]);
                     }
                     catch(Exception e1){
                     }
-                    if(s.Length>0) Bed.SelectedValue=s;
+                    if(sBed.Length>0) Bed.SelectedValue=sBed;
                 }
             }
         }
@@ -489,9 +488,9 @@ namespace VmHospital {
                 myCnn.Close();
                 Msg.Text = "Successfully modified.";
 
-                HtmlInputHidden s1=(HtmlInputHidden)FindControl("step");
-                int s2=int.Parse(s1.Value);
-                s1.Value=(s2+1).ToString();
+                HtmlInputHidden hStep=(HtmlInputHidden)FindControl("step");
+                int nStep=int.Parse(hStep.Value);
+                hStep.Value=(nStep+1).ToString();
             }
         }
     }

@@ -25,13 +25,13 @@ namespace VmHospital
             // long keeps the ID out of the SQL text.
             if (!long.TryParse(id, out idNum)) return s;
             OleDbConnection oDBcon1 = new OleDbConnection((string)Application["VmInformationCenterDB"]);
-            string s1="[" ;
+            string sTable="[" ;
             // Table name is the second ';'-separated part of the user name; doubling ']' keeps it
             // inside the bracketed identifier. A name without ';' throws IndexOutOfRange.
-            s1+=User.Identity.Name.Split(new char[] {';'})[1].Replace("]","]]");
-            s1+="]";
+            sTable+=User.Identity.Name.Split(new char[] {';'})[1].Replace("]","]]");
+            sTable+="]";
 
-            DataTable dt=GetTable("select Information from " + s1 +" Where ID=" + idNum,oDBcon1);
+            DataTable dt=GetTable("select Information from " + sTable +" Where ID=" + idNum,oDBcon1);
             if (dt.Rows.Count>0)
             {
                 try{
@@ -48,30 +48,30 @@ namespace VmHospital
         protected bool CheckLinkAccess()
         {
             OleDbConnection oDBcon1 = new OleDbConnection((string)Application["VmInformationCenterDB"]);
-            string s1="[" ;
-            s1+=User.Identity.Name.Split(new char[] {';'})[1].Replace("]","]]");
-            s1+="]";
+            string sTable="[" ;
+            sTable+=User.Identity.Name.Split(new char[] {';'})[1].Replace("]","]]");
+            sTable+="]";
 
             DataTable dt=null;
             long idNum;
             if (long.TryParse(Request.QueryString["ID"], out idNum))
-                dt=GetTable("select Link from " + s1 +" Where ID=" + idNum,oDBcon1);
+                dt=GetTable("select Link from " + sTable +" Where ID=" + idNum,oDBcon1);
 
             if (dt!=null && dt.Rows.Count>0)
             {
                 // Compares the path from "APPLICATIONS" up to ".ASPX", case-insensitive, in both
                 // the request and the stored link; if either lacks these markers Substring throws.
-                string q=Request.Path;
-                string l1=(string)dt.Rows[0][0];
-                string o5=q.ToUpper();
-                int p1 = o5.IndexOf("APPLICATIONS");
-                int p2 = o5.IndexOf(".ASPX");
-                string sn=o5.Substring(p1,p2-p1);
-                o5=l1.ToUpper();
-                p1 = o5.IndexOf("APPLICATIONS");
-                p2= o5.IndexOf(".ASPX");
-                string sn1=o5.Substring(p1,p2-p1);
-                if (sn==sn1) return true;
+                string path=Request.Path;
+                string link=(string)dt.Rows[0][0];
+                string upper=path.ToUpper();
+                int p1 = upper.IndexOf("APPLICATIONS");
+                int p2 = upper.IndexOf(".ASPX");
+                string requestPage=upper.Substring(p1,p2-p1);
+                upper=link.ToUpper();
+                p1 = upper.IndexOf("APPLICATIONS");
+                p2= upper.IndexOf(".ASPX");
+                string linkPage=upper.Substring(p1,p2-p1);
+                if (requestPage==linkPage) return true;
             }
             // Reached for a bad ID, no row, or mismatched page.
             Response.Redirect("error.htm");
