@@ -12,7 +12,7 @@ namespace VmPatientInformation
 	{
 		protected override void init_page()
 		{
-			set_label("BusinessName", get_information(100950, "B_N"));
+			set_label("BusinessName", get_information(PIC_INFO, "B_N"));
 			init_page_0();
 		}
 		
@@ -21,12 +21,12 @@ namespace VmPatientInformation
 			string id = Request.QueryString["NM"];
 			string tabl = Request.QueryString["TB"];
 			string name;
-			name = get_information("G_N", tabl, 100900, "P_I_C", id) + " " +
-				get_information("S_N", tabl, 100900, "P_I_C", id);
+			name = get_information("G_N", tabl, PIC_DATA, "P_I_C", id) + " " +
+				get_information("S_N", tabl, PIC_DATA, "P_I_C", id);
 			set_label("MessageName", name);
 			
 			string[] sn;
-			sn = get_list(tabl, 100952);
+			sn = get_list(tabl, PIC_WHOL);
 			BindData_0(sn);
 		}
 

@@ -18,13 +18,13 @@ namespace VmPatientInformation
 
 			set_date_dropdownlist("DB3", "DB2", "DB1", 80);
 			
-			set_info_to_list(100951, "GroupList");
+			set_info_to_list(PIC_GPLS, "GroupList");
 
 			disable_button("Modify");
 			if (may_post()==false) disable_button("Add");
 
 			ulong l;
-			l = get_autoid(100900, "P_I_C");
+			l = get_autoid(PIC_DATA, "P_I_C");
 			set_textbox("PatientID", l.ToString());
 		}
 			

@@ -85,7 +85,7 @@ namespace VmPatientInformation
 				return;
 			}
 			
-			on_add_with_pid(100900, CreateInfo());
+			on_add_with_pid(PIC_DATA, CreateInfo());
 			return;
 		}
 

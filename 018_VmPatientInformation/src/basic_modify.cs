@@ -19,7 +19,7 @@ namespace VmPatientInformation
 			
 			set_date_dropdownlist("DB3", "DB2", "DB1", 80);
 
-			set_info_to_list(100951, "GroupList");
+			set_info_to_list(PIC_GPLS, "GroupList");
 			
 			DataRow dr;
 			dr = row;

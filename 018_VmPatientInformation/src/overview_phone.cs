@@ -18,7 +18,7 @@ namespace VmPatientInformation
 		
 		protected override void init_page()
 		{
-			set_info_to_list(100951, "GroupList");
+			set_info_to_list(PIC_GPLS, "GroupList");
 			init_page_0(SYS_INFO, "Name");
 		}
 		protected void OnGroupListChange(Object sender, EventArgs e)
