@@ -35,16 +35,16 @@ namespace VmPatientInformation
 		{
 			string id = Request.QueryString["NM"];
 			if (id!=null) id = id.Replace("'", "''");
-			string patid = "WHERE (PID=100800";
-			patid = patid + " OR PID=500)";
-			patid = patid + " AND Information LIKE '%<P_I_C>" + id + "</P_I_C>%'" ;
-			patid = HttpUtility.HtmlEncode(patid);
+			string where = "WHERE (PID=100800";
+			where = where + " OR PID=500)";
+			where = where + " AND Information LIKE '%<P_I_C>" + id + "</P_I_C>%'" ;
+			where = HttpUtility.HtmlEncode(where);
 
 			string extr2;
 			extr2 = keyword_sql(get_textbox("Keyword"));
-			if (extr2!="") return (patid + " AND" + extr2);
+			if (extr2!="") return (where + " AND" + extr2);
 
-			return patid;
+			return where;
 		}
 
 	}
