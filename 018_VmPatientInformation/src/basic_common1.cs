@@ -48,8 +48,7 @@ namespace VmPatientInformation
 
 			StringWriter sw = new StringWriter();
 			doc.Save(sw);
-			string newinfo = sw.ToString();
-			return newinfo;
+			return sw.ToString();
 		}
 		
 		protected void SetPage(XmlDocument doc)
