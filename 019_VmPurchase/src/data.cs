@@ -16,7 +16,7 @@ namespace VmPurchase
 			NewCartTable();
 			new_transaction_id();
 
-			set_label("BusinessName",get_information(51,"B_N"));
+			set_label("BusinessName",get_information(SYS_0051,"B_N"));
 			DisableEanble();
 		}
 
@@ -35,7 +35,7 @@ namespace VmPurchase
 			{
 				set_label("Msg","");
 
-				string tb_nm=get_tb_name1(101950,"I_Y");
+				string tb_nm=get_tb_name1(BUY_OPTS,"I_Y");
 
 				string sql_word="%<B_C>"+code+"</B_C>%";
 				sql_word="'"+System.Web.HttpUtility.HtmlEncode(sql_word)+"'";
@@ -144,7 +144,7 @@ namespace VmPurchase
 				string str=sw.ToString();
 
 				string title=trans_id+" "+dd;
-				add_info_with_title_pid_info(title,101900,str);
+				add_info_with_title_pid_info(title,BUY_DATA,str);
 
 				for (int i=0;i<size;i++)
 				{
@@ -168,7 +168,7 @@ namespace VmPurchase
 
 		protected void inc_value(string code,string spl_id,string spl_nm, double dv,double price)
 		{
-			string tb_nm=get_tb_name1(101950,"I_Y");
+			string tb_nm=get_tb_name1(BUY_OPTS,"I_Y");
 			string sql_word="%<B_C>"+code+"</B_C>%";
 			sql_word="'"+System.Web.HttpUtility.HtmlEncode(sql_word).Replace("'","''")+"'";
 
@@ -231,7 +231,7 @@ namespace VmPurchase
 				set_label("TransactionDT",((System.DateTime)row["DateTime"]).ToString("F"));
 				set_label("TransactionID",GetItem(doc,"I_D"));
 				set_label("Staff",(string)row["Author"]);
-				set_label("BusinessName",get_information(51,"B_N"));
+				set_label("BusinessName",get_information(SYS_0051,"B_N"));
 			}
 		}
 	}

@@ -139,8 +139,8 @@ namespace VmPurchase
 
 			if (word!="")
 			{
-				string tb_nm=get_tb_name1(101950,"S_P");
-				row=get_row(tb_nm,101500,word);
+				string tb_nm=get_tb_name1(BUY_OPTS,"S_P");
+				row=get_row(tb_nm,SPL_DATA,word);
 			}
 
 			if (row!=null)
@@ -161,8 +161,8 @@ namespace VmPurchase
 
 		protected void OnSupplierDetail(object s,EventArgs e)
 		{
-			string tb_nm=get_tb_name0(101950,"S_P");
-			open_information_with_tb_pid_id(tb_nm,101500,get_hidden_value("spl_id"));
+			string tb_nm=get_tb_name0(BUY_OPTS,"S_P");
+			open_information_with_tb_pid_id(tb_nm,SPL_DATA,get_hidden_value("spl_id"));
 		}
 	}
 }

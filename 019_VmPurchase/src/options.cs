@@ -11,7 +11,7 @@ namespace VmPurchase
 	{
 		protected override void init_page()
 		{
-			DataRow row=get_row(101950);
+			DataRow row=get_row(BUY_OPTS);
 			if (row!=null)
 			{
 				XmlDocument doc=get_xml_information(row);
@@ -41,7 +41,7 @@ namespace VmPurchase
 			if (I_Y==0 || S_P==0)
 				set_label("Msg","Wrong department.");
 			else
-				on_modify_system(101950,CreateInfo());
+				on_modify_system(BUY_OPTS,CreateInfo());
 		}
 	}
 }

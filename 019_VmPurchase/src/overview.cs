@@ -101,7 +101,7 @@ namespace VmPurchase
 
 		private void decrease_value(string code,double dv)
 		{
-			string tb_nm=get_tb_name1(101950,"I_Y");
+			string tb_nm=get_tb_name1(BUY_OPTS,"I_Y");
 			string sql_word="%<B_C>"+code+"</B_C>%";
 			sql_word="'"+System.Web.HttpUtility.HtmlEncode(sql_word).Replace("'","''")+"'";
 
