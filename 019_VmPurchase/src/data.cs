@@ -69,7 +69,7 @@ namespace VmPurchase
 
 		protected void OnTransact(object s,EventArgs e)
 		{
-			inert_transaction();
+			insert_transaction();
 			disable_button("Transact");
 			set_label("Msg1","Successful");
 		}
@@ -126,7 +126,7 @@ namespace VmPurchase
 				BindData(dt);
 			}
 		}
-		private void inert_transaction()
+		private void insert_transaction()
 		{
 			string trans_id=get_label("TransactionID");
 			string dd=get_label("Total");
