@@ -96,7 +96,7 @@ namespace VmPurchase
 			for (int i=0;i<dt.Rows.Count;i++)
 				dt.Rows[i]["AutoID"]=i;
 		}
-		private double CaculateTotal(System.Data.DataTable dt)
+		private double CalculateTotal(System.Data.DataTable dt)
 		{
 			double r=0;
 			for (int i=0;i<dt.Rows.Count;i++)
@@ -113,7 +113,7 @@ namespace VmPurchase
 			g.DataSource=dt;
 			g.DataBind();
 
-			double t=CaculateTotal(dt);
+			double t=CalculateTotal(dt);
 			Label l=(Label)FindControl("Total");
 			l.Text=t.ToString("F2");
 		}
