@@ -17,7 +17,7 @@ namespace VmPurchase
 			new_transaction_id();
 
 			set_label("BusinessName",get_information(SYS_0051,"B_N"));
-			DisableEanble();
+			DisableEnable();
 		}
 
 		protected void OnScan(object s,EventArgs e)

@@ -118,7 +118,7 @@ namespace VmPurchase
 			l.Text=t.ToString("F2");
 		}
 
-		protected void DisableEanble()
+		protected void DisableEnable()
 		{
 			if (get_hidden_value("spl_id")=="")
 			{
@@ -156,7 +156,7 @@ namespace VmPurchase
 				set_hidden_value("spl_id","");
 				set_textbox("SupplierName","");
 			}
-			DisableEanble();
+			DisableEnable();
 		}
 
 		protected void OnSupplierDetail(object s,EventArgs e)
