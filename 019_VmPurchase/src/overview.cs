@@ -167,13 +167,13 @@ namespace VmPurchase
 		}
 
 		protected override string GetWhere(){
-			string web="where (PID=101900 AND Title<>'')";
+			string where="where (PID=101900 AND Title<>'')";
 
 			string w=keyword_sql(get_textbox("Keyword"));
 			if (w!="")
-				return web+" AND"+w;
+				return where+" AND"+w;
 			else
-				return web;
+				return where;
 		}
 
 		public void Item_Bound_1(object sender,DataGridItemEventArgs e)
