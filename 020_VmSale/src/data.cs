@@ -113,7 +113,7 @@ namespace VmSale
 		protected void OnLookup(object s, EventArgs e)
 		{
 			DataRow row=null;
-			string tb=get_tb_name0(101850,"C_M");
+			string tb=get_tb_name0(SEL_OPTS,"C_M");
 			row=get_row(tb,get_hidden_value("ctm_id"));
 			if (row!=null) 
 			{
@@ -138,8 +138,8 @@ namespace VmSale
 		{
 			if (get_hidden_value("ctm_id")!="" && get_hidden_value("ctm_nm")==get_textbox("CustomerName"))
 			{
-				string tb=get_tb_name0(101850,"C_M");
-				open_information_with_tb_pid_id(tb,101600,get_hidden_value("ctm_id"));
+				string tb=get_tb_name0(SEL_OPTS,"C_M");
+				open_information_with_tb_pid_id(tb,CTM_DATA,get_hidden_value("ctm_id"));
 			}
 			else
 			{
@@ -186,7 +186,7 @@ namespace VmSale
 		{
 			NewCartTable();
 			new_transaction_id();
-			set_label("BusinessInfo", get_information(51,"B_N")+" "+get_information(51,"A_D")+" "+get_information(51,"T_E"));
+			set_label("BusinessInfo", get_information(SYS_0051,"B_N")+" "+get_information(SYS_0051,"A_D")+" "+get_information(SYS_0051,"T_E"));
 		}
 		protected void OnScan(object s, EventArgs e)
 		{
@@ -213,7 +213,7 @@ namespace VmSale
 			else if (code!=0)
 			{
 				set_label("Msg","");
-				string tb=get_tb_name1(101850,"I_Y");
+				string tb=get_tb_name1(SEL_OPTS,"I_Y");
 				string code2=barcode_pattern(tmp);
 				DataTable dt=get_table("select Information from "+tb+" where Information LIKE "+code2);
 				if (dt.Rows.Count>0)
@@ -311,7 +311,7 @@ namespace VmSale
 				ds.WriteXml(sw, XmlWriteMode.WriteSchema);
 				string html=sw.ToString();
 				string title = ID+" "+Total+" "+CustomerInfo;
-				add_info_with_title_pid_info(title,101800,html);
+				add_info_with_title_pid_info(title,SEL_DATA,html);
 				for(int i=0; i < cnt; i++)
 				{
 					string code = (string)dt.Rows[i]["Barcode"];
@@ -324,7 +324,7 @@ namespace VmSale
 		}
 		protected void inc_value(string code,double dv)
 		{
-			string tb=get_tb_name1(101850,"I_Y");
+			string tb=get_tb_name1(SEL_OPTS,"I_Y");
 			string code2=barcode_pattern(code);
 			DataTable dt=get_table("select * from "+tb+" where Information LIKE "+code2);
 			if (dt.Rows.Count>0)

@@ -23,7 +23,7 @@ namespace VmSale
 		}
 		protected override void BindData()
 		{
-			string tb=get_tb_name1(101850,"I_Y");
+			string tb=get_tb_name1(SEL_OPTS,"I_Y");
 			DataTable dt=get_table("select * from "+tb+" "+GetWhere());
 			if (dt!=null)
 			{
@@ -53,7 +53,7 @@ namespace VmSale
 		}
 		protected override string GetWhere()
 		{
-			string str="where (PID="+101700+")";
+			string str="where (PID="+IVT_DATA+")";
 			string tmp=keyword_sql(get_textbox("Keyword"));
 			if (tmp!="") return str+" AND"+tmp; else return str;
 		}
@@ -76,7 +76,7 @@ namespace VmSale
 		}
 		protected override void BindData()
 		{
-			string tb=get_tb_name1(101850,"C_M");
+			string tb=get_tb_name1(SEL_OPTS,"C_M");
 			DataTable dt=get_table("select * from "+tb+" "+GetWhere());
 			if (dt!=null)
 			{
@@ -106,7 +106,7 @@ namespace VmSale
 		}
 		protected override string GetWhere()
 		{
-			string str="where (PID="+101600+")";
+			string str="where (PID="+CTM_DATA+")";
 			string tmp=keyword_sql(get_textbox("Keyword"));
 			if (tmp!="") return str+" AND"+tmp; else return str;
 		}

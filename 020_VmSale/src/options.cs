@@ -12,7 +12,7 @@ namespace VmSale
 	{
 		protected override void init_page() 
 		{	
-			DataRow row=get_row(101850);
+			DataRow row=get_row(SEL_OPTS);
 			if (row!=null)
 			{
 				XmlDocument doc = get_xml_information(row);
@@ -36,7 +36,7 @@ namespace VmSale
 			int did1=get_department_id(get_textbox("Inventory"));
 			int did2=get_department_id(get_textbox("Custom"));
 			if (did1==0 || did2==0) {set_label("Msg","Wrong department.");}
-			else on_modify_system(101850,CreateInfo());
+			else on_modify_system(SEL_OPTS,CreateInfo());
 		}
 	}
 }

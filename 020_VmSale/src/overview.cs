@@ -84,7 +84,7 @@ namespace VmSale
 		}
 		private void increase_value(string code,double dv)
 		{
-			string tb=get_tb_name1(101850,"I_Y");
+			string tb=get_tb_name1(SEL_OPTS,"I_Y");
 			string code2=barcode_pattern(code);
 			DataTable dt=get_table("select * from "+tb+" where Information LIKE "+code2);
 			if (dt.Rows.Count>0)
@@ -149,7 +149,7 @@ namespace VmSale
 		}
 		protected override string GetWhere()
 		{
-			string str="where (PID="+101800+")";
+			string str="where (PID="+SEL_DATA+")";
 			string tmp=keyword_sql(get_textbox("Keyword"));
 			if (tmp!="") return str+" AND"+tmp; else return str;
 		}
