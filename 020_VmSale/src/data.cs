@@ -237,7 +237,7 @@ namespace VmSale
 
 		protected void OnTransact(object s, EventArgs e)
 		{
-			inert_transaction();
+			insert_transaction();
 			disable_button("Transact");
 			set_label("Msg1", "Successful");
 		}
@@ -293,7 +293,7 @@ namespace VmSale
 				BindData(dt); 
 			}
 		}
-		private void inert_transaction()
+		private void insert_transaction()
 		{
 			string ID=get_label("TransactionID");
 			string Total = get_label("Total");
