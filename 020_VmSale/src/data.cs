@@ -224,7 +224,7 @@ namespace VmSale
 					double price = double.Parse(GetItem(infoDoc,"P_C"));
 					double tax = double.Parse(GetItem(infoDoc,"T_A"));
 					double qty;
-					if (double.TryParse(get_textbox("qty"),out qty)) add_to_chart(tmp,item,qty,price,taxCat,tax);
+					if (double.TryParse(get_textbox("qty"),out qty)) add_to_cart(tmp,item,qty,price,taxCat,tax);
 					else set_label("Msg","Error");
 				}
 				else
@@ -353,7 +353,7 @@ namespace VmSale
 				set_label("Msg","Error");
 			}
 		}
-		protected virtual void add_to_chart(string barcode, string item, double qty, double price, string taxCat, double tax)
+		protected virtual void add_to_cart(string barcode, string item, double qty, double price, string taxCat, double tax)
 		{
 			AddToCart(barcode,item,qty,price,taxCat,tax);
 		}
@@ -396,7 +396,7 @@ namespace VmSale
 	}
 	public class export_add:data_add
 	{
-		protected override void add_to_chart(string barcode, string item, double qty, double price, string taxCat, double tax)
+		protected override void add_to_cart(string barcode, string item, double qty, double price, string taxCat, double tax)
 		{
 			AddToCart(barcode,item,qty,price,"Export",0);
 		}
