@@ -54,21 +54,21 @@ namespace VmSale
 			{
 				DataRow dr=dt.NewRow();
 				dr["AutoID"]=i;
-				TableCell cell=((TableRow)grid.Items[i]).Cells[1];
+				TableCell cell=grid.Items[i].Cells[1];
 				dr["Item"]=cell.Text;
-				cell=((TableRow)grid.Items[i]).Cells[2];
+				cell=grid.Items[i].Cells[2];
 				dr["Quantity"]=double.Parse(cell.Text);
-				cell=((TableRow)grid.Items[i]).Cells[3];
+				cell=grid.Items[i].Cells[3];
 				dr["Price"]=double.Parse(cell.Text.Substring(1));
-				cell=((TableRow)grid.Items[i]).Cells[4];
+				cell=grid.Items[i].Cells[4];
 				dr["TaxCategory"]=cell.Text;
-				cell=((TableRow)grid.Items[i]).Cells[5];
+				cell=grid.Items[i].Cells[5];
 				dr["Tax"]=double.Parse(cell.Text.Substring(1));
-				cell=((TableRow)grid.Items[i]).Cells[6];
+				cell=grid.Items[i].Cells[6];
 				dr["SubTotal"]=double.Parse(cell.Text.Substring(1));
-				cell=((TableRow)grid.Items[i]).Cells[7];
+				cell=grid.Items[i].Cells[7];
 				dr["SubTotalGST"]=double.Parse(cell.Text.Substring(1));
-				cell=((TableRow)grid.Items[i]).Cells[8];
+				cell=grid.Items[i].Cells[8];
 				dr["Barcode"]=cell.Text;
 				dt.Rows.Add(dr);
 			}
