@@ -65,7 +65,7 @@ public class data_common1 : common0
 			return;
 		}	
 		if(get_hidden_value("infoid")=="")
-			on_add_with_pid(SYS_INFO+1549,CreateInfo());
+			on_add_with_pid(SCH_DATA,CreateInfo());
 		else
 			on_modify(get_hidden_value("infoid"),CreateInfo());
 	}

@@ -20,7 +20,7 @@ public class overview_common1 : common0
 	{
 		if(!IsPostBack)
 		{
-			set_info_to_list(SYS_INFO+1599,"StaffList");
+			set_info_to_list(SCH_SFLS,"StaffList");
 			
 			set_date_dropdownlist("DA3","DA2","DA1",15);
 			set_date_dropdownlist("DA3",15,15);
@@ -117,7 +117,7 @@ public class overview_common1 : common0
 	
 	protected override string GetWhere()
 	{
-		string tail="where (PID="+(SYS_INFO+1549) +")";
+		string tail="where (PID="+SCH_DATA +")";
 		return tail +" AND"+ basic_sql();		
 	}
 
