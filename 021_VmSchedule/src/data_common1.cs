@@ -20,9 +20,8 @@ public class data_common1 : common0
 		set_textbox("Staff",GetItem(doc,"S_N"));
 		set_textbox("Content",GetItem(doc,"C_T"));			
 		set_textbox("Date",id_to_date(GetItem(doc,"D_E")));
-		string ids=GetItem(doc,"T_M");			
 		
-		SetTime(ids);
+		SetTime(GetItem(doc,"T_M"));
 	}
 	
 	protected void SetTime(string time_id)
