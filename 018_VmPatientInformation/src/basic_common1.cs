@@ -48,8 +48,7 @@ namespace VmPatientInformation
 
 			StringWriter sw = new StringWriter();
 			doc.Save(sw);
-			string newinfo = sw.ToString();
-			return newinfo;
+			return sw.ToString();
 		}
 		
 		protected void SetPage(XmlDocument doc)
@@ -85,7 +84,7 @@ namespace VmPatientInformation
 				return;
 			}
 			
-			on_add_with_pid(100900, CreateInfo());
+			on_add_with_pid(PIC_DATA, CreateInfo());
 			return;
 		}
 

@@ -96,7 +96,7 @@ namespace VmPurchase
 			for (int i=0;i<dt.Rows.Count;i++)
 				dt.Rows[i]["AutoID"]=i;
 		}
-		private double CaculateTotal(System.Data.DataTable dt)
+		private double CalculateTotal(System.Data.DataTable dt)
 		{
 			double r=0;
 			for (int i=0;i<dt.Rows.Count;i++)
@@ -113,12 +113,12 @@ namespace VmPurchase
 			g.DataSource=dt;
 			g.DataBind();
 
-			double t=CaculateTotal(dt);
+			double t=CalculateTotal(dt);
 			Label l=(Label)FindControl("Total");
 			l.Text=t.ToString("F2");
 		}
 
-		protected void DisableEanble()
+		protected void DisableEnable()
 		{
 			if (get_hidden_value("spl_id")=="")
 			{
@@ -139,8 +139,8 @@ namespace VmPurchase
 
 			if (word!="")
 			{
-				string tb_nm=get_tb_name1(101950,"S_P");
-				row=get_row(tb_nm,101500,word);
+				string tb_nm=get_tb_name1(BUY_OPTS,"S_P");
+				row=get_row(tb_nm,SPL_DATA,word);
 			}
 
 			if (row!=null)
@@ -156,13 +156,13 @@ namespace VmPurchase
 				set_hidden_value("spl_id","");
 				set_textbox("SupplierName","");
 			}
-			DisableEanble();
+			DisableEnable();
 		}
 
 		protected void OnSupplierDetail(object s,EventArgs e)
 		{
-			string tb_nm=get_tb_name0(101950,"S_P");
-			open_information_with_tb_pid_id(tb_nm,101500,get_hidden_value("spl_id"));
+			string tb_nm=get_tb_name0(BUY_OPTS,"S_P");
+			open_information_with_tb_pid_id(tb_nm,SPL_DATA,get_hidden_value("spl_id"));
 		}
 	}
 }

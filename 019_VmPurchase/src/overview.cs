@@ -101,7 +101,7 @@ namespace VmPurchase
 
 		private void decrease_value(string code,double dv)
 		{
-			string tb_nm=get_tb_name1(101950,"I_Y");
+			string tb_nm=get_tb_name1(BUY_OPTS,"I_Y");
 			string sql_word="%<B_C>"+code+"</B_C>%";
 			sql_word="'"+System.Web.HttpUtility.HtmlEncode(sql_word).Replace("'","''")+"'";
 
@@ -167,13 +167,13 @@ namespace VmPurchase
 		}
 
 		protected override string GetWhere(){
-			string web="where (PID=101900 AND Title<>'')";
+			string where="where (PID=101900 AND Title<>'')";
 
 			string w=keyword_sql(get_textbox("Keyword"));
 			if (w!="")
-				return web+" AND"+w;
+				return where+" AND"+w;
 			else
-				return web;
+				return where;
 		}
 
 		public void Item_Bound_1(object sender,DataGridItemEventArgs e)

@@ -54,21 +54,21 @@ namespace VmSale
 			{
 				DataRow dr=dt.NewRow();
 				dr["AutoID"]=i;
-				TableCell cell=((TableRow)grid.Items[i]).Cells[1];
+				TableCell cell=grid.Items[i].Cells[1];
 				dr["Item"]=cell.Text;
-				cell=((TableRow)grid.Items[i]).Cells[2];
+				cell=grid.Items[i].Cells[2];
 				dr["Quantity"]=double.Parse(cell.Text);
-				cell=((TableRow)grid.Items[i]).Cells[3];
+				cell=grid.Items[i].Cells[3];
 				dr["Price"]=double.Parse(cell.Text.Substring(1));
-				cell=((TableRow)grid.Items[i]).Cells[4];
+				cell=grid.Items[i].Cells[4];
 				dr["TaxCategory"]=cell.Text;
-				cell=((TableRow)grid.Items[i]).Cells[5];
+				cell=grid.Items[i].Cells[5];
 				dr["Tax"]=double.Parse(cell.Text.Substring(1));
-				cell=((TableRow)grid.Items[i]).Cells[6];
+				cell=grid.Items[i].Cells[6];
 				dr["SubTotal"]=double.Parse(cell.Text.Substring(1));
-				cell=((TableRow)grid.Items[i]).Cells[7];
+				cell=grid.Items[i].Cells[7];
 				dr["SubTotalGST"]=double.Parse(cell.Text.Substring(1));
-				cell=((TableRow)grid.Items[i]).Cells[8];
+				cell=grid.Items[i].Cells[8];
 				dr["Barcode"]=cell.Text;
 				dt.Rows.Add(dr);
 			}
@@ -113,7 +113,7 @@ namespace VmSale
 		protected void OnLookup(object s, EventArgs e)
 		{
 			DataRow row=null;
-			string tb=get_tb_name0(101850,"C_M");
+			string tb=get_tb_name0(SEL_OPTS,"C_M");
 			row=get_row(tb,get_hidden_value("ctm_id"));
 			if (row!=null) 
 			{
@@ -138,8 +138,8 @@ namespace VmSale
 		{
 			if (get_hidden_value("ctm_id")!="" && get_hidden_value("ctm_nm")==get_textbox("CustomerName"))
 			{
-				string tb=get_tb_name0(101850,"C_M");
-				open_information_with_tb_pid_id(tb,101600,get_hidden_value("ctm_id"));
+				string tb=get_tb_name0(SEL_OPTS,"C_M");
+				open_information_with_tb_pid_id(tb,CTM_DATA,get_hidden_value("ctm_id"));
 			}
 			else
 			{
@@ -186,7 +186,7 @@ namespace VmSale
 		{
 			NewCartTable();
 			new_transaction_id();
-			set_label("BusinessInfo", get_information(51,"B_N")+" "+get_information(51,"A_D")+" "+get_information(51,"T_E"));
+			set_label("BusinessInfo", get_information(SYS_0051,"B_N")+" "+get_information(SYS_0051,"A_D")+" "+get_information(SYS_0051,"T_E"));
 		}
 		protected void OnScan(object s, EventArgs e)
 		{
@@ -213,7 +213,7 @@ namespace VmSale
 			else if (code!=0)
 			{
 				set_label("Msg","");
-				string tb=get_tb_name1(101850,"I_Y");
+				string tb=get_tb_name1(SEL_OPTS,"I_Y");
 				string code2=barcode_pattern(tmp);
 				DataTable dt=get_table("select Information from "+tb+" where Information LIKE "+code2);
 				if (dt.Rows.Count>0)
@@ -224,7 +224,7 @@ namespace VmSale
 					double price = double.Parse(GetItem(infoDoc,"P_C"));
 					double tax = double.Parse(GetItem(infoDoc,"T_A"));
 					double qty;
-					if (double.TryParse(get_textbox("qty"),out qty)) add_to_chart(tmp,item,qty,price,taxCat,tax);
+					if (double.TryParse(get_textbox("qty"),out qty)) add_to_cart(tmp,item,qty,price,taxCat,tax);
 					else set_label("Msg","Error");
 				}
 				else
@@ -237,7 +237,7 @@ namespace VmSale
 
 		protected void OnTransact(object s, EventArgs e)
 		{
-			inert_transaction();
+			insert_transaction();
 			disable_button("Transact");
 			set_label("Msg1", "Successful");
 		}
@@ -293,7 +293,7 @@ namespace VmSale
 				BindData(dt); 
 			}
 		}
-		private void inert_transaction()
+		private void insert_transaction()
 		{
 			string ID=get_label("TransactionID");
 			string Total = get_label("Total");
@@ -311,7 +311,7 @@ namespace VmSale
 				ds.WriteXml(sw, XmlWriteMode.WriteSchema);
 				string html=sw.ToString();
 				string title = ID+" "+Total+" "+CustomerInfo;
-				add_info_with_title_pid_info(title,101800,html);
+				add_info_with_title_pid_info(title,SEL_DATA,html);
 				for(int i=0; i < cnt; i++)
 				{
 					string code = (string)dt.Rows[i]["Barcode"];
@@ -324,7 +324,7 @@ namespace VmSale
 		}
 		protected void inc_value(string code,double dv)
 		{
-			string tb=get_tb_name1(101850,"I_Y");
+			string tb=get_tb_name1(SEL_OPTS,"I_Y");
 			string code2=barcode_pattern(code);
 			DataTable dt=get_table("select * from "+tb+" where Information LIKE "+code2);
 			if (dt.Rows.Count>0)
@@ -353,7 +353,7 @@ namespace VmSale
 				set_label("Msg","Error");
 			}
 		}
-		protected virtual void add_to_chart(string barcode, string item, double qty, double price, string taxCat, double tax)
+		protected virtual void add_to_cart(string barcode, string item, double qty, double price, string taxCat, double tax)
 		{
 			AddToCart(barcode,item,qty,price,taxCat,tax);
 		}
@@ -396,7 +396,7 @@ namespace VmSale
 	}
 	public class export_add:data_add
 	{
-		protected override void add_to_chart(string barcode, string item, double qty, double price, string taxCat, double tax)
+		protected override void add_to_cart(string barcode, string item, double qty, double price, string taxCat, double tax)
 		{
 			AddToCart(barcode,item,qty,price,"Export",0);
 		}
