@@ -426,7 +426,7 @@ namespace IXRANEX
 			if (txt != "")
 			{
 				string url = Request.UserHostName + @" " + Request.UserHostAddress + @" " + get_hidden_value("prj_id");
-				base0_5.send_email(url, txt);
+				base_page.send_email(url, txt);
 			}			
 		}
 

@@ -15,7 +15,7 @@ namespace IXRANEX
 {
 	//////////////////////////// base0 ///////////////
 
-	public class base0_11 : base0_10
+	public partial class base_page
 	{
 		protected void grid_open_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
@@ -160,7 +160,7 @@ namespace IXRANEX
 			finally { cnn.Close(); }
 		}
 	}
-	public class base0_12 : base0_11
+	public partial class base_page
 	{
 		protected void step_copy()
 		{
@@ -231,7 +231,7 @@ namespace IXRANEX
 			try{set_info_to_list(50, "DirectoryTreeList");}catch(Exception){}
 		}
 	}
-	public class base0 : base0_12
+	public class base0 : base_page
 	{
 		protected string License="";
 		protected DataRow row{get{return base.get_row();}}

@@ -13,7 +13,7 @@ namespace IXRANEX
     /// <summary>
     /// Adds string, date, XML, cookie and redirect helpers on top of the record-type codes.
     /// </summary>
-    public class base0_2 : base0_1
+    public partial class base_page
     {
 	/// <summary>
 	/// Turns "cat/dep" into "cat dep"; when there is no slash, or the input is null, the input is

@@ -10,7 +10,7 @@ using System.IO;
 
 namespace IXRANEX
 {
- public class base0_6:IXRANEX.base0_5
+ public partial class base_page
   {
 			protected int db_type(){return (int)Application["VmDBType"];}  
 			protected OleDbConnection GetCnn(){return GetCnn0(UserName());}

@@ -15,7 +15,7 @@ using System.Management;
 
 namespace IXRANEX
 {
-    public class base0_7 : base0_6
+    public partial class base_page
     {
         protected void set_or_change_id()
         {

@@ -9,9 +9,9 @@ namespace IXRANEX
 
     /// <summary>
     /// Shared base page holding the numeric record-type codes; every page derives from it through
-    /// base0_2 and base0_3, so a value changed here changes it everywhere.
+    /// base0, so a value changed here changes it everywhere.
     /// </summary>
-    public class base0_1 : System.Web.UI.Page
+    public partial class base_page : System.Web.UI.Page
     {
 	/// <summary>
 	/// The small codes sit below 100000 and so never clash with the six-digit module codes further

@@ -16,7 +16,7 @@ using Microsoft.Win32;
  
 namespace IXRANEX
 {
-    public class base0_8 : base0_7
+    public partial class base_page
     {
         protected void on_modify(string QID, string txt)
         {

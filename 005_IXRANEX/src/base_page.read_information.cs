@@ -15,7 +15,7 @@ using Microsoft.Win32;
 
 namespace IXRANEX
 {
-    public class base0_9:base0_8
+    public partial class base_page
     {
         protected string get_information(int pid, string tag)
         {

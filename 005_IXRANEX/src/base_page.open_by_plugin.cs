@@ -15,7 +15,7 @@ using Microsoft.Win32;
 
 namespace IXRANEX
 {
-    public class base0_10:base0_9
+    public partial class base_page
     {
         protected void open_information_with_tb_pid_id(string tb, int pid, string id)
         {

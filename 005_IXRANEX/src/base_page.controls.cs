@@ -12,7 +12,7 @@ namespace IXRANEX
     /// Typed get, set and enable helpers for page controls found by id; the casts throw when the id
     /// is missing or the type does not match.
     /// </summary>
-    public class base0_3 : base0_2
+    public partial class base_page
     {
 	protected string get_textbox( string id )
 	{

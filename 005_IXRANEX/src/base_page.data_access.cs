@@ -9,7 +9,7 @@ namespace IXRANEX
     /// Data access on a connection that the caller hands in; each helper opens what it needs and
     /// leaves the connection closed again.
     /// </summary>
-    public class base0_4 : base0_3
+    public partial class base_page
     {
 	/// <summary>
 	/// The first column of the first row; null when there is no row.

@@ -8,7 +8,7 @@ namespace IXRANEX
     /// <summary>
     /// Licence members that VmObject reads, and the mail sent for a discussion post.
     /// </summary>
-    public class base0_5 : base0_4
+    public partial class base_page
     {
 	/// <summary>
 	/// The licensed company; it stays "" unless a key file was accepted.
