@@ -17,7 +17,7 @@ namespace IXRANEX
 			protected SqlConnection GetCnn2(){return new SqlConnection((string)Application["VmInformationCenterDB"]);}
 			protected Object MonitorObject(){return Application["VmInformationCenterDB"];}
 
-        private bool is_identity_ture(int n){
+        private bool is_identity_true(int n){
 			string identity= User.Identity.Name;
 			string flag =  identity.Split(';')[n];
 			if (flag =="1") return true; else return false;
@@ -34,12 +34,12 @@ namespace IXRANEX
 			string identity= User.Identity.Name;
 			return "[" + identity.Split(';')[1] + "]";
 		}
-		protected bool may_post(){return is_identity_ture(2);}
-		protected bool may_modify(){return is_identity_ture(3);}
-		protected bool is_forum(){return is_identity_ture(4);}
-		protected bool may_super(){return is_identity_ture(5);}
-		protected bool may_group(){return is_identity_ture(6);}
-		protected bool may_individual(){return is_identity_ture(7);}
+		protected bool may_post(){return is_identity_true(2);}
+		protected bool may_modify(){return is_identity_true(3);}
+		protected bool is_forum(){return is_identity_true(4);}
+		protected bool may_super(){return is_identity_true(5);}
+		protected bool may_group(){return is_identity_true(6);}
+		protected bool may_individual(){return is_identity_true(7);}
 		protected string category_name()
 		{string identity= User.Identity.Name;
 		 return identity.Split(';')[8];
