@@ -228,7 +228,7 @@ namespace IXRANEX
 				DropDownList list=(DropDownList)FindControl("GroupID");
 				list.Items.Insert(0, "");
 			}
-			try{set_info_to_list(50, "DirectoryTreeList");}catch(Exception){}
+			try{set_info_to_list(INF_DRLS, "DirectoryTreeList");}catch(Exception){}
 		}
 	}
 	public class base0 : base_page
