@@ -20,8 +20,8 @@ namespace IXRANEX
 		protected void grid_open_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			if(need_pw(e, "PWView"))
-				Response.Redirect("../search/password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Open&Link=open1.aspx");
-			else Response.Redirect("../search/open1.aspx?ID="+((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("../search/password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Open&Link=open1.aspx");
+			else Response.Redirect("../search/open1.aspx?ID="+e.Item.Cells[0].Text);
 		}
 		protected void grid_open_information_with_plugin(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
@@ -30,8 +30,8 @@ namespace IXRANEX
 			string path=(string)get_db_object("select Path from VM_Plugin where ID="+pluginid, GetCnn());
 			string link=virtual_path(path);
 			if(need_pw(e, "PWView"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Open&Link="+link);
-			else Response.Redirect(link+"?ID="+((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Open&Link="+link);
+			else Response.Redirect(link+"?ID="+e.Item.Cells[0].Text);
 		}
 		protected bool is_outside_link(string link)
 		{
@@ -52,14 +52,14 @@ namespace IXRANEX
 
 			string path=virtual_path(link);
 			if(need_pw(e, "PWView"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Open&Link="+path);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Open&Link="+path);
 			else
 			{
 				string txt=link.Substring(link.Length-5);
 				if(txt.ToUpper()==".ASPX")
-					Response.Redirect(path+"?ID="+((TableRow)e.Item).Cells[0].Text);
+					Response.Redirect(path+"?ID="+e.Item.Cells[0].Text);
 				else if(path.ToUpper().IndexOf(".ASPX?")!=-1)
-					Response.Redirect(path+"&ID="+((TableRow)e.Item).Cells[0].Text);
+					Response.Redirect(path+"&ID="+e.Item.Cells[0].Text);
 				else
 					Response.Redirect(path);
 			}
@@ -69,24 +69,24 @@ namespace IXRANEX
 		{
 			string path=virtual_path(link);
 			if(need_pw(e, "PWView"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Open&Link="+path);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Open&Link="+path);
 			else
 			{
 				string txt=link.Substring(link.Length-5);
 				if(txt.ToUpper()==".ASPX")
-					Response.Redirect(path+"?ID="+((TableRow)e.Item).Cells[0].Text);
+					Response.Redirect(path+"?ID="+e.Item.Cells[0].Text);
 				else if(path.ToUpper().IndexOf(".ASPX?")!=-1)
-					Response.Redirect(path+"&ID="+((TableRow)e.Item).Cells[0].Text);
+					Response.Redirect(path+"&ID="+e.Item.Cells[0].Text);
 				else
 					Response.Redirect(path);
 			}
 		}
 		protected void grid_open_link(System.Web.UI.WebControls.DataGridCommandEventArgs e, string tag)
 		{
-			DataTable tb=get_table("select * from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select * from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
-				XmlDocument doc=get_xml_information((DataRow)tb.Rows[0]);
+				XmlDocument doc=get_xml_information(tb.Rows[0]);
 				string link=GetItem(doc, tag);
 				if(link.Length>0) document_link(link);
 			}
@@ -94,8 +94,8 @@ namespace IXRANEX
 		protected void grid_modify_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			if(need_pw(e,"PWEdit"))
-				Response.Redirect("../search/password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Modify&Link=modify.aspx");
-			else Response.Redirect("../search/modify.aspx?ID="+((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("../search/password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Modify&Link=modify.aspx");
+			else Response.Redirect("../search/modify.aspx?ID="+e.Item.Cells[0].Text);
 		}
 		protected void grid_modify_information_with_plugin(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
@@ -104,13 +104,13 @@ namespace IXRANEX
 			string path=(string)get_db_object("select Path from VM_Plugin where ID="+pluginid, GetCnn());
 			string link=virtual_path(path,"modify.aspx");
 			if(need_pw(e,"PWEdit"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Modify&Link="+link);
-			else Response.Redirect(link+"?ID="+((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Modify&Link="+link);
+			else Response.Redirect(link+"?ID="+e.Item.Cells[0].Text);
 		}
 		protected string grid_get_link(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			string link="";
-			DataTable tb=get_table("select Link from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select Link from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
 				try{link=HttpUtility.HtmlDecode((string)tb.Rows[0]["Link"]);}
@@ -120,26 +120,26 @@ namespace IXRANEX
 		}
 		protected string get_tag_value(System.Web.UI.WebControls.DataGridCommandEventArgs e, string tag)
 		{
-			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
-				XmlDocument doc=get_xml_information((DataRow)tb.Rows[0]);
+				XmlDocument doc=get_xml_information(tb.Rows[0]);
 				return GetItem(doc, tag);
 			}
 			return "";
 		}
 		protected string get_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
-			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0) return (string)tb.Rows[0]["Information"];
 			return "";
 		}
 		protected System.Xml.XmlDocument get_information_doc(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
-			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
-				XmlDocument doc=get_xml_information((DataRow)tb.Rows[0]);
+				XmlDocument doc=get_xml_information(tb.Rows[0]);
 				return doc;
 			}
 			return null;
@@ -147,8 +147,8 @@ namespace IXRANEX
 		protected void delete_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			if(need_pw(e, "PWEdit"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Delete");
-			else delete_information(((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Delete");
+			else delete_information(e.Item.Cells[0].Text);
 		}
 		protected void delete_information(string id)
 		{
