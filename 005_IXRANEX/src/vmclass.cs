@@ -139,8 +139,7 @@ namespace IXRANEX
 			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
-				XmlDocument doc=get_xml_information(tb.Rows[0]);
-				return doc;
+				return get_xml_information(tb.Rows[0]);
 			}
 			return null;
 		}
