@@ -713,14 +713,14 @@ namespace IXRANEX
 		    StringWriter txtwriter=new StringWriter();
             doc.Save(txtwriter);
 		    string outxml=txtwriter.ToString();
-		    OleDbConnection myConnectionXQ2= GetCnn();
-		    OleDbCommand myCommandXQ22=new OleDbCommand("update VM_User set Options=? where Username=?",myConnectionXQ2);
-		    myCommandXQ22.Parameters.Add("",OleDbType.BSTR).Value=HttpUtility.HtmlEncode(outxml);
-		    myCommandXQ22.Parameters.Add("",OleDbType.BSTR).Value=UserName();
-			myConnectionXQ2.Open();
+		    OleDbConnection cnn= GetCnn();
+		    OleDbCommand cmd=new OleDbCommand("update VM_User set Options=? where Username=?",cnn);
+		    cmd.Parameters.Add("",OleDbType.BSTR).Value=HttpUtility.HtmlEncode(outxml);
+		    cmd.Parameters.Add("",OleDbType.BSTR).Value=UserName();
+			cnn.Open();
 					
-		    try { myCommandXQ22.ExecuteNonQuery(); }
-		    finally { myConnectionXQ2.Close(); }
+		    try { cmd.ExecuteNonQuery(); }
+		    finally { cnn.Close(); }
 		}
 	protected string get_user_options_item(string tag)
 		{
