@@ -310,16 +310,16 @@ namespace IXRANEX
 		
 		private string create_sql_where(string Field , ArrayList AL)
 		{
-			string str2="";
+			string clause="";
 			for (int i=0;i<AL.Count;i++)
-			{string str1=(string) AL[i];
-			 string person=	"'%" + escape_quote(str1) + "%'";
-			 if (str2=="")
-			 	str2=" " + Field  + " LIKE " + person;
+			{string word=(string) AL[i];
+			 string pattern=	"'%" + escape_quote(word) + "%'";
+			 if (clause=="")
+			 	clause=" " + Field  + " LIKE " + pattern;
 			 else
-			  	str2 = str2 + " AND " + Field + " LIKE " + person;
+			  	clause = clause + " AND " + Field + " LIKE " + pattern;
 			}
-			return str2;
+			return clause;
 		}
 
 
