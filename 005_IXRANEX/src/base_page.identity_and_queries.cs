@@ -400,18 +400,18 @@ namespace IXRANEX
 		 return true;
 		}
 
-		protected bool match_pw(object obj1 , object obj2)
+		protected bool match_pw(object input , object stored)
 		{if (may_super()) return true;
-		 string PW="";
-		 try{
-			 	if (obj1!=null)
-					PW=(string) obj1;
-				}
-			 catch(Exception){}
 		 string PW_input="";
 		 try{
-			 	if (obj2!=null)
-					PW_input=HttpUtility.HtmlDecode((string)obj2);
+			 	if (input!=null)
+					PW_input=(string) input;
+				}
+			 catch(Exception){}
+		 string PW="";
+		 try{
+			 	if (stored!=null)
+					PW=HttpUtility.HtmlDecode((string)stored);
 				}
 			 catch(Exception){}
 		 if (PW==PW_input)
