@@ -193,20 +193,20 @@ namespace IXRANEX
 	/// </summary>
 	protected void set_dropdownlist_number( string id, int n0, int n1 )
 	{
-	ArrayList day = new ArrayList() ;
-	for ( int i = n0 ; i <= n1 ; i++ ) day.Add( i.ToString() ) ;
+	ArrayList numbers = new ArrayList() ;
+	for ( int i = n0 ; i <= n1 ; i++ ) numbers.Add( i.ToString() ) ;
 
-	DropDownList month = (DropDownList) this.FindControl(id) ;
-	month.DataSource = day ;
-	month.DataBind() ;
+	DropDownList list = (DropDownList) this.FindControl(id) ;
+	list.DataSource = numbers ;
+	list.DataBind() ;
 	}
 
 	protected void fill_dropdownlist( string id, string[] items )
 	{
 	DropDownList list = (DropDownList) this.FindControl(id) ;
-	ArrayList month = new ArrayList() ;
-	for ( int i = 0 ; i < items.Length ; i++ ) if ( items[ i ] != "" ) month.Add( items[ i ] ) ;
-	list.DataSource = month ;
+	ArrayList values = new ArrayList() ;
+	for ( int i = 0 ; i < items.Length ; i++ ) if ( items[ i ] != "" ) values.Add( items[ i ] ) ;
+	list.DataSource = values ;
 	list.DataBind() ;
 	}
 
