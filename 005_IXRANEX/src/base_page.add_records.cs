@@ -128,21 +128,21 @@ namespace IXRANEX
         }
         protected void on_add_with_title_link_info(string title, string link, string txt)
         {
-            int num1 = 1;
-            string str2 = title;
-            while (num1 < 100)
+            int copy = 1;
+            string new_title = title;
+            while (copy < 100)
             {
-                if (this.title_existed(HttpUtility.HtmlEncode(str2)))
+                if (this.title_existed(HttpUtility.HtmlEncode(new_title)))
                 {
-                    num1++;
-                    str2 = title + " (" + num1.ToString() + ")";
+                    copy++;
+                    new_title = title + " (" + copy.ToString() + ")";
                 }
                 else
                 {
                     break;
                 }
             }
-            if (num1 < 100)
+            if (copy < 100)
             {
                 OleDbConnection CNN = GetCnn();
                 string GroupID = "";
@@ -156,7 +156,7 @@ namespace IXRANEX
                 OleDbCommand cmd = new OleDbCommand("insert into " + this.TableName() + "([DateTime], Author,Title,Keyword,Link,Information,Visit,PWView,PWEdit,[Group]) values (?,?,?,?,?,?,?,?,?,?)", CNN);
                 cmd.Parameters.Add("", OleDbType.Date).Value = DateTime.Now;
                 cmd.Parameters.Add("", OleDbType.VarWChar).Value = this.UserName();
-                cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(str2);
+                cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(new_title);
                 cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(this.get_textbox("DirectoryTree"));
                 cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(link);
                 cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(txt);
@@ -171,21 +171,21 @@ namespace IXRANEX
         }
         protected void on_add_with_title_pid_info(string title, int pid, string txt)
         {
-            int num1 = 1;
-            string str2 = title;
-            while (num1 < 100)
+            int copy = 1;
+            string new_title = title;
+            while (copy < 100)
             {
-                if (this.title_existed(HttpUtility.HtmlEncode(str2)))
+                if (this.title_existed(HttpUtility.HtmlEncode(new_title)))
                 {
-                    num1++;
-                    str2 = title + " (" + num1.ToString() + ")";
+                    copy++;
+                    new_title = title + " (" + copy.ToString() + ")";
                 }
                 else
                 {
                     break;
                 }
             }
-            if (num1 < 100)
+            if (copy < 100)
             {
                 OleDbConnection CNN = GetCnn();
                 string GroupID = "";
@@ -199,7 +199,7 @@ namespace IXRANEX
                 OleDbCommand cmd = new OleDbCommand("insert into " + this.TableName() + "([DateTime], Author,Title,Keyword,Link,Information,Visit,PWView,PWEdit,PID,[Group]) values (?,?,?,?,?,?,?,?,?,?,?)", CNN);
                 cmd.Parameters.Add("", OleDbType.Date).Value = DateTime.Now;
                 cmd.Parameters.Add("", OleDbType.VarWChar).Value = this.UserName();
-                cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(str2);
+                cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(new_title);
                 cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(this.get_textbox("DirectoryTree"));
                 cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode("");
                 cmd.Parameters.Add("", OleDbType.VarWChar).Value = HttpUtility.HtmlEncode(txt);
