@@ -491,11 +491,11 @@ namespace IXRANEX
 		 if (dt0.Rows.Count>0)
 			for (int i=0;i<dt0.Rows.Count;i++)
 			  {XmlDocument XmlDoc1=get_xml_information(dt0.Rows[i]);
-			   int dt=int.Parse(GetItem(XmlDoc1,id));				
+			   int value=int.Parse(GetItem(XmlDoc1,id));				
 			   if(i==0)
-				num=dt;
-			   if(dt<num)
-				num=dt;
+				num=value;
+			   if(value<num)
+				num=value;
 			  }	
 		 return num;
 		}
@@ -507,11 +507,11 @@ namespace IXRANEX
 		 if (dt0.Rows.Count>0)
 			for (int i=0;i<dt0.Rows.Count;i++)
 			  {XmlDocument XmlDoc1=get_xml_information(dt0.Rows[i]);
-			   int dt=int.Parse(GetItem(XmlDoc1,id));				
+			   int value=int.Parse(GetItem(XmlDoc1,id));				
 			   if(i==0)
-				num=dt;
-			   if(dt>num)
-				num=dt;
+				num=value;
+			   if(value>num)
+				num=value;
 			  }	
 		 return num;
 		}
