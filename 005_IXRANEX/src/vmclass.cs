@@ -216,11 +216,11 @@ namespace IXRANEX
 			}
 			else
 			{
-				string uname=Context.User.Identity.Name;
-				string hidden_uname=uname.Split(';')[0];
-				string show_uname=get_sameas_username(hidden_uname);
+				string identity=Context.User.Identity.Name;
+				string username=identity.Split(';')[0];
+				string sameas_username=get_sameas_username(username);
 				string glist="";
-				try{glist=(string)get_db_object("select [Group] from VM_User Where Username='"+show_uname.Replace("'","''")+"'", GetCnn());}
+				try{glist=(string)get_db_object("select [Group] from VM_User Where Username='"+sameas_username.Replace("'","''")+"'", GetCnn());}
 				catch(Exception){}
 				string[] l=glist.Split(',','*');
 				fill_dropdownlist("GroupID", l);
