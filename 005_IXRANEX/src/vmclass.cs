@@ -262,8 +262,8 @@ namespace IXRANEX
 		}
 		protected void UserRedirect(string user)
 		{
-			string a=System.Web.Security.FormsAuthentication.GetRedirectUrl(user, false);
-			if(VirtualPathUtility.ToAppRelative(a).StartsWith("~/Administration/")) Response.Redirect(a);
+			string url=System.Web.Security.FormsAuthentication.GetRedirectUrl(user, false);
+			if(VirtualPathUtility.ToAppRelative(url).StartsWith("~/Administration/")) Response.Redirect(url);
 			else Response.Redirect("../applications/InformationCenter/Default.aspx");
 		}
 	}
