@@ -425,8 +425,8 @@ namespace IXRANEX
 			set_label("MsgD", "Successfully submitted.");
 			if (txt != "")
 			{
-				string url = Request.UserHostName + @" " + Request.UserHostAddress + @" " + get_hidden_value("prj_id");
-				base_page.send_email(url, txt);
+				string subject = Request.UserHostName + @" " + Request.UserHostAddress + @" " + get_hidden_value("prj_id");
+				base_page.send_email(subject, txt);
 			}			
 		}
 
