@@ -11,7 +11,7 @@ namespace IXRANEX
 	using System.Web.UI.HtmlControls;
 
     /// <summary>
-    /// Adds string, date, XML, cookie and redirect helpers on top of the record-type codes.
+    /// String, date, XML, cookie and redirect helpers.
     /// </summary>
     public partial class base_page
     {
