@@ -15,13 +15,13 @@ namespace IXRANEX
 {
 	//////////////////////////// base0 ///////////////
 
-	public class base0_11 : base0_10
+	public partial class base_page
 	{
 		protected void grid_open_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			if(need_pw(e, "PWView"))
-				Response.Redirect("../search/password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Open&Link=open1.aspx");
-			else Response.Redirect("../search/open1.aspx?ID="+((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("../search/password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Open&Link=open1.aspx");
+			else Response.Redirect("../search/open1.aspx?ID="+e.Item.Cells[0].Text);
 		}
 		protected void grid_open_information_with_plugin(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
@@ -30,8 +30,8 @@ namespace IXRANEX
 			string path=(string)get_db_object("select Path from VM_Plugin where ID="+pluginid, GetCnn());
 			string link=virtual_path(path);
 			if(need_pw(e, "PWView"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Open&Link="+link);
-			else Response.Redirect(link+"?ID="+((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Open&Link="+link);
+			else Response.Redirect(link+"?ID="+e.Item.Cells[0].Text);
 		}
 		protected bool is_outside_link(string link)
 		{
@@ -52,14 +52,14 @@ namespace IXRANEX
 
 			string path=virtual_path(link);
 			if(need_pw(e, "PWView"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Open&Link="+path);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Open&Link="+path);
 			else
 			{
 				string txt=link.Substring(link.Length-5);
 				if(txt.ToUpper()==".ASPX")
-					Response.Redirect(path+"?ID="+((TableRow)e.Item).Cells[0].Text);
+					Response.Redirect(path+"?ID="+e.Item.Cells[0].Text);
 				else if(path.ToUpper().IndexOf(".ASPX?")!=-1)
-					Response.Redirect(path+"&ID="+((TableRow)e.Item).Cells[0].Text);
+					Response.Redirect(path+"&ID="+e.Item.Cells[0].Text);
 				else
 					Response.Redirect(path);
 			}
@@ -69,24 +69,24 @@ namespace IXRANEX
 		{
 			string path=virtual_path(link);
 			if(need_pw(e, "PWView"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Open&Link="+path);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Open&Link="+path);
 			else
 			{
 				string txt=link.Substring(link.Length-5);
 				if(txt.ToUpper()==".ASPX")
-					Response.Redirect(path+"?ID="+((TableRow)e.Item).Cells[0].Text);
+					Response.Redirect(path+"?ID="+e.Item.Cells[0].Text);
 				else if(path.ToUpper().IndexOf(".ASPX?")!=-1)
-					Response.Redirect(path+"&ID="+((TableRow)e.Item).Cells[0].Text);
+					Response.Redirect(path+"&ID="+e.Item.Cells[0].Text);
 				else
 					Response.Redirect(path);
 			}
 		}
 		protected void grid_open_link(System.Web.UI.WebControls.DataGridCommandEventArgs e, string tag)
 		{
-			DataTable tb=get_table("select * from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select * from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
-				XmlDocument doc=get_xml_information((DataRow)tb.Rows[0]);
+				XmlDocument doc=get_xml_information(tb.Rows[0]);
 				string link=GetItem(doc, tag);
 				if(link.Length>0) document_link(link);
 			}
@@ -94,8 +94,8 @@ namespace IXRANEX
 		protected void grid_modify_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			if(need_pw(e,"PWEdit"))
-				Response.Redirect("../search/password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Modify&Link=modify.aspx");
-			else Response.Redirect("../search/modify.aspx?ID="+((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("../search/password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Modify&Link=modify.aspx");
+			else Response.Redirect("../search/modify.aspx?ID="+e.Item.Cells[0].Text);
 		}
 		protected void grid_modify_information_with_plugin(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
@@ -104,13 +104,13 @@ namespace IXRANEX
 			string path=(string)get_db_object("select Path from VM_Plugin where ID="+pluginid, GetCnn());
 			string link=virtual_path(path,"modify.aspx");
 			if(need_pw(e,"PWEdit"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Modify&Link="+link);
-			else Response.Redirect(link+"?ID="+((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Modify&Link="+link);
+			else Response.Redirect(link+"?ID="+e.Item.Cells[0].Text);
 		}
 		protected string grid_get_link(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			string link="";
-			DataTable tb=get_table("select Link from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select Link from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
 				try{link=HttpUtility.HtmlDecode((string)tb.Rows[0]["Link"]);}
@@ -120,35 +120,34 @@ namespace IXRANEX
 		}
 		protected string get_tag_value(System.Web.UI.WebControls.DataGridCommandEventArgs e, string tag)
 		{
-			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
-				XmlDocument doc=get_xml_information((DataRow)tb.Rows[0]);
+				XmlDocument doc=get_xml_information(tb.Rows[0]);
 				return GetItem(doc, tag);
 			}
 			return "";
 		}
 		protected string get_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
-			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0) return (string)tb.Rows[0]["Information"];
 			return "";
 		}
 		protected System.Xml.XmlDocument get_information_doc(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
-			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+((TableRow)e.Item).Cells[0].Text);
+			DataTable tb=get_table("select Information from "+TableName()+" Where ID="+e.Item.Cells[0].Text);
 			if(tb.Rows.Count>0)
 			{
-				XmlDocument doc=get_xml_information((DataRow)tb.Rows[0]);
-				return doc;
+				return get_xml_information(tb.Rows[0]);
 			}
 			return null;
 		}
 		protected void delete_information(System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			if(need_pw(e, "PWEdit"))
-				Response.Redirect("password.aspx?ID="+((TableRow)e.Item).Cells[0].Text+"&Action=Delete");
-			else delete_information(((TableRow)e.Item).Cells[0].Text);
+				Response.Redirect("password.aspx?ID="+e.Item.Cells[0].Text+"&Action=Delete");
+			else delete_information(e.Item.Cells[0].Text);
 		}
 		protected void delete_information(string id)
 		{
@@ -160,7 +159,7 @@ namespace IXRANEX
 			finally { cnn.Close(); }
 		}
 	}
-	public class base0_12 : base0_11
+	public partial class base_page
 	{
 		protected void step_copy()
 		{
@@ -217,21 +216,21 @@ namespace IXRANEX
 			}
 			else
 			{
-				string uname=Context.User.Identity.Name;
-				string hidden_uname=uname.Split(';')[0];
-				string show_uname=get_sameas_username(hidden_uname);
+				string identity=Context.User.Identity.Name;
+				string username=identity.Split(';')[0];
+				string sameas_username=get_sameas_username(username);
 				string glist="";
-				try{glist=(string)get_db_object("select [Group] from VM_User Where Username='"+show_uname.Replace("'","''")+"'", GetCnn());}
+				try{glist=(string)get_db_object("select [Group] from VM_User Where Username='"+sameas_username.Replace("'","''")+"'", GetCnn());}
 				catch(Exception){}
 				string[] l=glist.Split(',','*');
 				fill_dropdownlist("GroupID", l);
 				DropDownList list=(DropDownList)FindControl("GroupID");
 				list.Items.Insert(0, "");
 			}
-			try{set_info_to_list(50, "DirectoryTreeList");}catch(Exception){}
+			try{set_info_to_list(INF_DRLS, "DirectoryTreeList");}catch(Exception){}
 		}
 	}
-	public class base0 : base0_12
+	public class base0 : base_page
 	{
 		protected string License="";
 		protected DataRow row{get{return base.get_row();}}
@@ -263,8 +262,8 @@ namespace IXRANEX
 		}
 		protected void UserRedirect(string user)
 		{
-			string a=System.Web.Security.FormsAuthentication.GetRedirectUrl(user, false);
-			if(VirtualPathUtility.ToAppRelative(a).StartsWith("~/Administration/")) Response.Redirect(a);
+			string url=System.Web.Security.FormsAuthentication.GetRedirectUrl(user, false);
+			if(VirtualPathUtility.ToAppRelative(url).StartsWith("~/Administration/")) Response.Redirect(url);
 			else Response.Redirect("../applications/InformationCenter/Default.aspx");
 		}
 	}

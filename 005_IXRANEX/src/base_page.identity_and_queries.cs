@@ -10,14 +10,14 @@ using System.IO;
 
 namespace IXRANEX
 {
- public class base0_6:IXRANEX.base0_5
+ public partial class base_page
   {
 			protected int db_type(){return (int)Application["VmDBType"];}  
 			protected OleDbConnection GetCnn(){return GetCnn0(UserName());}
 			protected SqlConnection GetCnn2(){return new SqlConnection((string)Application["VmInformationCenterDB"]);}
 			protected Object MonitorObject(){return Application["VmInformationCenterDB"];}
 
-        private bool is_identity_ture(int n){
+        private bool is_identity_true(int n){
 			string identity= User.Identity.Name;
 			string flag =  identity.Split(';')[n];
 			if (flag =="1") return true; else return false;
@@ -34,12 +34,12 @@ namespace IXRANEX
 			string identity= User.Identity.Name;
 			return "[" + identity.Split(';')[1] + "]";
 		}
-		protected bool may_post(){return is_identity_ture(2);}
-		protected bool may_modify(){return is_identity_ture(3);}
-		protected bool is_forum(){return is_identity_ture(4);}
-		protected bool may_super(){return is_identity_ture(5);}
-		protected bool may_group(){return is_identity_ture(6);}
-		protected bool may_individual(){return is_identity_ture(7);}
+		protected bool may_post(){return is_identity_true(2);}
+		protected bool may_modify(){return is_identity_true(3);}
+		protected bool is_forum(){return is_identity_true(4);}
+		protected bool may_super(){return is_identity_true(5);}
+		protected bool may_group(){return is_identity_true(6);}
+		protected bool may_individual(){return is_identity_true(7);}
 		protected string category_name()
 		{string identity= User.Identity.Name;
 		 return identity.Split(';')[8];
@@ -310,16 +310,16 @@ namespace IXRANEX
 		
 		private string create_sql_where(string Field , ArrayList AL)
 		{
-			string str2="";
+			string clause="";
 			for (int i=0;i<AL.Count;i++)
-			{string str1=(string) AL[i];
-			 string person=	"'%" + escape_quote(str1) + "%'";
-			 if (str2=="")
-			 	str2=" " + Field  + " LIKE " + person;
+			{string word=(string) AL[i];
+			 string pattern=	"'%" + escape_quote(word) + "%'";
+			 if (clause=="")
+			 	clause=" " + Field  + " LIKE " + pattern;
 			 else
-			  	str2 = str2 + " AND " + Field + " LIKE " + person;
+			  	clause = clause + " AND " + Field + " LIKE " + pattern;
 			}
-			return str2;
+			return clause;
 		}
 
 
@@ -400,18 +400,18 @@ namespace IXRANEX
 		 return true;
 		}
 
-		protected bool match_pw(object obj1 , object obj2)
+		protected bool match_pw(object input , object stored)
 		{if (may_super()) return true;
-		 string PW="";
-		 try{
-			 	if (obj1!=null)
-					PW=(string) obj1;
-				}
-			 catch(Exception){}
 		 string PW_input="";
 		 try{
-			 	if (obj2!=null)
-					PW_input=HttpUtility.HtmlDecode((string)obj2);
+			 	if (input!=null)
+					PW_input=(string) input;
+				}
+			 catch(Exception){}
+		 string PW="";
+		 try{
+			 	if (stored!=null)
+					PW=HttpUtility.HtmlDecode((string)stored);
 				}
 			 catch(Exception){}
 		 if (PW==PW_input)
@@ -491,11 +491,11 @@ namespace IXRANEX
 		 if (dt0.Rows.Count>0)
 			for (int i=0;i<dt0.Rows.Count;i++)
 			  {XmlDocument XmlDoc1=get_xml_information(dt0.Rows[i]);
-			   int dt=int.Parse(GetItem(XmlDoc1,id));				
+			   int value=int.Parse(GetItem(XmlDoc1,id));				
 			   if(i==0)
-				num=dt;
-			   if(dt<num)
-				num=dt;
+				num=value;
+			   if(value<num)
+				num=value;
 			  }	
 		 return num;
 		}
@@ -507,11 +507,11 @@ namespace IXRANEX
 		 if (dt0.Rows.Count>0)
 			for (int i=0;i<dt0.Rows.Count;i++)
 			  {XmlDocument XmlDoc1=get_xml_information(dt0.Rows[i]);
-			   int dt=int.Parse(GetItem(XmlDoc1,id));				
+			   int value=int.Parse(GetItem(XmlDoc1,id));				
 			   if(i==0)
-				num=dt;
-			   if(dt>num)
-				num=dt;
+				num=value;
+			   if(value>num)
+				num=value;
 			  }	
 		 return num;
 		}
@@ -713,14 +713,14 @@ namespace IXRANEX
 		    StringWriter txtwriter=new StringWriter();
             doc.Save(txtwriter);
 		    string outxml=txtwriter.ToString();
-		    OleDbConnection myConnectionXQ2= GetCnn();
-		    OleDbCommand myCommandXQ22=new OleDbCommand("update VM_User set Options=? where Username=?",myConnectionXQ2);
-		    myCommandXQ22.Parameters.Add("",OleDbType.BSTR).Value=HttpUtility.HtmlEncode(outxml);
-		    myCommandXQ22.Parameters.Add("",OleDbType.BSTR).Value=UserName();
-			myConnectionXQ2.Open();
+		    OleDbConnection cnn= GetCnn();
+		    OleDbCommand cmd=new OleDbCommand("update VM_User set Options=? where Username=?",cnn);
+		    cmd.Parameters.Add("",OleDbType.BSTR).Value=HttpUtility.HtmlEncode(outxml);
+		    cmd.Parameters.Add("",OleDbType.BSTR).Value=UserName();
+			cnn.Open();
 					
-		    try { myCommandXQ22.ExecuteNonQuery(); }
-		    finally { myConnectionXQ2.Close(); }
+		    try { cmd.ExecuteNonQuery(); }
+		    finally { cnn.Close(); }
 		}
 	protected string get_user_options_item(string tag)
 		{

@@ -12,7 +12,7 @@ namespace IXRANEX
     /// Typed get, set and enable helpers for page controls found by id; the casts throw when the id
     /// is missing or the type does not match.
     /// </summary>
-    public class base0_3 : base0_2
+    public partial class base_page
     {
 	protected string get_textbox( string id )
 	{
@@ -193,20 +193,20 @@ namespace IXRANEX
 	/// </summary>
 	protected void set_dropdownlist_number( string id, int n0, int n1 )
 	{
-	ArrayList day = new ArrayList() ;
-	for ( int i = n0 ; i <= n1 ; i++ ) day.Add( i.ToString() ) ;
+	ArrayList numbers = new ArrayList() ;
+	for ( int i = n0 ; i <= n1 ; i++ ) numbers.Add( i.ToString() ) ;
 
-	DropDownList month = (DropDownList) this.FindControl(id) ;
-	month.DataSource = day ;
-	month.DataBind() ;
+	DropDownList list = (DropDownList) this.FindControl(id) ;
+	list.DataSource = numbers ;
+	list.DataBind() ;
 	}
 
 	protected void fill_dropdownlist( string id, string[] items )
 	{
 	DropDownList list = (DropDownList) this.FindControl(id) ;
-	ArrayList month = new ArrayList() ;
-	for ( int i = 0 ; i < items.Length ; i++ ) if ( items[ i ] != "" ) month.Add( items[ i ] ) ;
-	list.DataSource = month ;
+	ArrayList values = new ArrayList() ;
+	for ( int i = 0 ; i < items.Length ; i++ ) if ( items[ i ] != "" ) values.Add( items[ i ] ) ;
+	list.DataSource = values ;
 	list.DataBind() ;
 	}
 
