@@ -9,7 +9,7 @@ namespace VmScoringInformation
 
   public class data_common1:common0
   {	 
-	  protected void DisableEanble()
+	  protected void DisableEnable()
 	  {
 	  }
 
@@ -333,7 +333,7 @@ namespace VmScoringInformation
 			  set_date("DA3","DA2","DA1",GetItem(doc,"D_O"));
 			  SetPage(doc);
 		  }
-		  DisableEanble();
+		  DisableEnable();
       }
   }
 
