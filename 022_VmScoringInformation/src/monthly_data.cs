@@ -66,16 +66,15 @@ namespace VmScoringInformation
 		              }						      
 
 		              int index=al.IndexOf(d2);
-		              int vvv=(int)al2[index];
-		              al2[index]=vvv+1;
+		              al2[index]=(int)al2[index]+1;
 		              total++;
 	              }
               }
 		      for(int i=0;i<al.Count;i++)
 			  {
 				  DataRow row=dt3.NewRow();
-				  row["DDate"]=(DateTime)al[i];
-				  row["Number"]=(int)al2[i];
+				  row["DDate"]=al[i];
+				  row["Number"]=al2[i];
 				  dt3.Rows.Add(row);
 			  }
 

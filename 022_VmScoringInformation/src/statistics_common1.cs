@@ -45,8 +45,7 @@ namespace VmScoringInformation
 	              else
 	              {
 		              int index=sc.IndexOf(s);
-		              int vvv=(int)al[index];
-		              al[index]=vvv+1;
+		              al[index]=(int)al[index]+1;
 	              }
 	              total++;
               }
@@ -56,7 +55,7 @@ namespace VmScoringInformation
 		  {
 			  DataRow row=dt3.NewRow();
 			  row["DField"]=sc[i];
-			  row["Number"]=(int)al[i];
+			  row["Number"]=al[i];
 			  dt3.Rows.Add(row);
 		  }
         
