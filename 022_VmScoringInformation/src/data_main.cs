@@ -16,7 +16,7 @@ namespace VmScoringInformation
 	  protected void OnGo1(Object s, EventArgs e)
 	  {
 		  DataRow row=null;
-		  string tb=get_tb_name0(100355,"P_T");
+		  string tb=get_tb_name0(SCI_OPTS,"P_T");
 		  row=get_row(tb,get_hidden_value("lk_id1"));
 		  if(row!=null) 
 		  {
@@ -39,7 +39,7 @@ namespace VmScoringInformation
 	  protected void OnGo2(Object s, EventArgs e)
 	  {
 		  DataRow row=null;
-		  string tb=get_tb_name0(100355,"S_T");
+		  string tb=get_tb_name0(SCI_OPTS,"S_T");
 		  row=get_row(tb,get_hidden_value("lk_id2"));
 		  if(row!=null) 
 		  {
@@ -63,7 +63,7 @@ namespace VmScoringInformation
 	  protected void OnGo3(Object s, EventArgs e)
 	  {
 		  DataRow row=null;
-		  string tb=get_tb_name0(100355,"S_T");
+		  string tb=get_tb_name0(SCI_OPTS,"S_T");
 		  row=get_row(tb,get_hidden_value("lk_id3"));
 		  if(row!=null) 
 		  {
@@ -118,8 +118,8 @@ namespace VmScoringInformation
 	  {
 		  if(get_hidden_value("lk_id1")!="" && get_hidden_value("lk_nm1")==get_textbox("PatientName"))
 		  {
-			  string tb=get_tb_name0(100355,"P_T");
-			  open_information_with_tb_pid_id(tb,100900,get_hidden_value("lk_id1"));
+			  string tb=get_tb_name0(SCI_OPTS,"P_T");
+			  open_information_with_tb_pid_id(tb,PIC_DATA,get_hidden_value("lk_id1"));
 		  }
 		  else Response.Redirect("../../common/noinfo.htm");
 	  }
@@ -128,8 +128,8 @@ namespace VmScoringInformation
 	  {
 		  if(get_hidden_value("lk_id2")!="" && get_hidden_value("lk_nm2")==get_textbox("NightTech"))
 		  {
-			  string tb=get_tb_name0(100355,"S_T");
-			  open_information_with_tb_pid_id(tb,100500,get_hidden_value("lk_id2"));
+			  string tb=get_tb_name0(SCI_OPTS,"S_T");
+			  open_information_with_tb_pid_id(tb,HRS_DATA,get_hidden_value("lk_id2"));
 		  }
 		  else Response.Redirect("../../common/noinfo.htm");
 	  }
@@ -138,8 +138,8 @@ namespace VmScoringInformation
 	  {
 		  if(get_hidden_value("lk_id3")!="" && get_hidden_value("lk_nm3")==get_textbox("Scorer"))
 		  {
-			  string tb=get_tb_name0(100355,"S_T");
-			  open_information_with_tb_pid_id(tb,100500,get_hidden_value("lk_id3"));
+			  string tb=get_tb_name0(SCI_OPTS,"S_T");
+			  open_information_with_tb_pid_id(tb,HRS_DATA,get_hidden_value("lk_id3"));
 		  }
 		  else Response.Redirect("../../common/noinfo.htm");
 	  }
@@ -254,7 +254,7 @@ namespace VmScoringInformation
 			  if(get_textbox("PatientName")!=get_hidden_value("lk_nm1")) set_hidden_value("pt_id","");
 			  if(get_textbox("NightTech")!=get_hidden_value("lk_nm2")) set_hidden_value("sf_id1","");
 			  if(get_textbox("Scorer")!=get_hidden_value("lk_nm3")) set_hidden_value("sf_id2","");
-			  on_add_with_pid(500,CreateInfo());
+			  on_add_with_pid(SCI_DATA,CreateInfo());
 		  }
 	  }
 
@@ -299,10 +299,10 @@ namespace VmScoringInformation
       protected override void init_page()
 	  {
 		  init_title();
-		  set_info_to_list(100350,"StudyTypeList");
-		  set_info_to_list(100351,"NightTechList");
-		  set_info_to_list(100352,"ScorerList");
-		  set_info_to_list(100354,"RoomBedList");
+		  set_info_to_list(SCI_STYP,"StudyTypeList");
+		  set_info_to_list(SCI_NTLS,"NightTechList");
+		  set_info_to_list(SCI_SCLS,"ScorerList");
+		  set_info_to_list(SCI_BDLS,"RoomBedList");
 		  set_date_dropdownlist("DA3","DA2","DA1",15);
 		  set_current_date("DA3","DA2","DA1");
 
@@ -318,10 +318,10 @@ namespace VmScoringInformation
 	  {
 		  init_title();
 		  set_date_dropdownlist("DA3","DA2","DA1",15);
-		  set_info_to_list(100350,"StudyTypeList");
-		  set_info_to_list(100351,"NightTechList");
-		  set_info_to_list(100352,"ScorerList");
-		  set_info_to_list(100354,"RoomBedList");
+		  set_info_to_list(SCI_STYP,"StudyTypeList");
+		  set_info_to_list(SCI_NTLS,"NightTechList");
+		  set_info_to_list(SCI_SCLS,"ScorerList");
+		  set_info_to_list(SCI_BDLS,"RoomBedList");
 
 		  DataRow row=this.row;
 		  if(row!=null)

@@ -93,7 +93,7 @@ namespace VmScoringInformation
 
          protected override string GetWhere()
          {
-	         string ss="where (PID="+500+")";
+	         string ss="where (PID="+SCI_DATA+")";
 	         string s=keyword_sql("");
 	         if(s!="") return ss+" AND"+s;
 	         else return ss;
@@ -104,7 +104,7 @@ namespace VmScoringInformation
   {
   	  protected override void init_page()
 	  {
-		  set_info_to_list(100350,"FieldList");
+		  set_info_to_list(SCI_STYP,"FieldList");
           base.init_page();
 	  }
       protected override void BindData(){field_id="S_T";base.BindData();}
@@ -114,7 +114,7 @@ namespace VmScoringInformation
   {
   	  protected override void init_page()
 	  {
-		  set_info_to_list(100351,"FieldList");
+		  set_info_to_list(SCI_NTLS,"FieldList");
           base.init_page();
 	  }
       protected override void BindData(){field_id="N_T";base.BindData();}
@@ -124,7 +124,7 @@ namespace VmScoringInformation
   {
   	  protected override void init_page()
 	  {
-		  set_info_to_list(100352,"FieldList");
+		  set_info_to_list(SCI_SCLS,"FieldList");
           base.init_page();
 	  }
       protected override void BindData(){field_id="S_R";base.BindData();}

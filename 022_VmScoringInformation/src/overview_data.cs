@@ -15,19 +15,19 @@ namespace VmScoringInformation
 			switch(e.CommandName)
 			{
 				case "Patient":
-				    tb=get_tb_name0(100355,"P_T");
+				    tb=get_tb_name0(SCI_OPTS,"P_T");
                     if(tb=="") tb=TableName0();
-					open_information_with_tb_pid_tag_value(tb,100900,"P_I_C",get_tag_value(e,"P_I_C"));
+					open_information_with_tb_pid_tag_value(tb,PIC_DATA,"P_I_C",get_tag_value(e,"P_I_C"));
 					break;
 				case "Stuff1":
-				    tb=get_tb_name0(100355,"S_T");
+				    tb=get_tb_name0(SCI_OPTS,"S_T");
                     if(tb=="") tb=TableName0();
-					open_information_with_tb_pid_tag_value(tb,100500,"H_R_S",get_tag_value(e,"H_R_S"));
+					open_information_with_tb_pid_tag_value(tb,HRS_DATA,"H_R_S",get_tag_value(e,"H_R_S"));
 					break;
 				case "Stuff2":
-				    tb=get_tb_name0(100355,"S_T");
+				    tb=get_tb_name0(SCI_OPTS,"S_T");
                     if(tb=="") tb=TableName0();
-					open_information_with_tb_pid_tag_value(tb,100500,"H_R_S",get_tag_value(e,"H_R_S_2"));
+					open_information_with_tb_pid_tag_value(tb,HRS_DATA,"H_R_S",get_tag_value(e,"H_R_S_2"));
 					break;
 			}
 		    base.OnCommand(sender,e);
@@ -41,7 +41,7 @@ namespace VmScoringInformation
           protected override string GetWhere()
           {
               string where=get_hidden_value("where");
-              string ss="where (PID="+500+")";
+              string ss="where (PID="+SCI_DATA+")";
               if(where!="") ss=ss+ " AND Information LIKE '%&gt;"+where.Replace("'","''")+"&lt;%'";
               string s=keyword_sql(get_textbox("Keyword"));
               if(s!="") return ss+" AND"+s;

@@ -73,7 +73,7 @@ namespace VmScoringInformation
 
          protected override string GetWhere()
          {
-	         string ss="where (PID="+500+")";
+	         string ss="where (PID="+SCI_DATA+")";
 	         string s=keyword_sql(get_textbox("Keyword"));
 	         if(s!="") return ss+" AND"+s;
 	         else return ss;
