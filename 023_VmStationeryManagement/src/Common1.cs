@@ -156,7 +156,7 @@ namespace VmStationeryManagement
                 }
 	}
 
-	protected void DisableEanble(){
+	protected void DisableEnable(){
              if(this.get_hidden_value("sf_id1")==""){
                      this.enable_textbox("Staff");
                      this.enable_dropdownlist("StaffList");}
