@@ -29,8 +29,7 @@ namespace VmStationeryManagement
 		
 		StringWriter sw=new StringWriter();
 		Xdoc.Save(sw);
-		string s=sw.ToString();
-		return s;
+		return sw.ToString();
 	}
 
 	protected void SetPage(XmlDocument doc)
