@@ -50,9 +50,9 @@ namespace VmStationeryManagement
 
 	protected void OnGo2(object s, EventArgs e)
 	{
-            string tb_nm=this.get_tb_name0(100453,"S_T");
+            string tb_nm=this.get_tb_name0(STA_OPTS,"S_T");
             if(tb_nm=="")tb_nm=this.TableName();else tb_nm="["+tb_nm+"]";
-            DataRow row=this.get_row(tb_nm,100500,"H_R_S",this.get_textbox("StaffID1"));
+            DataRow row=this.get_row(tb_nm,HRS_DATA,"H_R_S",this.get_textbox("StaffID1"));
 		if(row!=null){
                   XmlDocument doc=this.get_xml_information(row);
                   this.set_hidden_value("sf_id1",GetItem(doc,"H_R_S"));
@@ -75,7 +75,7 @@ namespace VmStationeryManagement
 	protected void OnLookup(object s, EventArgs e)
 	{
 		DataRow row=null;
-                string tb_name0=this.get_tb_name0(100453,"S_T");
+                string tb_name0=this.get_tb_name0(STA_OPTS,"S_T");
                 row=this.get_row(tb_name0,this.get_hidden_value("sf_id1"));
 		if(row!=null){
                   XmlDocument doc=this.get_xml_information(row);
@@ -98,7 +98,7 @@ namespace VmStationeryManagement
     protected void OnAdd(object s, EventArgs e){
          if(!MessageNum(100))this.show_hidden_value_on_lable("max","Msg");
                   else
-     	this.on_add_with_pid(100400,CreateInfo());
+     	this.on_add_with_pid(STA_PTIN,CreateInfo());
     }
  }
 
@@ -127,8 +127,8 @@ namespace VmStationeryManagement
             this.set_date_dropdownlist("DA3","DA2","DA1",15);
             this.set_current_date("DA3","DA2","DA1");
             this.disable_button("Modify");	 
-            this.set_info_to_list(100450,"ItemList");	   
-            this.set_info_to_list(100451,"StaffList"); 
+            this.set_info_to_list(STA_ITLS,"ItemList");	   
+            this.set_info_to_list(STA_STLS,"StaffList"); 
             this.set_textbox("Num","0");
 	}
  }
@@ -140,8 +140,8 @@ namespace VmStationeryManagement
 
 
                this.set_date_dropdownlist("DA3","DA2","DA1",15);
-                this.set_info_to_list(100450,"ItemList");	   
-                this.set_info_to_list(100451,"StaffList"); 
+                this.set_info_to_list(STA_ITLS,"ItemList");	   
+                this.set_info_to_list(STA_STLS,"StaffList"); 
 
             DataRow row=this.row;
             if(row!=null){
@@ -172,7 +172,7 @@ namespace VmStationeryManagement
     protected void OnAdd(object s, EventArgs e){
          if(!MessageNum(100))this.show_hidden_value_on_lable("max","Msg");
                   else
-     	this.on_add_with_pid(100401,CreateInfo());
+     	this.on_add_with_pid(STA_TOUT,CreateInfo());
     }
  }
 
@@ -200,8 +200,8 @@ namespace VmStationeryManagement
             this.set_date_dropdownlist("DA3","DA2","DA1",15);
             this.set_current_date("DA3","DA2","DA1");
             this.disable_button("Modify");	 
-            this.set_info_to_list(100450,"ItemList");	   
-            this.set_info_to_list(100451,"StaffList"); 
+            this.set_info_to_list(STA_ITLS,"ItemList");	   
+            this.set_info_to_list(STA_STLS,"StaffList"); 
             this.set_textbox("Num","0");
 	}
  }
@@ -212,8 +212,8 @@ namespace VmStationeryManagement
             this.init_title();
 
            this.set_date_dropdownlist("DA3","DA2","DA1",15);
-           this.set_info_to_list(100450,"ItemList");	   
-           this.set_info_to_list(100451,"StaffList"); 
+           this.set_info_to_list(STA_ITLS,"ItemList");	   
+           this.set_info_to_list(STA_STLS,"StaffList"); 
 
             DataRow row=this.row;
             if(row!=null){

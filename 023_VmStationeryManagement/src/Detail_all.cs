@@ -51,8 +51,8 @@ namespace VmStationeryManagement
 				}catch(Exception)
 				{}
 
-                    if((int)dt.Rows[i]["PID"]==100400)row["PutIn"]=dc;
-                    if((int)dt.Rows[i]["PID"]==100401)row["TakeOut"]=dc;
+                    if((int)dt.Rows[i]["PID"]==STA_PTIN)row["PutIn"]=dc;
+                    if((int)dt.Rows[i]["PID"]==STA_TOUT)row["TakeOut"]=dc;
 				
 				new_table.Rows.Add(row);
 			}

@@ -28,7 +28,7 @@ namespace VmStationeryManagement
 
         protected override void BindData()
         {
-            string table_name=this.get_tb_name1(100453,"S_T");
+            string table_name=this.get_tb_name1(STA_OPTS,"S_T");
             DataTable dt=get_table("select * from "+table_name+" "+GetWhere());
             if(dt!=null){
 		    DataTable new_table=bind_data(dt);
@@ -59,7 +59,7 @@ namespace VmStationeryManagement
       {
             string s;
 
-            s="where (PID="+100500.ToString()+") AND "+this.basic_sql();
+            s="where (PID="+HRS_DATA+") AND "+this.basic_sql();
             s+=" AND "+this.hrs_sql2(this.get_textbox("Keyword"));
              return s;
       }

@@ -16,7 +16,7 @@ namespace VmStationeryManagement
              this.set_list_to_textbox("GroupList","Group");
 	}
 	protected override void init_page(){
-             this.set_info_to_list(100450,"GroupList");
+             this.set_info_to_list(STA_ITLS,"GroupList");
              this.init_page_0(SYS_INFO,"Staff");
 	}
 	

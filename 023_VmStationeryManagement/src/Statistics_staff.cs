@@ -16,7 +16,7 @@ namespace VmStationeryManagement
              this.set_list_to_textbox("GroupList","Group");
 	}
 	protected override void init_page(){
-             this.set_info_to_list(100451,"GroupList");
+             this.set_info_to_list(STA_STLS,"GroupList");
              this.init_page_0(SYS_INFO,"Item");
 	}
 	

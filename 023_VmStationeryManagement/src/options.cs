@@ -14,7 +14,7 @@ namespace VmStationeryManagement
       {
 	protected override void init_page()
 	{
-            DataTable dta=get_table("select Information from "+TableName()+" Where PID="+100453.ToString());	
+            DataTable dta=get_table("select Information from "+TableName()+" Where PID="+STA_OPTS);	
 		if(dta.Rows.Count>0){
                     XmlDocument doc=this.get_xml_information(dta.Rows[0]);
                     this.set_textbox("Staff",this.get_department_name(GetItem(doc,"S_T")));
@@ -36,7 +36,7 @@ namespace VmStationeryManagement
 	{
             int id=this.get_department_id(this.get_textbox("Staff"));
             if(id==0)this.set_label("Msg","Wrong department.");
-            else this.on_modify_system(100453,CreateInfo());
+            else this.on_modify_system(STA_OPTS,CreateInfo());
 	}
   }
 }
