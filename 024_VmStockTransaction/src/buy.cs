@@ -28,8 +28,7 @@ namespace VmStockTransaction {
 
 			System.IO.StringWriter sw = new System.IO.StringWriter();
 			doc.Save(sw);	
-			string s = sw.ToString();
-			return s;
+			return sw.ToString();
 		}
 
 		/// <summary>
