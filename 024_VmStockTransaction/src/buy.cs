@@ -49,7 +49,7 @@ namespace VmStockTransaction {
             if (!MessageNum((200 - 150)))
                 show_hidden_value_on_lable("max", "Msg");
             else
-                on_add_with_pid(100700, CreateInfo());
+                on_add_with_pid(STO_DBUY, CreateInfo());
         }
 	}
 

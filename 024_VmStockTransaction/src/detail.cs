@@ -53,14 +53,14 @@ namespace VmStockTransaction {
 					dr["SName"] = GetItem(doc, "S_T");
 					dr["Other"] = GetItem(doc, "O_I");
 					double p = 0;
-					if ((int)dt.Rows[i]["PID"] == 100700) {
+					if ((int)dt.Rows[i]["PID"] == STO_DBUY) {
 						// An unparsable price, expense or quantity falls back to 0, so the row
 						// still shows and adds nothing for that part.
 						try { p = -double.Parse(GetItem(doc, "P_R"));
 						} catch (Exception e) {}
 						dr["Price"] = p; 	//negative
 						}
-					if ((int)dt.Rows[i]["PID"] == 100701) {
+					if ((int)dt.Rows[i]["PID"] == STO_DSEL) {
 						try { p = double.Parse(GetItem(doc, "P_R"));
 						} catch (Exception e) {}
 						dr["Price"] = p;
@@ -76,9 +76,9 @@ namespace VmStockTransaction {
 					// An unparsable quantity is shown and counted as 0.
 					dr["Quantity"] = q;
 					dr["Sum"] = p*q - e1;
-					if ((int)dt.Rows[i]["PID"] == 100700) // Buying
+					if ((int)dt.Rows[i]["PID"] == STO_DBUY) // Buying
 						sum1 += p*q - e1;
-					if ((int)dt.Rows[i]["PID"] == 100701) // Selling
+					if ((int)dt.Rows[i]["PID"] == STO_DSEL) // Selling
 						sum2 += p*q - e1;
 					newDT.Rows.Add(dr);
 				}
@@ -317,7 +317,7 @@ namespace VmStockTransaction {
 					int n1 = 0;
 					try { n1 = int.Parse(GetItem(doc, "Q_U"));
 					} catch (Exception e) {}
-					if ((int)dt.Rows[i]["PID"] == 100701) n1 = -n1;	//Selling 	//Buying * 1 + Selling * (-1)
+					if ((int)dt.Rows[i]["PID"] == STO_DSEL) n1 = -n1;	//Selling 	//Buying * 1 + Selling * (-1)
 					// Example: a buy of 100 at 10 with 5 expenses gives 1005, and a sell of 40 at
 					// 12 with 5 expenses gives -475. That nets 60 shares and a Sum of 530.
 					double n3 = p*n1 + e1;

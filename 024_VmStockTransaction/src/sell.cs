@@ -48,7 +48,7 @@ namespace VmStockTransaction {
             if (!MessageNum(50))
                 show_hidden_value_on_lable("max", "Msg");
             else	
-                on_add_with_pid(100701, CreateInfo());
+                on_add_with_pid(STO_DSEL, CreateInfo());
         }
 	}
 
