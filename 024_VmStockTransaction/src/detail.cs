@@ -336,7 +336,7 @@ namespace VmStockTransaction {
 						sum[i1] = (double)sum[i1] + n3;
 					 }
 			}
-			double sum4 = 0;
+			double total = 0;
 			for (int i = 0; i < symbol.Count; i++) {
 				int n1 = (int)q[i];
 				
@@ -352,11 +352,11 @@ namespace VmStockTransaction {
 					
 					newDT.Rows.Add(dr);
 					
-					sum4 += (double)sum[i];
+					total += (double)sum[i];
 				}
 			}
 			
-			set_label_value("Total", sum4.ToString("F2"));
+			set_label_value("Total", total.ToString("F2"));
 			
 			return newDT;
 		}
