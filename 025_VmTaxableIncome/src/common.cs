@@ -333,7 +333,7 @@ public class depreciation_common1 : common0 {
     /// overwritten on every call, so any caller may re-run it before reading them. Parse errors on
     /// DT, Amount, Years or Private throw to the caller.
     /// </summary>
-    private void caculate()
+    private void calculate()
     {
         NNN=0;
         DateTime dt = DateTime.Parse(get_textbox("DT"));
@@ -399,7 +399,7 @@ public class depreciation_common1 : common0 {
 
         try
         {
-        this.caculate();
+        this.calculate();
         string s="";
 
         for (int i=0;i<NNN;i++)
@@ -430,7 +430,7 @@ public class depreciation_common1 : common0 {
     {
         // Recomputes the schedule from the current form values, so the stored rows C_i, D_i and
         // E_i always match the stored inputs. N_N records how many rows follow.
-        this.caculate();
+        this.calculate();
         System.Xml.XmlDocument doc=new System.Xml.XmlDocument();
         string s="<root></root>";
         doc.Load(new StringReader(s));
@@ -543,7 +543,7 @@ public class depreciation_add : depreciation_common1 {
     {
            init_title();
 
-           // The financial-year start month, July, matching the June/July split used in caculate.
+           // The financial-year start month, July, matching the June/July split used in calculate.
            int M=7;
            int year=get_current_financial_year(M);
 
