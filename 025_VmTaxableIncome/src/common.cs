@@ -657,8 +657,7 @@ public class detail_income : detail_common1 {
 
     protected override string GetWhere()
     {
-        double fData=101100;
-        string s="where (PID="+fData.ToString()+")";
+        string s="where (PID="+TXI_INCM+")";
 
         string s1=keyword_sql(get_textbox("Keyword"));
         if (s1!="") return s+" AND"+s1;
@@ -723,8 +722,7 @@ public class detail_expense : detail_common1 {
 
     protected override string GetWhere()
     {
-        double fData=101101;
-        string s="where (PID="+fData.ToString()+")";
+        string s="where (PID="+TXI_EXPS+")";
 
         string s1=keyword_sql(get_textbox("Keyword"));
         if (s1!="") return s+" AND"+s1;
@@ -906,8 +904,7 @@ public class detail_depreciation : detail_common1 {
 
     protected override string GetWhere()
     {
-        double fData=101102;
-        string s="where (PID="+fData.ToString()+")";
+        string s="where (PID="+TXI_DEPR+")";
 
         string s1=keyword_sql(get_textbox("Keyword"));
         if (s1!="") return s+" AND"+s1;
