@@ -65,7 +65,7 @@ namespace VmTaxableIncome
 
 		protected override string GetWhere()
 		{
-			string e = "where (PID="+101101+")";
+			string e = "where (PID="+TXI_EXPS+")";
 			string s = keyword_sql(get_textbox("Keyword")+" <E_C>Deprecation</E_C>");
 			if(s == "") return(e);
 			else return(e+" AND"+s);

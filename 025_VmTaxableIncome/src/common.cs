@@ -155,7 +155,7 @@ public class expense_common1 : common0 {
        // Over the limit, the stored "max" message is shown and nothing is saved. 101101 is the PID
        // the expense listings filter on.
        if (!MessageNum(20)) show_hidden_value_on_lable("max","Msg"); 
-         else  on_add_with_pid(101101, CreateInfo());
+         else  on_add_with_pid(TXI_EXPS, CreateInfo());
 	}
 
 }
@@ -188,7 +188,7 @@ public class expense_add : expense_common1 {
 
         disable_button("Modify");
         if (!may_post()) disable_button("Add");
-        set_info_to_list(101152, "ExpenseCategoryList");
+        set_info_to_list(TXI_ELST, "ExpenseCategoryList");
         set_textbox("ExpenseAmount", "0.00");
     }
 }
@@ -200,7 +200,7 @@ public class expense_modify : expense_common1 {
         init_title();
         set_date_dropdownlist("DA3","DA2","DA1",15);
         set_current_date("DA3","DA2","DA1");
-        set_info_to_list(101152, "ExpenseCategoryList");
+        set_info_to_list(TXI_ELST, "ExpenseCategoryList");
 
         DataRow row = this.row;
         if (row != null) {
@@ -254,7 +254,7 @@ public class income_common1 : common0 {
     protected void OnAdd(Object s, System.EventArgs e) {
        // 101100 is the PID the income and summary listings filter on.
        if (!MessageNum(20)) show_hidden_value_on_lable("max","Msg"); 
-         else  on_add_with_pid(101100, CreateInfo());
+         else  on_add_with_pid(TXI_INCM, CreateInfo());
 	}
 
 }
@@ -286,7 +286,7 @@ public class income_add : income_common1 {
         disable_button("Modify");
         if (!may_post()) disable_button("Add");
 
-        set_info_to_list(101151, "IncomeCategoryList");
+        set_info_to_list(TXI_ILST, "IncomeCategoryList");
         set_textbox("IncomeAmount", "0.00");
         set_textbox("TaxAmount", "0.00");
     }
@@ -300,7 +300,7 @@ public class income_modify : income_common1 {
         set_date_dropdownlist("DA3","DA2","DA1",15);
         set_current_date("DA3","DA2","DA1");
 
-        set_info_to_list(101151, "IncomeCategoryList");
+        set_info_to_list(TXI_ILST, "IncomeCategoryList");
 
         DataRow row = this.row;
         if (row != null) {
@@ -473,7 +473,7 @@ public class depreciation_common1 : common0 {
     protected void OnAdd(Object s, System.EventArgs e) {
        // 101102 is the PID the depreciation listings filter on.
        if (!MessageNum(100)) show_hidden_value_on_lable("max","Msg"); 
-         else  on_add_with_pid(101102, CreateInfo());
+         else  on_add_with_pid(TXI_DEPR, CreateInfo());
 	}
 
     /// <summary>
@@ -514,7 +514,7 @@ public class depreciation_common1 : common0 {
         {
 
          string tb=TableName0();
-         open_information_with_tb_pid_id(tb, 101101, get_hidden_value("lk_id1"));
+         open_information_with_tb_pid_id(tb, TXI_EXPS, get_hidden_value("lk_id1"));
         }
         else Response.Redirect("../../common/noinfo.htm");
     }
@@ -926,7 +926,7 @@ public class detail_taxable_income : detail_common1 {
 
         // F_M holds the settle month, the month the financial year starts. It must parse as an
         // integer.
-        int settle=int.Parse(get_information(101153, "F_M"));
+        int settle=int.Parse(get_information(TXI_OPTS, "F_M"));
         // An entry before the settle month belongs to the previous financial year, so both dates
         // move back a year to match the row labels.
         if (dt7.Month<settle) dt7=dt7.AddYears(-1);
@@ -961,7 +961,7 @@ public class detail_taxable_income : detail_common1 {
 
     protected override DataTable bind_data(System.Data.DataTable dt, DateTime dt1, DateTime dt2)
     {
-        int settle=int.Parse(get_information(101153, "F_M"));
+        int settle=int.Parse(get_information(TXI_OPTS, "F_M"));
 
         // Calendar-year bounds by default. When the financial year starts in month 7, the bounds
         // run from July 1 of the first year to June 30 of the year after the last.
@@ -1045,7 +1045,7 @@ public class detail_taxable_income : detail_common1 {
 
     protected override string GetWhere()
     {
-        string s="where (PID="+101100.ToString()+" OR "+"PID="+101101.ToString()+" OR "+"PID="+101102.ToString()+")";
+        string s="where (PID="+TXI_INCM+" OR "+"PID="+TXI_EXPS+" OR "+"PID="+TXI_DEPR+")";
         // The summary ignores the keyword box, so the totals always cover all three entry kinds.
         string s1=keyword_sql("");
         if (s1!="") return s+" AND"+s1;

@@ -17,12 +17,12 @@ namespace VmTaxableIncome
             if (!may_super())
                 return;
 
-            on_modify_system (101153,CreateInfo());
+            on_modify_system (TXI_OPTS,CreateInfo());
         }
 
         override protected void init_page ()
         {
-            DataRow dr = get_row (101153);
+            DataRow dr = get_row (TXI_OPTS);
             if (dr != null)
             {
                 XmlDocument doc = get_xml_information(dr);

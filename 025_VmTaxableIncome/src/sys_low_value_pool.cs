@@ -16,7 +16,7 @@ namespace VmTaxableIncome
 	{
 		protected override void init_page()
 		{
-			DataTable dt = get_table("select Information from "+TableName()+" where PID="+101154);
+			DataTable dt = get_table("select Information from "+TableName()+" where PID="+TXI_LOWPOOL);
 			if(null != dt && dt.Rows.Count > 0) 
 			{
 				XmlDocument xml = get_xml_information(dt.Rows[0]);
@@ -41,7 +41,7 @@ namespace VmTaxableIncome
 		protected override void OnModify(object s, EventArgs e)
 		{
 			if(!MessageNum(50)) show_hidden_value_on_lable("max","Msg");
-			else on_modify_system(101154,CreateInfo());			
+			else on_modify_system(TXI_LOWPOOL,CreateInfo());			
 		}
 
 	}
