@@ -319,8 +319,8 @@ public class income_modify : income_common1 {
 
 public class depreciation_common1 : common0 {
 
-    private int NNN=0;
-    private int yyy;
+    private int row_count=0;
+    private int first_year;
     private double pu=0;
 
     double[] v1 = new double[50];
@@ -329,13 +329,13 @@ public class depreciation_common1 : common0 {
 
     /// <summary>
     /// Fills the per-year arrays v1 (value at start of year), v2 (deductible depreciation) and v3
-    /// (value at end of year), and sets NNN to the number of rows filled. Fields are reset or
+    /// (value at end of year), and sets row_count to the number of rows filled. Fields are reset or
     /// overwritten on every call, so any caller may re-run it before reading them. Parse errors on
     /// DT, Amount, Years or Private throw to the caller.
     /// </summary>
     private void calculate()
     {
-        NNN=0;
+        row_count=0;
         DateTime dt = DateTime.Parse(get_textbox("DT"));
         double Amount=double.Parse( get_textbox("Amount"));
         double Years=double.Parse(get_textbox("Years"));
@@ -345,16 +345,16 @@ public class depreciation_common1 : common0 {
         // September 2023 is labelled 2024.
         int year=dt.Year;
         if (dt.Month>6) year++;
-        yyy=year;
+        first_year=year;
         // Day of year of July 1 in the labelled year: 183 in a leap year such as 2024, 182
         // otherwise.
-        int Day2000 = (new DateTime(year,7,1)).DayOfYear;
+        int DayJuly1 = (new DateTime(year,7,1)).DayOfYear;
         int Day=dt.DayOfYear;
         
         // Day becomes the count of days held in the first financial year. Example: Sep 15 2023 is
-        // day 258; labelled 2024, Day2000 is 183, so Day = 365 - (258 - 183) = 290. A purchase on
+        // day 258; labelled 2024, DayJuly1 is 183, so Day = 365 - (258 - 183) = 290. A purchase on
         // Mar 1 2023 (day 60) stays in 2023, giving Day = 182 - 60 = 122.
-        if (Day>=Day2000) Day=365-(Day-Day2000);
+        if (Day>=DayJuly1) Day=365-(Day-DayJuly1);
         else Day=182-Day;
         // Keeps the first-year fraction above zero so the first row always shows some
         // depreciation.
@@ -386,7 +386,7 @@ public class depreciation_common1 : common0 {
             v2[i]=depreciation*(1-pu);
             v3[i]=value2;
             value=value2;
-            NNN++;
+            row_count++;
             // The schedule ends once the value drops below 1000, or after 50 rows, which is the
             // size of the arrays.
             if (value<1000) return;
@@ -402,12 +402,12 @@ public class depreciation_common1 : common0 {
         this.calculate();
         string s="";
 
-        for (int i=0;i<NNN;i++)
+        for (int i=0;i<row_count;i++)
         {
            // "#.00" drops a leading zero, so 0.5 prints as ".50". Columns are right-aligned to 9
            // characters.
            s=s +String.Format ("{0},  {1,9:#.00},  {2,9:#.00},  {3,9:#.00}",
-                                                 yyy+i,v1[i],v2[i],v3[i])+"\n";
+                                                 first_year+i,v1[i],v2[i],v3[i])+"\n";
         }
 
         set_textbox("DTable", s);
@@ -441,9 +441,9 @@ public class depreciation_common1 : common0 {
         AddItem(doc,"A_M",get_textbox("Amount"));
         AddItem(doc,"P_U",get_textbox("Private"));
         AddItem(doc,"Y_S",get_textbox("Years"));
-        AddItem(doc,"N_N",NNN.ToString());
-        AddItem(doc,"Y_Y",yyy.ToString());
-        for (int i=0;i<NNN;i++)
+        AddItem(doc,"N_N",row_count.ToString());
+        AddItem(doc,"Y_Y",first_year.ToString());
+        for (int i=0;i<row_count;i++)
         {
             AddItem(doc,"C_"+i.ToString(),v1[i].ToString("F2"));
             AddItem(doc,"D_"+i.ToString(),v2[i].ToString("F2"));
@@ -975,11 +975,11 @@ public class detail_taxable_income : detail_common1 {
 
         // One row per labelled year from dt1.Year to dt2.Year. A reversed range returns an empty
         // table.
-        int NNN=dt2.Year-dt1.Year+1;
-        if (NNN<1) return dt_new;
-        double[] v1 = new double[NNN];
-        double[] v2 = new double[NNN];
-        double[] v3 = new double[NNN];
+        int years=dt2.Year-dt1.Year+1;
+        if (years<1) return dt_new;
+        double[] v1 = new double[years];
+        double[] v2 = new double[years];
+        double[] v3 = new double[years];
 
         for(int i=0; i<dt.Rows.Count; i++) {     
             System.Xml.XmlDocument doc=get_xml_information(dt.Rows[i]);
@@ -1003,7 +1003,7 @@ public class detail_taxable_income : detail_common1 {
              // year it covers (with settle 7 the row from 1 July Y is the year ending June Y+1).
              if (value1!="") v1[ii]=v1[ii]+Double.Parse(value1);
              if (value2!="") v2[ii]=v2[ii]+Double.Parse(value2);
-             if (value3!="") for (int k=0;k<NNN;k++)
+             if (value3!="") for (int k=0;k<years;k++)
              {
                  int n=dt1.Year+k+(settle==7 ? 1 : 0)-int.Parse(GetItem(doc,"Y_Y"));
                  if (n>=0 && n<int.Parse(value3)) v3[k]=v3[k]+Double.Parse(GetItem(doc,"D_"+n));
@@ -1027,7 +1027,7 @@ public class detail_taxable_income : detail_common1 {
             }
         }
 
-        for (int i=0;i<NNN;i++)
+        for (int i=0;i<years;i++)
         {
             DataRow row= dt_new.NewRow();
             row["DDate"]=(dt1.Year+i).ToString();
