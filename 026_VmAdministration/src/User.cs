@@ -18,9 +18,9 @@ namespace VmAdministration
 		{
 			string query="select * from VM_User";
 			OleDbCommand myCommand=new OleDbCommand(query, GetCnn());
-			OleDbDataAdapter myAdpater=new OleDbDataAdapter(myCommand);
+			OleDbDataAdapter myAdapter=new OleDbDataAdapter(myCommand);
 			DataSet ds=new DataSet();
-			myAdpater.Fill(ds);
+			myAdapter.Fill(ds);
 	
 			ds.Tables[0].DefaultView.Sort="UserInformation";
 			DataGrid grid=(DataGrid)FindControl("grid");

@@ -25,9 +25,9 @@ namespace VmAdministration
 			if (Username.Length>0)
 				myCommand.Parameters.Add("@Username",OleDbType.VarWChar).Value=Username;
 
-			OleDbDataAdapter myAdpater=new OleDbDataAdapter(myCommand);
+			OleDbDataAdapter myAdapter=new OleDbDataAdapter(myCommand);
 			DataSet ds=new DataSet();
-			myAdpater.Fill(ds);
+			myAdapter.Fill(ds);
 			DataGrid grid=(DataGrid)FindControl("grid");
 			DataTable dt=ds.Tables[0];
 			grid.AllowPaging=(dt.Rows.Count>grid.PageSize)?true:false;

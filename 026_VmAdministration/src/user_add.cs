@@ -34,9 +34,9 @@ namespace VmAdministration
 			string query="select * from VM_User Where Username=?";
 			OleDbCommand myCommand=new OleDbCommand(query, GetCnn());
 			myCommand.Parameters.Add("@Username",OleDbType.VarWChar).Value=t2.Text;
-			OleDbDataAdapter myAdpater=new OleDbDataAdapter(myCommand);
+			OleDbDataAdapter myAdapter=new OleDbDataAdapter(myCommand);
 			DataSet ds=new DataSet();
-			myAdpater.Fill(ds);
+			myAdapter.Fill(ds);
 			DataTable dt=ds.Tables[0];
 			if (dt.Rows.Count==0)
 			{
