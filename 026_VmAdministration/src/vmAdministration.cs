@@ -559,8 +559,6 @@ namespace VmAdministration
 			{}
 					
 			set_textbox("Information",HttpUtility.HtmlDecode(s));		
-			TextBox Information=(TextBox)FindControl("Information");
-    		Button btnModify=(Button)FindControl("Modify");			
 		}
 	}
 	
