@@ -45,8 +45,7 @@ namespace VmScoringInformation
 	              else
 	              {
 		              int index=sc.IndexOf(s);
-		              int vvv=(int)al[index];
-		              al[index]=vvv+1;
+		              al[index]=(int)al[index]+1;
 	              }
 	              total++;
               }
@@ -56,7 +55,7 @@ namespace VmScoringInformation
 		  {
 			  DataRow row=dt3.NewRow();
 			  row["DField"]=sc[i];
-			  row["Number"]=(int)al[i];
+			  row["Number"]=al[i];
 			  dt3.Rows.Add(row);
 		  }
         
@@ -74,7 +73,7 @@ namespace VmScoringInformation
 
          protected override string GetWhere()
          {
-	         string ss="where (PID="+500+")";
+	         string ss="where (PID="+SCI_DATA+")";
 	         string s=keyword_sql(get_textbox("Keyword"));
 	         if(s!="") return ss+" AND"+s;
 	         else return ss;

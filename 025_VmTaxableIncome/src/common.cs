@@ -155,7 +155,7 @@ public class expense_common1 : common0 {
        // Over the limit, the stored "max" message is shown and nothing is saved. 101101 is the PID
        // the expense listings filter on.
        if (!MessageNum(20)) show_hidden_value_on_lable("max","Msg"); 
-         else  on_add_with_pid(101101, CreateInfo());
+         else  on_add_with_pid(TXI_EXPS, CreateInfo());
 	}
 
 }
@@ -188,7 +188,7 @@ public class expense_add : expense_common1 {
 
         disable_button("Modify");
         if (!may_post()) disable_button("Add");
-        set_info_to_list(101152, "ExpenseCategoryList");
+        set_info_to_list(TXI_ELST, "ExpenseCategoryList");
         set_textbox("ExpenseAmount", "0.00");
     }
 }
@@ -200,7 +200,7 @@ public class expense_modify : expense_common1 {
         init_title();
         set_date_dropdownlist("DA3","DA2","DA1",15);
         set_current_date("DA3","DA2","DA1");
-        set_info_to_list(101152, "ExpenseCategoryList");
+        set_info_to_list(TXI_ELST, "ExpenseCategoryList");
 
         DataRow row = this.row;
         if (row != null) {
@@ -254,7 +254,7 @@ public class income_common1 : common0 {
     protected void OnAdd(Object s, System.EventArgs e) {
        // 101100 is the PID the income and summary listings filter on.
        if (!MessageNum(20)) show_hidden_value_on_lable("max","Msg"); 
-         else  on_add_with_pid(101100, CreateInfo());
+         else  on_add_with_pid(TXI_INCM, CreateInfo());
 	}
 
 }
@@ -286,7 +286,7 @@ public class income_add : income_common1 {
         disable_button("Modify");
         if (!may_post()) disable_button("Add");
 
-        set_info_to_list(101151, "IncomeCategoryList");
+        set_info_to_list(TXI_ILST, "IncomeCategoryList");
         set_textbox("IncomeAmount", "0.00");
         set_textbox("TaxAmount", "0.00");
     }
@@ -300,7 +300,7 @@ public class income_modify : income_common1 {
         set_date_dropdownlist("DA3","DA2","DA1",15);
         set_current_date("DA3","DA2","DA1");
 
-        set_info_to_list(101151, "IncomeCategoryList");
+        set_info_to_list(TXI_ILST, "IncomeCategoryList");
 
         DataRow row = this.row;
         if (row != null) {
@@ -319,8 +319,8 @@ public class income_modify : income_common1 {
 
 public class depreciation_common1 : common0 {
 
-    private int NNN=0;
-    private int yyy;
+    private int row_count=0;
+    private int first_year;
     private double pu=0;
 
     double[] v1 = new double[50];
@@ -329,13 +329,13 @@ public class depreciation_common1 : common0 {
 
     /// <summary>
     /// Fills the per-year arrays v1 (value at start of year), v2 (deductible depreciation) and v3
-    /// (value at end of year), and sets NNN to the number of rows filled. Fields are reset or
+    /// (value at end of year), and sets row_count to the number of rows filled. Fields are reset or
     /// overwritten on every call, so any caller may re-run it before reading them. Parse errors on
     /// DT, Amount, Years or Private throw to the caller.
     /// </summary>
-    private void caculate()
+    private void calculate()
     {
-        NNN=0;
+        row_count=0;
         DateTime dt = DateTime.Parse(get_textbox("DT"));
         double Amount=double.Parse( get_textbox("Amount"));
         double Years=double.Parse(get_textbox("Years"));
@@ -345,16 +345,16 @@ public class depreciation_common1 : common0 {
         // September 2023 is labelled 2024.
         int year=dt.Year;
         if (dt.Month>6) year++;
-        yyy=year;
+        first_year=year;
         // Day of year of July 1 in the labelled year: 183 in a leap year such as 2024, 182
         // otherwise.
-        int Day2000 = (new DateTime(year,7,1)).DayOfYear;
+        int DayJuly1 = (new DateTime(year,7,1)).DayOfYear;
         int Day=dt.DayOfYear;
         
         // Day becomes the count of days held in the first financial year. Example: Sep 15 2023 is
-        // day 258; labelled 2024, Day2000 is 183, so Day = 365 - (258 - 183) = 290. A purchase on
+        // day 258; labelled 2024, DayJuly1 is 183, so Day = 365 - (258 - 183) = 290. A purchase on
         // Mar 1 2023 (day 60) stays in 2023, giving Day = 182 - 60 = 122.
-        if (Day>=Day2000) Day=365-(Day-Day2000);
+        if (Day>=DayJuly1) Day=365-(Day-DayJuly1);
         else Day=182-Day;
         // Keeps the first-year fraction above zero so the first row always shows some
         // depreciation.
@@ -386,7 +386,7 @@ public class depreciation_common1 : common0 {
             v2[i]=depreciation*(1-pu);
             v3[i]=value2;
             value=value2;
-            NNN++;
+            row_count++;
             // The schedule ends once the value drops below 1000, or after 50 rows, which is the
             // size of the arrays.
             if (value<1000) return;
@@ -399,15 +399,15 @@ public class depreciation_common1 : common0 {
 
         try
         {
-        this.caculate();
+        this.calculate();
         string s="";
 
-        for (int i=0;i<NNN;i++)
+        for (int i=0;i<row_count;i++)
         {
            // "#.00" drops a leading zero, so 0.5 prints as ".50". Columns are right-aligned to 9
            // characters.
            s=s +String.Format ("{0},  {1,9:#.00},  {2,9:#.00},  {3,9:#.00}",
-                                                 yyy+i,v1[i],v2[i],v3[i])+"\n";
+                                                 first_year+i,v1[i],v2[i],v3[i])+"\n";
         }
 
         set_textbox("DTable", s);
@@ -430,7 +430,7 @@ public class depreciation_common1 : common0 {
     {
         // Recomputes the schedule from the current form values, so the stored rows C_i, D_i and
         // E_i always match the stored inputs. N_N records how many rows follow.
-        this.caculate();
+        this.calculate();
         System.Xml.XmlDocument doc=new System.Xml.XmlDocument();
         string s="<root></root>";
         doc.Load(new StringReader(s));
@@ -441,9 +441,9 @@ public class depreciation_common1 : common0 {
         AddItem(doc,"A_M",get_textbox("Amount"));
         AddItem(doc,"P_U",get_textbox("Private"));
         AddItem(doc,"Y_S",get_textbox("Years"));
-        AddItem(doc,"N_N",NNN.ToString());
-        AddItem(doc,"Y_Y",yyy.ToString());
-        for (int i=0;i<NNN;i++)
+        AddItem(doc,"N_N",row_count.ToString());
+        AddItem(doc,"Y_Y",first_year.ToString());
+        for (int i=0;i<row_count;i++)
         {
             AddItem(doc,"C_"+i.ToString(),v1[i].ToString("F2"));
             AddItem(doc,"D_"+i.ToString(),v2[i].ToString("F2"));
@@ -473,7 +473,7 @@ public class depreciation_common1 : common0 {
     protected void OnAdd(Object s, System.EventArgs e) {
        // 101102 is the PID the depreciation listings filter on.
        if (!MessageNum(100)) show_hidden_value_on_lable("max","Msg"); 
-         else  on_add_with_pid(101102, CreateInfo());
+         else  on_add_with_pid(TXI_DEPR, CreateInfo());
 	}
 
     /// <summary>
@@ -514,7 +514,7 @@ public class depreciation_common1 : common0 {
         {
 
          string tb=TableName0();
-         open_information_with_tb_pid_id(tb, 101101, get_hidden_value("lk_id1"));
+         open_information_with_tb_pid_id(tb, TXI_EXPS, get_hidden_value("lk_id1"));
         }
         else Response.Redirect("../../common/noinfo.htm");
     }
@@ -543,7 +543,7 @@ public class depreciation_add : depreciation_common1 {
     {
            init_title();
 
-           // The financial-year start month, July, matching the June/July split used in caculate.
+           // The financial-year start month, July, matching the June/July split used in calculate.
            int M=7;
            int year=get_current_financial_year(M);
 
@@ -657,8 +657,7 @@ public class detail_income : detail_common1 {
 
     protected override string GetWhere()
     {
-        double fData=101100;
-        string s="where (PID="+fData.ToString()+")";
+        string s="where (PID="+TXI_INCM+")";
 
         string s1=keyword_sql(get_textbox("Keyword"));
         if (s1!="") return s+" AND"+s1;
@@ -723,8 +722,7 @@ public class detail_expense : detail_common1 {
 
     protected override string GetWhere()
     {
-        double fData=101101;
-        string s="where (PID="+fData.ToString()+")";
+        string s="where (PID="+TXI_EXPS+")";
 
         string s1=keyword_sql(get_textbox("Keyword"));
         if (s1!="") return s+" AND"+s1;
@@ -906,8 +904,7 @@ public class detail_depreciation : detail_common1 {
 
     protected override string GetWhere()
     {
-        double fData=101102;
-        string s="where (PID="+fData.ToString()+")";
+        string s="where (PID="+TXI_DEPR+")";
 
         string s1=keyword_sql(get_textbox("Keyword"));
         if (s1!="") return s+" AND"+s1;
@@ -929,7 +926,7 @@ public class detail_taxable_income : detail_common1 {
 
         // F_M holds the settle month, the month the financial year starts. It must parse as an
         // integer.
-        int settle=int.Parse(get_information(101153, "F_M"));
+        int settle=int.Parse(get_information(TXI_OPTS, "F_M"));
         // An entry before the settle month belongs to the previous financial year, so both dates
         // move back a year to match the row labels.
         if (dt7.Month<settle) dt7=dt7.AddYears(-1);
@@ -964,7 +961,7 @@ public class detail_taxable_income : detail_common1 {
 
     protected override DataTable bind_data(System.Data.DataTable dt, DateTime dt1, DateTime dt2)
     {
-        int settle=int.Parse(get_information(101153, "F_M"));
+        int settle=int.Parse(get_information(TXI_OPTS, "F_M"));
 
         // Calendar-year bounds by default. When the financial year starts in month 7, the bounds
         // run from July 1 of the first year to June 30 of the year after the last.
@@ -978,11 +975,11 @@ public class detail_taxable_income : detail_common1 {
 
         // One row per labelled year from dt1.Year to dt2.Year. A reversed range returns an empty
         // table.
-        int NNN=dt2.Year-dt1.Year+1;
-        if (NNN<1) return dt_new;
-        double[] v1 = new double[NNN];
-        double[] v2 = new double[NNN];
-        double[] v3 = new double[NNN];
+        int years=dt2.Year-dt1.Year+1;
+        if (years<1) return dt_new;
+        double[] v1 = new double[years];
+        double[] v2 = new double[years];
+        double[] v3 = new double[years];
 
         for(int i=0; i<dt.Rows.Count; i++) {     
             System.Xml.XmlDocument doc=get_xml_information(dt.Rows[i]);
@@ -1006,7 +1003,7 @@ public class detail_taxable_income : detail_common1 {
              // year it covers (with settle 7 the row from 1 July Y is the year ending June Y+1).
              if (value1!="") v1[ii]=v1[ii]+Double.Parse(value1);
              if (value2!="") v2[ii]=v2[ii]+Double.Parse(value2);
-             if (value3!="") for (int k=0;k<NNN;k++)
+             if (value3!="") for (int k=0;k<years;k++)
              {
                  int n=dt1.Year+k+(settle==7 ? 1 : 0)-int.Parse(GetItem(doc,"Y_Y"));
                  if (n>=0 && n<int.Parse(value3)) v3[k]=v3[k]+Double.Parse(GetItem(doc,"D_"+n));
@@ -1030,7 +1027,7 @@ public class detail_taxable_income : detail_common1 {
             }
         }
 
-        for (int i=0;i<NNN;i++)
+        for (int i=0;i<years;i++)
         {
             DataRow row= dt_new.NewRow();
             row["DDate"]=(dt1.Year+i).ToString();
@@ -1048,7 +1045,7 @@ public class detail_taxable_income : detail_common1 {
 
     protected override string GetWhere()
     {
-        string s="where (PID="+101100.ToString()+" OR "+"PID="+101101.ToString()+" OR "+"PID="+101102.ToString()+")";
+        string s="where (PID="+TXI_INCM+" OR "+"PID="+TXI_EXPS+" OR "+"PID="+TXI_DEPR+")";
         // The summary ignores the keyword box, so the totals always cover all three entry kinds.
         string s1=keyword_sql("");
         if (s1!="") return s+" AND"+s1;
