@@ -76,15 +76,15 @@ namespace VmBudgetControl
 					{}
 					// Each row fills AmountR or AmountP depending on its parent ID; the other
 					// column stays DBNull.
-					if ((int)dt.Rows[i]["PID"] == 101200)
+					if ((int)dt.Rows[i]["PID"] == BGC_RECV)
 						dr["AmountR"] = CurrentAmount;
-					if ((int)dt.Rows[i]["PID"] == 101201)
+					if ((int)dt.Rows[i]["PID"] == BGC_PAYM)
 						dr["AmountP"] = CurrentAmount;
 					dr["Other"] = GetItem(doc,"O_I");
 
-					if ((int)dt.Rows[i]["PID"] == 101200)
+					if ((int)dt.Rows[i]["PID"] == BGC_RECV)
 						TotalR += CurrentAmount;
-					if ((int)dt.Rows[i]["PID"] == 101201)
+					if ((int)dt.Rows[i]["PID"] == BGC_PAYM)
 						TotalP += CurrentAmount;
 
 					dt_out.Rows.Add(dr);

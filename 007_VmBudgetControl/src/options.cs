@@ -18,13 +18,13 @@ namespace VmBudgetControl
             if (!may_super())
                 return;
 
-            on_modify_system (101251,CreateInfo());
+            on_modify_system (BGC_OPTS,CreateInfo());
         }
 
         override protected void init_page ()
         {
             // system information
-            DataRow dr = get_row (101251);
+            DataRow dr = get_row (BGC_OPTS);
             // No stored options leaves the dropdown at its default selection.
             if (dr != null)
             {

@@ -47,7 +47,7 @@ namespace VmBudgetControl
 			if (!MessageNum(100))
 				show_hidden_value_on_lable("max","Msg");
 			else
-				on_add_with_pid (101201,CreateInfo());
+				on_add_with_pid (BGC_PAYM,CreateInfo());
 		}	
 
     }
@@ -90,9 +90,9 @@ namespace VmBudgetControl
 			if (!may_post())
 				disable_button("Add");
 
-			set_info_to_list (101252,"ProjectCategoryList");
+			set_info_to_list (BGC_PJLS,"ProjectCategoryList");
 			// Payment categories come from 101254, unlike receipts which use 101253.
-			set_info_to_list (101254,"CategoryList");
+			set_info_to_list (BGC_PYLS,"CategoryList");
 
 			set_textbox ("Amount","0.00");		// default
 		}
@@ -108,8 +108,8 @@ namespace VmBudgetControl
 
 			set_date_dropdownlist("DA3","DA2","DA1",15);
 
-			set_info_to_list (101252,"ProjectCategoryList");
-			set_info_to_list (101254,"CategoryList");
+			set_info_to_list (BGC_PJLS,"ProjectCategoryList");
+			set_info_to_list (BGC_PYLS,"CategoryList");
 
 			// it's needed when add new information or modify
 			DataRow dr = row;

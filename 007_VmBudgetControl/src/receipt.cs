@@ -48,7 +48,7 @@ namespace VmBudgetControl
 			if (!MessageNum(100))
 				show_hidden_value_on_lable("max","Msg");
 			else
-				on_add_with_pid (101200,CreateInfo());
+				on_add_with_pid (BGC_RECV,CreateInfo());
 		}	
 
     }
@@ -93,9 +93,9 @@ namespace VmBudgetControl
 			if (!may_post())
                 disable_button("Add");
 
-			set_info_to_list (101252,"ProjectCategoryList");
+			set_info_to_list (BGC_PJLS,"ProjectCategoryList");
 			// Receipts take categories from 101253, payments from 101254; projects share 101252.
-			set_info_to_list (101253,"CategoryList");
+			set_info_to_list (BGC_RCLS,"CategoryList");
 
 			// Shown as the starting amount so a blank field is not stored.
 			set_textbox ("Amount","0.00");		// default
@@ -112,8 +112,8 @@ namespace VmBudgetControl
 
 			set_date_dropdownlist("DA3","DA2","DA1",15);
 
-			set_info_to_list (101252,"ProjectCategoryList");
-			set_info_to_list (101253,"CategoryList");
+			set_info_to_list (BGC_PJLS,"ProjectCategoryList");
+			set_info_to_list (BGC_RCLS,"CategoryList");
 
             // it's needed when add new information or modify
 			DataRow dr = row;
