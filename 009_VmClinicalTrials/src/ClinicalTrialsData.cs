@@ -155,7 +155,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101405, CreateInfo() );
+				on_add_with_pid( CLT_DSLP, CreateInfo() );
 		}
 	}
 
@@ -197,7 +197,7 @@ namespace VmClinicalTrials
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
 			set_current_date( "DA3", "DA2", "DA1" );
-			set_info_to_list( 101451, "ScorerList" );
+			set_info_to_list( CLT_SCLS, "ScorerList" );
 			disable_button( "Modify" );
 			if ( !may_post() ) disable_button( "Add" );
 		}
@@ -209,7 +209,7 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			set_info_to_list( 101451, "ScorerList" );
+			set_info_to_list( CLT_SCLS, "ScorerList" );
 			DataRow ee = row;
 			if ( ee != null ) 
 			{
@@ -247,7 +247,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101400, CreateInfo() );
+				on_add_with_pid( CLT_DARD, CreateInfo() );
 		}
 	}
 
@@ -339,7 +339,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101401, CreateInfo() );
+				on_add_with_pid( CLT_DARS, CreateInfo() );
 		}
 	}
 
@@ -441,7 +441,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101402, CreateInfo() );
+				on_add_with_pid( CLT_AusEdTest, CreateInfo() );
 		}
 	}
 
@@ -526,7 +526,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101403, CreateInfo() );
+				on_add_with_pid( CLT_FWDevice, CreateInfo() );
 		}
 	}
 
@@ -624,7 +624,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101404, CreateInfo() );
+				on_add_with_pid( CLT_FWStudy, CreateInfo() );
 		}
 	}
 
