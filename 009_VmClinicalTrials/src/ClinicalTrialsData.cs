@@ -163,12 +163,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -210,13 +210,13 @@ namespace VmClinicalTrials
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
 			set_info_to_list( CLT_SCLS, "ScorerList" );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -255,12 +255,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -285,13 +285,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -347,12 +347,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -387,13 +387,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -449,12 +449,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -489,13 +489,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -534,12 +534,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -564,13 +564,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -632,12 +632,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -687,13 +687,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
