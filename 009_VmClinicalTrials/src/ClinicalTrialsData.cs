@@ -778,7 +778,7 @@ namespace VmClinicalTrials
 				}
 				case "Directory":
 				{
-					set_textbox( "Keyword", ( (LinkButton)((TableRow)e.Item).Cells[3].Controls[0] ).Text );
+					set_textbox( "Keyword", ( (LinkButton)e.Item.Cells[3].Controls[0] ).Text );
 					try {
 						set_grid_page( "grid", 0 );
 					} catch ( Exception ) {}
