@@ -731,12 +731,12 @@ namespace VmClinicalTrials
 		{
 			DateTime dt = DateTime.Now;
 			string sql = "select * from " + TableName() + " " + GetWhere();
-			DataTable ds = GetTable( sql, GetCnn() );
-			if ( ds.Rows.Count > 0 )
+			DataTable table = GetTable( sql, GetCnn() );
+			if ( table.Rows.Count > 0 )
 			{
-				for ( int i = 0; i < ds.Rows.Count; i++ )
+				for ( int i = 0; i < table.Rows.Count; i++ )
 				{
-					DateTime d = (DateTime)ds.Rows[i]["DateTime"];
+					DateTime d = (DateTime)table.Rows[i]["DateTime"];
 					if ( i == 0 )
 						dt = d;
 					if ( d < dt )
