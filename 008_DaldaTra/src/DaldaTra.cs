@@ -207,7 +207,7 @@ public class detail_depreciation : detail_common1 {
     return dt0;
   }
   protected override string GetWhere() {
-    string sql = "where (PID="+100102+")";
+    string sql = "where (PID="+BSF_DEPR+")";
     return sql;
   }
 }
@@ -217,7 +217,7 @@ public class detail_taxable_income : detail_common1 {
     set_label("BusinessName", get_information(SYS_INFO, "B_N"));
     DateTime d1 = get_first_date(GetWhere(), "D_T");
     DateTime d2 = get_last_date(GetWhere(), "D_T");
-    int month = int.Parse(get_information(100156, "F_M"));
+    int month = int.Parse(get_information(BSF_OPTS, "F_M"));
     if (d1.Month<month) d1 = d1.AddYears(-1);
     if (d2.Month<month) d2 = d2.AddYears(-1);
     set_date_dropdownlist("DA3", "DA2", "DA1", 30);
@@ -240,7 +240,7 @@ public class detail_taxable_income : detail_common1 {
   protected override void HideEdit(DataGrid grid) {
   }
   protected override DataTable bind_data(DataTable dt, DateTime dt1_0, DateTime dt2_0) {
-    int month = int.Parse(get_information(100156, "F_M"));
+    int month = int.Parse(get_information(BSF_OPTS, "F_M"));
     DateTime dt1 = new DateTime(dt1_0.Year, 1, 1);
     DateTime dt2 = new DateTime(dt2_0.Year, 12, 31);
     if (month==7) dt1 = new DateTime(dt1_0.Year, 7, 1);
@@ -338,8 +338,8 @@ public class detail_gst : detail_common1 {
         dr["Other"] = GetItem(doc, "O_I");
         r3 = 0;
         try {r3 = double.Parse(GetItem(doc, "G_A"));} catch (Exception e1) {}
-        if ((int)dt.Rows[i]["PID"]==100100) r9 += r3;
-        if ((int)dt.Rows[i]["PID"]==100101) r10 += r3;
+        if ((int)dt.Rows[i]["PID"]==BSF_RECV) r9 += r3;
+        if ((int)dt.Rows[i]["PID"]==BSF_PAYM) r10 += r3;
         r3 = 0;
         try {r3 = double.Parse(GetItem(doc, "R_A"));} catch (Exception e1) {}
         r1 = r1 + r3;
@@ -426,7 +426,7 @@ public class detail_paygw : detail_common1 {
     return dt0;
   }
   protected override string GetWhere() {
-    string sql = "where (PID="+100105+")";
+    string sql = "where (PID="+BSF_PAYGW+")";
     string tmp1 = keyword_sql(get_textbox("Keyword"));
     if (tmp1!="") return sql+" AND"+tmp1;
     else return sql;
@@ -441,9 +441,9 @@ public class import_r : IXRANEX.import0 {
     string sql = "select Title from "+TableName()+" Where Title=?";
     if (tb_existed(sql, HttpUtility.HtmlEncode(p1))) {
       if (r1=="No Import") return;
-      if (r1=="New Virsion") on_add_with_title_pid_info(p1, 100100, CreateInfo(p2));
+      if (r1=="New Virsion") on_add_with_title_pid_info(p1, BSF_RECV, CreateInfo(p2));
     } else {
-      on_add_with_title_pid_info(p1, 100100, CreateInfo(p2));
+      on_add_with_title_pid_info(p1, BSF_RECV, CreateInfo(p2));
     }
   }
   string CreateInfo(string iv_link) {
@@ -472,9 +472,9 @@ public class import_p : IXRANEX.import0 {
     string sql = "select Title from "+TableName()+" Where Title=?";
     if (tb_existed(sql, HttpUtility.HtmlEncode(p1))) {
       if (r1=="No Import") return;
-      if (r1=="New Virsion") on_add_with_title_pid_info(p1, 100101, CreateInfo(p2));
+      if (r1=="New Virsion") on_add_with_title_pid_info(p1, BSF_PAYM, CreateInfo(p2));
     } else {
-      on_add_with_title_pid_info(p1, 100101, CreateInfo(p2));
+      on_add_with_title_pid_info(p1, BSF_PAYM, CreateInfo(p2));
     }
   }
   string CreateInfo(string iv_link) {
@@ -516,7 +516,7 @@ public class report_gst : detail_common1 {
       XmlDocument doc = get_xml_information(dt.Rows[i]);
       DateTime ddate = DateTime.Parse(GetItem(doc, "D_T"));
       if (ddate >= dt1 && ddate <= dt2) {
-        if ((int)dt.Rows[i]["PID"]==100100) {
+        if ((int)dt.Rows[i]["PID"]==BSF_RECV) {
           try {
             r5 = double.Parse(GetItem(doc, "R_A"));
             r6 = GetItem(doc, "G_C");
@@ -533,7 +533,7 @@ public class report_gst : detail_common1 {
             }
             r1 = r1 + r5;
           } catch {}
-        } else if ((int)dt.Rows[i]["PID"]==100101) {
+        } else if ((int)dt.Rows[i]["PID"]==BSF_PAYM) {
           try {
             r5 = double.Parse(GetItem(doc, "P_A"));
             r5_1 = 0;
@@ -553,10 +553,10 @@ public class report_gst : detail_common1 {
             }
             if (r6_1) r4_3 = r4_3 + r5; else r3 = r3 + r5;
           } catch {}
-        } else if ((int)dt.Rows[i]["PID"]==100103) {
+        } else if ((int)dt.Rows[i]["PID"]==BSF_Sales_Adjustment) {
           r5 = double.Parse(GetItem(doc, "R_A"));
           r2 = r2 + r5;
-        } else if ((int)dt.Rows[i]["PID"]==100104) {
+        } else if ((int)dt.Rows[i]["PID"]==BSF_Purchases_Adjustment) {
           r5 = double.Parse(GetItem(doc, "P_A"));
           r4 = r4 + r5;
         }

@@ -21,10 +21,10 @@ namespace DaldaTra
 			// Add stays enabled only when may_post allows it.
 			if(!may_post()) disable_button("Add");
 
-			set_info_to_list(100150, "PaymentCategoryList");
-			set_info_to_list(100151, "PaymentMethodList");
-			set_info_to_list(100157, "TaxCategoryList");
-			set_info_to_list(100155, "TaxRateList", "tax");
+			set_info_to_list(BSF_PYLS, "PaymentCategoryList");
+			set_info_to_list(BSF_PMLS, "PaymentMethodList");
+			set_info_to_list(BSF_TXPL, "TaxCategoryList");
+			set_info_to_list(BSF_TXRT, "TaxRateList", "tax");
 
 			set_textbox("PaymentAmount", "0.00");
 			set_textbox("TaxAmount", "0.00");

@@ -26,7 +26,7 @@ namespace DaldaTra
 				set_textbox("DT", GetItem(infoDoc, "D_T"));
 				SetPage(infoDoc);
 				// 100104 marks an adjustment payment.
-				if((int)row["PID"]==100104) set_label("TAdj", "Purchase Adjustment");
+				if((int)row["PID"]==BSF_Purchases_Adjustment) set_label("TAdj", "Purchase Adjustment");
 			}
 		}
     }

@@ -20,10 +20,10 @@ namespace DaldaTra
 			set_date_dropdownlist("DA3","DA2","DA1",15);
 
 			// The lists are filled before the saved values are loaded.
-			set_info_to_list(100150, "PaymentCategoryList");
-			set_info_to_list(100151, "PaymentMethodList");
-			set_info_to_list(100157, "TaxCategoryList");
-			set_info_to_list(100155, "TaxRateList", "tax");
+			set_info_to_list(BSF_PYLS, "PaymentCategoryList");
+			set_info_to_list(BSF_PMLS, "PaymentMethodList");
+			set_info_to_list(BSF_TXPL, "TaxCategoryList");
+			set_info_to_list(BSF_TXRT, "TaxRateList", "tax");
 
 			DataRow row=this.row;
 			if (row!=null) {
@@ -35,7 +35,7 @@ namespace DaldaTra
 				SetPage(infoDoc);
 				// Records which row is being edited.
 				infoid= row;
-				if((int)row["PID"]==100104) set_label("TAdj", "Purchase Adjustment");
+				if((int)row["PID"]==BSF_Purchases_Adjustment) set_label("TAdj", "Purchase Adjustment");
 			}
 		}
 	}

@@ -23,9 +23,9 @@ namespace DaldaTra
 			// Add stays enabled only when may_post allows it; Modify is always disabled here.
 			if(!may_post()) disable_button("Add");
 
-			set_info_to_list(100153, "ReceiptCategoryList");
-			set_info_to_list(100152, "TaxCategoryList");
-			set_info_to_list(100155, "TaxRateList", "tax");
+			set_info_to_list(BSF_RCLS, "ReceiptCategoryList");
+			set_info_to_list(BSF_TXRL, "TaxCategoryList");
+			set_info_to_list(BSF_TXRT, "TaxRateList", "tax");
 			set_textbox("ReceiptAmount", "0.00");
 			set_textbox("TaxAmount", "0.00");
 

@@ -26,7 +26,7 @@ namespace DaldaTra
 				set_textbox("DT", GetItem(infoDoc, "D_T"));
 				SetPage(infoDoc);
 				// 100103 marks an adjustment receipt.
-				if((int)row["PID"]==100103) set_label("TAdj", "Sale Adjustment");
+				if((int)row["PID"]==BSF_Sales_Adjustment) set_label("TAdj", "Sale Adjustment");
 			}
 		}
     }

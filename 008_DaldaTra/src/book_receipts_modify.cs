@@ -22,9 +22,9 @@ namespace DaldaTra
 			// against them.
 			set_date_dropdownlist("DA3","DA2","DA1",15);
 
-			set_info_to_list(100153, "ReceiptCategoryList");
-			set_info_to_list(100152, "TaxCategoryList");
-			set_info_to_list(100155, "TaxRateList", "tax");
+			set_info_to_list(BSF_RCLS, "ReceiptCategoryList");
+			set_info_to_list(BSF_TXRL, "TaxCategoryList");
+			set_info_to_list(BSF_TXRT, "TaxRateList", "tax");
 
 			DataRow row=this.row;
 			if (row!=null) {
@@ -36,7 +36,7 @@ namespace DaldaTra
 				SetPage(infoDoc);
 				// Records which row is being edited.
 				infoid= row;
-				if((int)row["PID"]==100103) set_label("TAdj", "Sale Adjustment");
+				if((int)row["PID"]==BSF_Sales_Adjustment) set_label("TAdj", "Sale Adjustment");
 			}
 		}
 	}

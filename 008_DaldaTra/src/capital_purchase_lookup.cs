@@ -62,7 +62,7 @@ namespace DaldaTra
 
 		protected override string GetWhere() {
 			// Only normal payments (100101) flagged as capital are searched.
-			string sql="where (PID="+100101+")";
+			string sql="where (PID="+BSF_PAYM+")";
 			// The capital tag is appended to the user's keyword so that only flagged records
 			// match.
 			string keyword=keyword_sql(get_textbox("Keyword")+" <C_P>1</C_P>");

@@ -138,7 +138,7 @@ namespace DaldaTra
 				show_hidden_value_on_lable("max", "Msg");
 				return;
 			}
-			on_add_with_pid(100102, CreateInfo());
+			on_add_with_pid(BSF_DEPR, CreateInfo());
 		}
 
 		protected void OnGo1(Object s, EventArgs e) {
@@ -169,7 +169,7 @@ namespace DaldaTra
 			if(get_hidden_value("lk_id1")!="") {
 				string tb2=TableName0();
 				// Opens the linked record as a payment (100101).
-				open_information_with_tb_pid_id(tb2, 100101, get_hidden_value("lk_id1"));
+				open_information_with_tb_pid_id(tb2, BSF_PAYM, get_hidden_value("lk_id1"));
 			}
 			else Response.Redirect("../../../Common/noinfo.htm");
 		}

@@ -61,8 +61,8 @@ namespace DaldaTra {
 				catch(Exception ex){}
 				// Receipt tax counts only normal receipts and payment tax only normal payments, so
 				// adjustments are left out of tax.
-				if((int)dt.Rows[i]["PID"]==100100) TotalRT+=d;
-				if((int)dt.Rows[i]["PID"]==100101) TotalPT+=d;
+				if((int)dt.Rows[i]["PID"]==BSF_RECV) TotalRT+=d;
+				if((int)dt.Rows[i]["PID"]==BSF_PAYM) TotalPT+=d;
 
 				d=0;
 				try {
@@ -78,7 +78,7 @@ namespace DaldaTra {
 				catch(Exception ex){}
 				TotalP+=d;
 
-				if((int)dt.Rows[i]["PID"]==100101) {
+				if((int)dt.Rows[i]["PID"]==BSF_PAYM) {
 					double p=0;
 					try {
 						p=Double.Parse(GetItem(doc, "P_U"));

@@ -14,12 +14,12 @@ namespace DaldaTra
         {
             if (!may_super())
                 return;
-            on_modify_system (100156,CreateInfo());
+            on_modify_system (BSF_OPTS,CreateInfo());
         }
 
         override protected void init_page ()
         {
-            DataRow dr = get_row (100156);
+            DataRow dr = get_row (BSF_OPTS);
             if (dr != null)
             {
                 XmlDocument doc = get_xml_information(dr);

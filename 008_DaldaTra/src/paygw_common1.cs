@@ -56,7 +56,7 @@ namespace DaldaTra
 				return;
 			}
 			// Saved as record type 100105.
-			on_add_with_pid(100105, CreateInfo());
+			on_add_with_pid(BSF_PAYGW, CreateInfo());
 		}
 
 		protected void On9(Object sender, EventArgs e) {

@@ -71,9 +71,9 @@ namespace DaldaTra
 			// An empty "adj" saves a normal payment (100101); a set "adj" saves an adjustment
 			// (100104).
 			if(HasAdj=="")
-				on_add_with_pid(100101, CreateInfo());
+				on_add_with_pid(BSF_PAYM, CreateInfo());
 			else
-				on_add_with_pid(100104, CreateInfo());
+				on_add_with_pid(BSF_Purchases_Adjustment, CreateInfo());
 		}
 		protected void On10(Object sender, EventArgs e) {
 			// One eleventh of the amount, e.g. 220 gives 20.00.

@@ -60,9 +60,9 @@ namespace DaldaTra
 			}
 			catch(Exception){}
 			if(HasAdj=="")
-				on_add_with_pid(100100, CreateInfo());
+				on_add_with_pid(BSF_RECV, CreateInfo());
 			else
-				on_add_with_pid(100103, CreateInfo());
+				on_add_with_pid(BSF_Sales_Adjustment, CreateInfo());
 		}
 
 		protected void On10(Object sender, EventArgs e) {

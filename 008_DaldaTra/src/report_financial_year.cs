@@ -28,7 +28,7 @@ namespace DaldaTra
     private int Get_first_year()
     {
           // PID 100158 holds the pool settings; -1 means no such row. Y_Y failing to parse throws.
-          DataTable dt = get_table( "select Information from "+this.TableName() +" where PID="+100158 );
+          DataTable dt = get_table( "select Information from "+this.TableName() +" where PID="+BSF_LOWPOOL );
           XmlDocument xmldoc;
           int fist_year;
           
@@ -78,7 +78,7 @@ namespace DaldaTra
               DateTime dtx = DateTime.Parse(GetItem( xmldoc, "D_T" ));
               if ( dtx >= dt1 && dtx < dt2 ) 
               {
-	              if( (int)dt.Rows[i]["PID"] == 100100 )
+	              if( (int)dt.Rows[i]["PID"] == BSF_RECV )
 	              {
                         try
                         {
@@ -102,7 +102,7 @@ namespace DaldaTra
                         catch ( Exception )
                         { }
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100101 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_PAYM )
                     {
                         // C_P of "1" sends the payment to free_payment instead of total_payment.
                         show_1_code = (GetItem( xmldoc, "C_P" ) == "1");
@@ -160,19 +160,19 @@ namespace DaldaTra
                         else
                             taxable_w1 += net_small;
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100103 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_Sales_Adjustment )
                     {
                         double amount = 0;
                         try {amount = Double.Parse( GetItem( xmldoc, "R_A" ) );}catch(Exception) {}
                         payg3 += amount;
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100104 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_Purchases_Adjustment )
                     {
                         double amount = 0;
                         try {amount = Double.Parse( GetItem( xmldoc, "P_A" ) );}catch(Exception) {}
                         payg8 += amount;
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100102 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_DEPR )
                     {
 	                    int yyyy = 0;
 	                    int nnnn = 0;
@@ -200,7 +200,7 @@ namespace DaldaTra
 		                    payg2 += r;
 	                    }
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100105 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_PAYGW )
                     {
                         double r = 0;
                         try {r = Double.Parse( GetItem( xmldoc, "P_A" ) );}catch ( Exception ){}
@@ -295,7 +295,7 @@ namespace DaldaTra
     protected override string GetWhere()
     {
         // PID 100102 is missing from this list, so its branch in report() never sees a row.
-        string where = "where (PID="+ 100100 +" OR PID="+ 100101 +" OR PID="+ 100103 +" OR PID="+ 100104 +" OR PID="+100105+")";
+        string where = "where (PID="+ BSF_RECV +" OR PID="+ BSF_PAYM +" OR PID="+ BSF_Sales_Adjustment +" OR PID="+ BSF_Purchases_Adjustment +" OR PID="+BSF_PAYGW+")";
 
 	    string str = keyword_sql( "" );
         where = HttpUtility.HtmlEncode( where );

@@ -18,7 +18,7 @@ namespace DaldaTra
         if( first > 0 )
         {
             int n = Math.Min( current_financial_year() - first + 1, 50 );
-            DataTable dt = get_table( "select * from "+this.TableName()+" where PID="+100101 );
+            DataTable dt = get_table( "select * from "+this.TableName()+" where PID="+BSF_PAYM );
             for( int i = 0; dt != null && i < dt.Rows.Count; i++ )
             {
                 XmlDocument doc = get_xml_information( dt.Rows[i] );

@@ -40,7 +40,7 @@ namespace DaldaTra
     private int Get_first_year()
     {
           // get_row gives one row; -1 means no settings row, and a row with a bad Y_Y gives 0.
-          DataRow dr = get_row( "select Information from "+this.TableName() +" where PID="+100158 );
+          DataRow dr = get_row( "select Information from "+this.TableName() +" where PID="+BSF_LOWPOOL );
           XmlDocument xmldoc;
           
           if( dr != null )
@@ -55,7 +55,7 @@ namespace DaldaTra
     private double Get_first_open()
     {
           // With no settings row the opening amount is 0, the same as a blank A_M.
-          DataRow dr = get_row( "select Information from "+this.TableName() +" where PID="+100158 );
+          DataRow dr = get_row( "select Information from "+this.TableName() +" where PID="+BSF_LOWPOOL );
           XmlDocument xmldoc;
           
           if( dr != null )

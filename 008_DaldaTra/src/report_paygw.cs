@@ -20,7 +20,7 @@ namespace DaldaTra
             DateTime dtx = DateTime.Parse(GetItem( xmldoc, "D_T" ));
             // Only rows with PID 100105 are summed; the date test is inclusive at both ends, which
             // needs dt2 to be the month end.
-            if ( dtx >= dt1 && dtx <= dt2 && (int)dt.Rows[i]["PID"] == 100105 ) 
+            if ( dtx >= dt1 && dtx <= dt2 && (int)dt.Rows[i]["PID"] == BSF_PAYGW ) 
             {
                 double r = 0, r2 = 0;
                 // A missing or unparsable amount counts as zero, so one bad row does not stop the
@@ -85,7 +85,7 @@ namespace DaldaTra
     protected override string GetWhere()
     {
         // Only PID 100105 is selected; the keyword filter, when present, is appended with AND.
-        string where = "where (PID="+ 100105 +")";
+        string where = "where (PID="+ BSF_PAYGW +")";
 
 	      string str = keyword_sql( "" );
         where = HttpUtility.HtmlEncode( where );

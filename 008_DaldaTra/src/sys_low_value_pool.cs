@@ -12,7 +12,7 @@ namespace DaldaTra
     {
           // PID 100158 is the one row for the pool settings; with no row the boxes stay as they
           // are.
-          DataTable dt = get_table( "select Information from "+this.TableName() +" where PID="+100158 );
+          DataTable dt = get_table( "select Information from "+this.TableName() +" where PID="+BSF_LOWPOOL );
           XmlDocument xmldoc;
           if( dt != null && dt.Rows.Count > 0 )
           {
@@ -48,7 +48,7 @@ namespace DaldaTra
               return;
           }
           // Writes the settings into the fixed PID 100158 row.
-          on_modify_system( 100158, CreateInfo() );
+          on_modify_system( BSF_LOWPOOL, CreateInfo() );
     }
   }
 }
