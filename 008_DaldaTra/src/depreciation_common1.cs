@@ -29,7 +29,7 @@ namespace DaldaTra
 		/// Declining balance at 1.5 divided by Years each year. The first year is scaled by the
 		/// days held in it. Output stops once the balance falls below 1000, or after 50 rows.
 		/// </summary>
-		private void caculate() {
+		private void calculate() {
 			NNN=0;
 			DateTime dd=DateTime.Parse(get_textbox("DT"));
 			double amount=Double.Parse(get_textbox("Amount"));
@@ -78,7 +78,7 @@ namespace DaldaTra
 		void decline_table() {
 			// Bad input shows the exception text in the table instead of failing the page.
 			try {
-			caculate();
+			calculate();
 			string s="";
 			for(int i=0; i<NNN; i++) {
 				s+=String.Format("{0},  {1,9:#.00},  {2,9:#.00},  {3,9:#.00}", yyy+i, v1[i], v2[i], v3[i])+"\n";
@@ -96,7 +96,7 @@ namespace DaldaTra
 
 		protected override string CreateInfo() {
 			// Recalculates from the form so the stored rows match the current inputs.
-			caculate();
+			calculate();
 			XmlDocument doc=new XmlDocument();
 			string xmlstr="<root></root>";
 			doc.Load(new StringReader(xmlstr));
