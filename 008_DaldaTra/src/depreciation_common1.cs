@@ -167,9 +167,8 @@ namespace DaldaTra
 		}
         protected void OnItemDetail(Object s, EventArgs e) {
 			if(get_hidden_value("lk_id1")!="") {
-				string tb2=TableName0();
 				// Opens the linked record as a payment (100101).
-				open_information_with_tb_pid_id(tb2, BSF_PAYM, get_hidden_value("lk_id1"));
+				open_information_with_tb_pid_id(TableName0(), BSF_PAYM, get_hidden_value("lk_id1"));
 			}
 			else Response.Redirect("../../../Common/noinfo.htm");
 		}

@@ -30,13 +30,11 @@ namespace DaldaTra
           // PID 100158 holds the pool settings; -1 means no such row. Y_Y failing to parse throws.
           DataTable dt = get_table( "select Information from "+this.TableName() +" where PID="+BSF_LOWPOOL );
           XmlDocument xmldoc;
-          int fist_year;
           
           if( dt != null && dt.Rows.Count > 0 )
           {
               xmldoc = get_xml_information( dt.Rows[0] );
-              fist_year = Int32.Parse(GetItem( xmldoc, "Y_Y" ));
-              return fist_year;
+              return Int32.Parse(GetItem( xmldoc, "Y_Y" ));
           }
 
           return -1;
