@@ -60,10 +60,10 @@ namespace DaldaTra
 		}
 
 		protected void On9(Object sender, EventArgs e) {
-			double tmp=Double.Parse(get_textbox("PaymentAmount"));
+			double amount=Double.Parse(get_textbox("PaymentAmount"));
 			// Super is 9 percent of the amount, e.g. 1000 gives 90.00.
-			double Tmp=tmp*0.09;
-			set_textbox("Super", Tmp.ToString("F2"));
+			double super=amount*0.09;
+			set_textbox("Super", super.ToString("F2"));
 		}
     }
 }

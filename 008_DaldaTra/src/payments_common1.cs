@@ -77,9 +77,9 @@ namespace DaldaTra
 		}
 		protected void On10(Object sender, EventArgs e) {
 			// One eleventh of the amount, e.g. 220 gives 20.00.
-			double tmp=Double.Parse(get_textbox("PaymentAmount"));
-			double Tmp=tmp/11;
-			set_textbox("TaxAmount", Tmp.ToString("F2"));
+			double amount=Double.Parse(get_textbox("PaymentAmount"));
+			double tax=amount/11;
+			set_textbox("TaxAmount", tax.ToString("F2"));
 		}
     }
 }

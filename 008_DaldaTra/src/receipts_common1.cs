@@ -68,9 +68,9 @@ namespace DaldaTra
 		protected void On10(Object sender, EventArgs e) {
 			// Tax is one eleventh of the amount, e.g. 110 gives 10.00. Text that is not a number
 			// throws.
-			double tmp=Double.Parse(get_textbox("ReceiptAmount"));
-			double Tmp=tmp/11;
-			set_textbox("TaxAmount", Tmp.ToString("F2"));
+			double amount=Double.Parse(get_textbox("ReceiptAmount"));
+			double tax=amount/11;
+			set_textbox("TaxAmount", tax.ToString("F2"));
 		}
 
 	}
