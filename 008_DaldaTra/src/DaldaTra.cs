@@ -88,8 +88,8 @@ public class detail_payment : detail_common1 {
   protected override string GetWhere() {
     string sql = "where (PID=100101)";
     if (Request.QueryString["Adj"]=="1") sql = "where (PID=100104)";
-    string tmp1 = keyword_sql(get_textbox("Keyword"));
-    if (tmp1!="") return sql+" AND"+tmp1;
+    string keyword = keyword_sql(get_textbox("Keyword"));
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -146,8 +146,8 @@ public class detail_receipt : detail_common1 {
   protected override string GetWhere() {
     string sql = "where (PID=100100)";
     if (Request.QueryString["Adj"]=="1") sql = "where (PID=100103)";
-    string tmp1 = keyword_sql(get_textbox("Keyword"));
-    if (tmp1!="") return sql+" AND"+tmp1;
+    string keyword = keyword_sql(get_textbox("Keyword"));
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -296,8 +296,8 @@ public class detail_taxable_income : detail_common1 {
   }
   protected override string GetWhere() {
     string sql = "where (PID=100100 OR PID=100101 OR PID=100102)";
-    string tmp1 = keyword_sql("");
-    if (tmp1!="") return sql+" AND"+tmp1;
+    string keyword = keyword_sql("");
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -363,9 +363,9 @@ public class detail_gst : detail_common1 {
   protected override string GetWhere() {
     string sql = "where (PID=100100 OR PID=100101)";
     sql = sql + " AND (Information Like '%<G_C>GST in Receipt</G_C>%' OR Information Like '%<G_C>GST in Payment</G_C>%')";
-    string tmp1 = keyword_sql(get_textbox("Keyword"));
+    string keyword = keyword_sql(get_textbox("Keyword"));
     sql = System.Web.HttpUtility.HtmlEncode(sql);
-    if (tmp1!="") return sql+" AND"+tmp1;
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -427,8 +427,8 @@ public class detail_paygw : detail_common1 {
   }
   protected override string GetWhere() {
     string sql = "where (PID="+BSF_PAYGW+")";
-    string tmp1 = keyword_sql(get_textbox("Keyword"));
-    if (tmp1!="") return sql+" AND"+tmp1;
+    string keyword = keyword_sql(get_textbox("Keyword"));
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -608,9 +608,9 @@ public class report_gst : detail_common1 {
   }
   protected override string GetWhere() {
     string sql = "where (PID=100100 OR PID=100101 OR PID=100103 OR PID=100104)";
-    string tmp1 = keyword_sql("");
+    string keyword = keyword_sql("");
     sql = HttpUtility.HtmlEncode(sql);
-    if (tmp1!="") return sql+" AND"+tmp1;
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
