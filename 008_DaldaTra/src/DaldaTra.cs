@@ -435,15 +435,15 @@ public class detail_paygw : detail_common1 {
 public class import_r : IXRANEX.import0 {
   protected override void add_link(string line) {
     line = line.Replace("\r", "");
-    string p1 = Path.GetFileNameWithoutExtension(line);
-    string p2 = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
-    string r1 = get_radiobuttonlist("ImportOption");
+    string title = Path.GetFileNameWithoutExtension(line);
+    string link = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
+    string option = get_radiobuttonlist("ImportOption");
     string sql = "select Title from "+TableName()+" Where Title=?";
-    if (tb_existed(sql, HttpUtility.HtmlEncode(p1))) {
-      if (r1=="No Import") return;
-      if (r1=="New Virsion") on_add_with_title_pid_info(p1, BSF_RECV, CreateInfo(p2));
+    if (tb_existed(sql, HttpUtility.HtmlEncode(title))) {
+      if (option=="No Import") return;
+      if (option=="New Virsion") on_add_with_title_pid_info(title, BSF_RECV, CreateInfo(link));
     } else {
-      on_add_with_title_pid_info(p1, BSF_RECV, CreateInfo(p2));
+      on_add_with_title_pid_info(title, BSF_RECV, CreateInfo(link));
     }
   }
   string CreateInfo(string iv_link) {
@@ -466,15 +466,15 @@ public class import_p : IXRANEX.import0 {
   protected override void add_link(string line) {
     line = line.Replace("\r", "");
     line = line.Replace("\n", "");
-    string p1 = Path.GetFileNameWithoutExtension(line);
-    string p2 = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
-    string r1 = get_radiobuttonlist("ImportOption");
+    string title = Path.GetFileNameWithoutExtension(line);
+    string link = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
+    string option = get_radiobuttonlist("ImportOption");
     string sql = "select Title from "+TableName()+" Where Title=?";
-    if (tb_existed(sql, HttpUtility.HtmlEncode(p1))) {
-      if (r1=="No Import") return;
-      if (r1=="New Virsion") on_add_with_title_pid_info(p1, BSF_PAYM, CreateInfo(p2));
+    if (tb_existed(sql, HttpUtility.HtmlEncode(title))) {
+      if (option=="No Import") return;
+      if (option=="New Virsion") on_add_with_title_pid_info(title, BSF_PAYM, CreateInfo(link));
     } else {
-      on_add_with_title_pid_info(p1, BSF_PAYM, CreateInfo(p2));
+      on_add_with_title_pid_info(title, BSF_PAYM, CreateInfo(link));
     }
   }
   string CreateInfo(string iv_link) {
