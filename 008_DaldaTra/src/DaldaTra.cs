@@ -31,7 +31,7 @@ public class detail_payment : detail_common1 {
     double capital = 0;
     double noncapital = 0;
     double lowcost = 0;
-    bool r1;
+    bool is_capital;
       DataTable dt0 = TableFrame();
       for (int i = 0; i < dt.Rows.Count; i++) {
       XmlDocument doc = get_xml_information(dt.Rows[i]);
@@ -45,7 +45,7 @@ public class detail_payment : detail_common1 {
         dr["TaxCategory"] = GetItem(doc, "G_C");
         dr["Payment"] = GetItem(doc, "P_A");
         dr["Tax"] = GetItem(doc, "G_A");
-        r1 = GetItem(doc, "C_P")=="1";
+        is_capital = GetItem(doc, "C_P")=="1";
         dr["Capital"] = GetItem(doc, "C_P")=="1" ? "Yes" : "No";
         dr["Private"] = 0;
         try {dr["Private"] = double.Parse(GetItem(doc, "P_U"))/100;} catch (Exception e4) {}
@@ -61,7 +61,7 @@ public class detail_payment : detail_common1 {
         sum3 = sum3+amount*percent/100;
         sum4 = sum4+tax*percent/100;
         private_amount = (amount-tax)*(1-percent/100);
-        if (r1) {
+        if (is_capital) {
           capital = capital + private_amount;
           if (private_amount<=1000) lowcost = lowcost + private_amount;
         } else {
