@@ -47,12 +47,12 @@ namespace DaldaTra
           double total_payment=0, free_payment=0, input_taxed=0, gst_free_payment=0;
           double net_amount=0, net_all_amount=0, net_small_amount=0;
           double deduct_return = 0, deduct_manage = 0, show_1_code_w5 = 0, taxable_w1 = 0;
-          double gst_total=0;
+          double private_use=0;
           double payg2=0;
           double payg3=0, payg4=0, payg5=0, payg8=0, payg_w2=0, payg_w3=0;
           double deduct_time=0, pay_super=0;
 
-          bool show_1_code;
+          bool is_capital;
 	      int year = Int32.Parse(get_dropdownlist( "DA3" ));
 
 	      // Selecting year Y reports July 1 of Y-1 through June 30 of Y, e.g. 2020 covers 1 Jul
@@ -103,22 +103,22 @@ namespace DaldaTra
                     else if( (int)dt.Rows[i]["PID"] == BSF_PAYM )
                     {
                         // C_P of "1" sends the payment to free_payment instead of total_payment.
-                        show_1_code = (GetItem( xmldoc, "C_P" ) == "1");
+                        is_capital = (GetItem( xmldoc, "C_P" ) == "1");
                         try
                         {
                             double amount = Double.Parse( GetItem( xmldoc, "P_A" ) );
-                            double gst_rate = 0;
+                            double private_percent = 0;
                             try
                             {
-                                // A missing rate counts as 0, so no GST is added for that payment.
-                                gst_rate = Double.Parse( GetItem( xmldoc, "P_U" ) );
+                                // A missing percentage counts as 0, so none of that payment is private use.
+                                private_percent = Double.Parse( GetItem( xmldoc, "P_U" ) );
                             }
                             catch ( Exception )
                             { }
                             switch (GetItem( xmldoc, "G_C" ))
                             {
                                 case "GST in Payment":
-                                  gst_total += amount*gst_rate/100;
+                                  private_use += amount*private_percent/100;
                                   break;
                                 case "GST Free":
                                   gst_free_payment += amount;
@@ -127,7 +127,7 @@ namespace DaldaTra
                                   input_taxed += amount;
                                   break;
                             }
-                            if( show_1_code ) free_payment += amount;
+                            if( is_capital ) free_payment += amount;
                             else              total_payment += amount;
                         }
                         catch ( Exception )
@@ -148,7 +148,7 @@ namespace DaldaTra
 
                         // Net of GST: P_A 1100, G_A 100 and rate 10 give 1000 * 0.9 = 900.
                         double net_small = (P_A-G_A)*(1-rate/100);
-                        if( show_1_code )
+                        if( is_capital )
                         {
                             show_1_code_w5 += net_small;
                             // Only amounts of 1000 or less join the small total; show_1_code_w5
@@ -241,7 +241,7 @@ namespace DaldaTra
 
           double gst_13=input_taxed;
           double gst_14=gst_free_payment;
-          double gst_15=gst_total;
+          double gst_15=private_use;
           double gst_16=gst_13+gst_14+gst_15;
           // Payments with no GST credit are subtracted before dividing by 11 below.
           double gst_17=gst_12-gst_16;
