@@ -31,7 +31,7 @@ public class detail_payment : detail_common1 {
     double capital = 0;
     double noncapital = 0;
     double lowcost = 0;
-    bool r1;
+    bool is_capital;
       DataTable dt0 = TableFrame();
       for (int i = 0; i < dt.Rows.Count; i++) {
       XmlDocument doc = get_xml_information(dt.Rows[i]);
@@ -45,7 +45,7 @@ public class detail_payment : detail_common1 {
         dr["TaxCategory"] = GetItem(doc, "G_C");
         dr["Payment"] = GetItem(doc, "P_A");
         dr["Tax"] = GetItem(doc, "G_A");
-        r1 = GetItem(doc, "C_P")=="1";
+        is_capital = GetItem(doc, "C_P")=="1";
         dr["Capital"] = GetItem(doc, "C_P")=="1" ? "Yes" : "No";
         dr["Private"] = 0;
         try {dr["Private"] = double.Parse(GetItem(doc, "P_U"))/100;} catch (Exception e4) {}
@@ -61,7 +61,7 @@ public class detail_payment : detail_common1 {
         sum3 = sum3+amount*percent/100;
         sum4 = sum4+tax*percent/100;
         private_amount = (amount-tax)*(1-percent/100);
-        if (r1) {
+        if (is_capital) {
           capital = capital + private_amount;
           if (private_amount<=1000) lowcost = lowcost + private_amount;
         } else {
@@ -88,8 +88,8 @@ public class detail_payment : detail_common1 {
   protected override string GetWhere() {
     string sql = "where (PID=100101)";
     if (Request.QueryString["Adj"]=="1") sql = "where (PID=100104)";
-    string tmp1 = keyword_sql(get_textbox("Keyword"));
-    if (tmp1!="") return sql+" AND"+tmp1;
+    string keyword = keyword_sql(get_textbox("Keyword"));
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -146,8 +146,8 @@ public class detail_receipt : detail_common1 {
   protected override string GetWhere() {
     string sql = "where (PID=100100)";
     if (Request.QueryString["Adj"]=="1") sql = "where (PID=100103)";
-    string tmp1 = keyword_sql(get_textbox("Keyword"));
-    if (tmp1!="") return sql+" AND"+tmp1;
+    string keyword = keyword_sql(get_textbox("Keyword"));
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -207,7 +207,7 @@ public class detail_depreciation : detail_common1 {
     return dt0;
   }
   protected override string GetWhere() {
-    string sql = "where (PID="+100102+")";
+    string sql = "where (PID="+BSF_DEPR+")";
     return sql;
   }
 }
@@ -217,7 +217,7 @@ public class detail_taxable_income : detail_common1 {
     set_label("BusinessName", get_information(SYS_INFO, "B_N"));
     DateTime d1 = get_first_date(GetWhere(), "D_T");
     DateTime d2 = get_last_date(GetWhere(), "D_T");
-    int month = int.Parse(get_information(100156, "F_M"));
+    int month = int.Parse(get_information(BSF_OPTS, "F_M"));
     if (d1.Month<month) d1 = d1.AddYears(-1);
     if (d2.Month<month) d2 = d2.AddYears(-1);
     set_date_dropdownlist("DA3", "DA2", "DA1", 30);
@@ -240,7 +240,7 @@ public class detail_taxable_income : detail_common1 {
   protected override void HideEdit(DataGrid grid) {
   }
   protected override DataTable bind_data(DataTable dt, DateTime dt1_0, DateTime dt2_0) {
-    int month = int.Parse(get_information(100156, "F_M"));
+    int month = int.Parse(get_information(BSF_OPTS, "F_M"));
     DateTime dt1 = new DateTime(dt1_0.Year, 1, 1);
     DateTime dt2 = new DateTime(dt2_0.Year, 12, 31);
     if (month==7) dt1 = new DateTime(dt1_0.Year, 7, 1);
@@ -296,8 +296,8 @@ public class detail_taxable_income : detail_common1 {
   }
   protected override string GetWhere() {
     string sql = "where (PID=100100 OR PID=100101 OR PID=100102)";
-    string tmp1 = keyword_sql("");
-    if (tmp1!="") return sql+" AND"+tmp1;
+    string keyword = keyword_sql("");
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -338,8 +338,8 @@ public class detail_gst : detail_common1 {
         dr["Other"] = GetItem(doc, "O_I");
         r3 = 0;
         try {r3 = double.Parse(GetItem(doc, "G_A"));} catch (Exception e1) {}
-        if ((int)dt.Rows[i]["PID"]==100100) r9 += r3;
-        if ((int)dt.Rows[i]["PID"]==100101) r10 += r3;
+        if ((int)dt.Rows[i]["PID"]==BSF_RECV) r9 += r3;
+        if ((int)dt.Rows[i]["PID"]==BSF_PAYM) r10 += r3;
         r3 = 0;
         try {r3 = double.Parse(GetItem(doc, "R_A"));} catch (Exception e1) {}
         r1 = r1 + r3;
@@ -363,9 +363,9 @@ public class detail_gst : detail_common1 {
   protected override string GetWhere() {
     string sql = "where (PID=100100 OR PID=100101)";
     sql = sql + " AND (Information Like '%<G_C>GST in Receipt</G_C>%' OR Information Like '%<G_C>GST in Payment</G_C>%')";
-    string tmp1 = keyword_sql(get_textbox("Keyword"));
+    string keyword = keyword_sql(get_textbox("Keyword"));
     sql = System.Web.HttpUtility.HtmlEncode(sql);
-    if (tmp1!="") return sql+" AND"+tmp1;
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
@@ -426,24 +426,24 @@ public class detail_paygw : detail_common1 {
     return dt0;
   }
   protected override string GetWhere() {
-    string sql = "where (PID="+100105+")";
-    string tmp1 = keyword_sql(get_textbox("Keyword"));
-    if (tmp1!="") return sql+" AND"+tmp1;
+    string sql = "where (PID="+BSF_PAYGW+")";
+    string keyword = keyword_sql(get_textbox("Keyword"));
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }
 public class import_r : IXRANEX.import0 {
   protected override void add_link(string line) {
     line = line.Replace("\r", "");
-    string p1 = Path.GetFileNameWithoutExtension(line);
-    string p2 = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
-    string r1 = get_radiobuttonlist("ImportOption");
+    string title = Path.GetFileNameWithoutExtension(line);
+    string link = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
+    string option = get_radiobuttonlist("ImportOption");
     string sql = "select Title from "+TableName()+" Where Title=?";
-    if (tb_existed(sql, HttpUtility.HtmlEncode(p1))) {
-      if (r1=="No Import") return;
-      if (r1=="New Virsion") on_add_with_title_pid_info(p1, 100100, CreateInfo(p2));
+    if (tb_existed(sql, HttpUtility.HtmlEncode(title))) {
+      if (option=="No Import") return;
+      if (option=="New Virsion") on_add_with_title_pid_info(title, BSF_RECV, CreateInfo(link));
     } else {
-      on_add_with_title_pid_info(p1, 100100, CreateInfo(p2));
+      on_add_with_title_pid_info(title, BSF_RECV, CreateInfo(link));
     }
   }
   string CreateInfo(string iv_link) {
@@ -466,15 +466,15 @@ public class import_p : IXRANEX.import0 {
   protected override void add_link(string line) {
     line = line.Replace("\r", "");
     line = line.Replace("\n", "");
-    string p1 = Path.GetFileNameWithoutExtension(line);
-    string p2 = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
-    string r1 = get_radiobuttonlist("ImportOption");
+    string title = Path.GetFileNameWithoutExtension(line);
+    string link = get_hidden_value("hdir")+"/"+Path.GetFileName(line);
+    string option = get_radiobuttonlist("ImportOption");
     string sql = "select Title from "+TableName()+" Where Title=?";
-    if (tb_existed(sql, HttpUtility.HtmlEncode(p1))) {
-      if (r1=="No Import") return;
-      if (r1=="New Virsion") on_add_with_title_pid_info(p1, 100101, CreateInfo(p2));
+    if (tb_existed(sql, HttpUtility.HtmlEncode(title))) {
+      if (option=="No Import") return;
+      if (option=="New Virsion") on_add_with_title_pid_info(title, BSF_PAYM, CreateInfo(link));
     } else {
-      on_add_with_title_pid_info(p1, 100101, CreateInfo(p2));
+      on_add_with_title_pid_info(title, BSF_PAYM, CreateInfo(link));
     }
   }
   string CreateInfo(string iv_link) {
@@ -516,7 +516,7 @@ public class report_gst : detail_common1 {
       XmlDocument doc = get_xml_information(dt.Rows[i]);
       DateTime ddate = DateTime.Parse(GetItem(doc, "D_T"));
       if (ddate >= dt1 && ddate <= dt2) {
-        if ((int)dt.Rows[i]["PID"]==100100) {
+        if ((int)dt.Rows[i]["PID"]==BSF_RECV) {
           try {
             r5 = double.Parse(GetItem(doc, "R_A"));
             r6 = GetItem(doc, "G_C");
@@ -533,7 +533,7 @@ public class report_gst : detail_common1 {
             }
             r1 = r1 + r5;
           } catch {}
-        } else if ((int)dt.Rows[i]["PID"]==100101) {
+        } else if ((int)dt.Rows[i]["PID"]==BSF_PAYM) {
           try {
             r5 = double.Parse(GetItem(doc, "P_A"));
             r5_1 = 0;
@@ -553,10 +553,10 @@ public class report_gst : detail_common1 {
             }
             if (r6_1) r4_3 = r4_3 + r5; else r3 = r3 + r5;
           } catch {}
-        } else if ((int)dt.Rows[i]["PID"]==100103) {
+        } else if ((int)dt.Rows[i]["PID"]==BSF_Sales_Adjustment) {
           r5 = double.Parse(GetItem(doc, "R_A"));
           r2 = r2 + r5;
-        } else if ((int)dt.Rows[i]["PID"]==100104) {
+        } else if ((int)dt.Rows[i]["PID"]==BSF_Purchases_Adjustment) {
           r5 = double.Parse(GetItem(doc, "P_A"));
           r4 = r4 + r5;
         }
@@ -564,53 +564,53 @@ public class report_gst : detail_common1 {
     }
     set_label_value("StartDate", dt1.ToString("d"));
     set_label_value("EndDate", dt2.ToString("d"));
-    int tmp1_1 = (int)r1;
-    int tmp1_2 = (int)r1_1;
-    int tmp1_3 = (int)r1_2;
-    int tmp1_4 = (int)r1_3;
-    int tmp1_5 = tmp1_2+tmp1_3+tmp1_4;
-    int tmp1_6 = tmp1_1-tmp1_5;
-    int tmp1_7 = (int)r2;
-    int tmp1_8 = tmp1_6+tmp1_7;
-    int tmp1_9 = tmp1_8/11;
-    int tmp1_10 = (int)r4_3;
-    int tmp1_11 = (int)r3;
-    int tmp1_12 = tmp1_10+tmp1_11;
-    int tmp1_13 = (int)r4_2;
-    int tmp1_14 = (int)r4_1;
-    int tmp1_15 = (int)r3_1;
-    int tmp1_16 = tmp1_13+tmp1_14+tmp1_15;
-    int tmp1_17 = tmp1_12-tmp1_16;
-    int tmp1_18 = (int)r4;
-    int tmp1_19 = tmp1_17+tmp1_18;
-    int tmp1_20 = tmp1_19/11;
-    set_textbox("G1", tmp1_1.ToString());
-    set_textbox("G2", tmp1_2.ToString());
-    set_textbox("G3", tmp1_3.ToString());
-    set_textbox("G4", tmp1_4.ToString());
-    set_textbox("G5", tmp1_5.ToString());
-    set_textbox("G6", tmp1_6.ToString());
-    set_textbox("G7", tmp1_7.ToString());
-    set_textbox("G8", tmp1_8.ToString());
-    set_textbox("G9", tmp1_9.ToString());
-    set_textbox("G10", tmp1_10.ToString());
-    set_textbox("G11", tmp1_11.ToString());
-    set_textbox("G12", tmp1_12.ToString());
-    set_textbox("G13", tmp1_13.ToString());
-    set_textbox("G14", tmp1_14.ToString());
-    set_textbox("G15", tmp1_15.ToString());
-    set_textbox("G16", tmp1_16.ToString());
-    set_textbox("G17", tmp1_17.ToString());
-    set_textbox("G18", tmp1_18.ToString());
-    set_textbox("G19", tmp1_19.ToString());
-    set_textbox("G20", tmp1_20.ToString());
+    int gst_1 = (int)r1;
+    int gst_2 = (int)r1_1;
+    int gst_3 = (int)r1_2;
+    int gst_4 = (int)r1_3;
+    int gst_5 = gst_2+gst_3+gst_4;
+    int gst_6 = gst_1-gst_5;
+    int gst_7 = (int)r2;
+    int gst_8 = gst_6+gst_7;
+    int gst_9 = gst_8/11;
+    int gst_10 = (int)r4_3;
+    int gst_11 = (int)r3;
+    int gst_12 = gst_10+gst_11;
+    int gst_13 = (int)r4_2;
+    int gst_14 = (int)r4_1;
+    int gst_15 = (int)r3_1;
+    int gst_16 = gst_13+gst_14+gst_15;
+    int gst_17 = gst_12-gst_16;
+    int gst_18 = (int)r4;
+    int gst_19 = gst_17+gst_18;
+    int gst_20 = gst_19/11;
+    set_textbox("G1", gst_1.ToString());
+    set_textbox("G2", gst_2.ToString());
+    set_textbox("G3", gst_3.ToString());
+    set_textbox("G4", gst_4.ToString());
+    set_textbox("G5", gst_5.ToString());
+    set_textbox("G6", gst_6.ToString());
+    set_textbox("G7", gst_7.ToString());
+    set_textbox("G8", gst_8.ToString());
+    set_textbox("G9", gst_9.ToString());
+    set_textbox("G10", gst_10.ToString());
+    set_textbox("G11", gst_11.ToString());
+    set_textbox("G12", gst_12.ToString());
+    set_textbox("G13", gst_13.ToString());
+    set_textbox("G14", gst_14.ToString());
+    set_textbox("G15", gst_15.ToString());
+    set_textbox("G16", gst_16.ToString());
+    set_textbox("G17", gst_17.ToString());
+    set_textbox("G18", gst_18.ToString());
+    set_textbox("G19", gst_19.ToString());
+    set_textbox("G20", gst_20.ToString());
     return null;
   }
   protected override string GetWhere() {
     string sql = "where (PID=100100 OR PID=100101 OR PID=100103 OR PID=100104)";
-    string tmp1 = keyword_sql("");
+    string keyword = keyword_sql("");
     sql = HttpUtility.HtmlEncode(sql);
-    if (tmp1!="") return sql+" AND"+tmp1;
+    if (keyword!="") return sql+" AND"+keyword;
     else return sql;
   }
 }

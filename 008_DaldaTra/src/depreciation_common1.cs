@@ -29,7 +29,7 @@ namespace DaldaTra
 		/// Declining balance at 1.5 divided by Years each year. The first year is scaled by the
 		/// days held in it. Output stops once the balance falls below 1000, or after 50 rows.
 		/// </summary>
-		private void caculate() {
+		private void calculate() {
 			NNN=0;
 			DateTime dd=DateTime.Parse(get_textbox("DT"));
 			double amount=Double.Parse(get_textbox("Amount"));
@@ -78,7 +78,7 @@ namespace DaldaTra
 		void decline_table() {
 			// Bad input shows the exception text in the table instead of failing the page.
 			try {
-			caculate();
+			calculate();
 			string s="";
 			for(int i=0; i<NNN; i++) {
 				s+=String.Format("{0},  {1,9:#.00},  {2,9:#.00},  {3,9:#.00}", yyy+i, v1[i], v2[i], v3[i])+"\n";
@@ -96,7 +96,7 @@ namespace DaldaTra
 
 		protected override string CreateInfo() {
 			// Recalculates from the form so the stored rows match the current inputs.
-			caculate();
+			calculate();
 			XmlDocument doc=new XmlDocument();
 			string xmlstr="<root></root>";
 			doc.Load(new StringReader(xmlstr));
@@ -138,7 +138,7 @@ namespace DaldaTra
 				show_hidden_value_on_lable("max", "Msg");
 				return;
 			}
-			on_add_with_pid(100102, CreateInfo());
+			on_add_with_pid(BSF_DEPR, CreateInfo());
 		}
 
 		protected void OnGo1(Object s, EventArgs e) {
@@ -167,9 +167,8 @@ namespace DaldaTra
 		}
         protected void OnItemDetail(Object s, EventArgs e) {
 			if(get_hidden_value("lk_id1")!="") {
-				string tb2=TableName0();
 				// Opens the linked record as a payment (100101).
-				open_information_with_tb_pid_id(tb2, 100101, get_hidden_value("lk_id1"));
+				open_information_with_tb_pid_id(TableName0(), BSF_PAYM, get_hidden_value("lk_id1"));
 			}
 			else Response.Redirect("../../../Common/noinfo.htm");
 		}

@@ -60,17 +60,17 @@ namespace DaldaTra
 			}
 			catch(Exception){}
 			if(HasAdj=="")
-				on_add_with_pid(100100, CreateInfo());
+				on_add_with_pid(BSF_RECV, CreateInfo());
 			else
-				on_add_with_pid(100103, CreateInfo());
+				on_add_with_pid(BSF_Sales_Adjustment, CreateInfo());
 		}
 
 		protected void On10(Object sender, EventArgs e) {
 			// Tax is one eleventh of the amount, e.g. 110 gives 10.00. Text that is not a number
 			// throws.
-			double tmp=Double.Parse(get_textbox("ReceiptAmount"));
-			double Tmp=tmp/11;
-			set_textbox("TaxAmount", Tmp.ToString("F2"));
+			double amount=Double.Parse(get_textbox("ReceiptAmount"));
+			double tax=amount/11;
+			set_textbox("TaxAmount", tax.ToString("F2"));
 		}
 
 	}

@@ -28,15 +28,13 @@ namespace DaldaTra
     private int Get_first_year()
     {
           // PID 100158 holds the pool settings; -1 means no such row. Y_Y failing to parse throws.
-          DataTable dt = get_table( "select Information from "+this.TableName() +" where PID="+100158 );
+          DataTable dt = get_table( "select Information from "+this.TableName() +" where PID="+BSF_LOWPOOL );
           XmlDocument xmldoc;
-          int fist_year;
           
           if( dt != null && dt.Rows.Count > 0 )
           {
               xmldoc = get_xml_information( dt.Rows[0] );
-              fist_year = Int32.Parse(GetItem( xmldoc, "Y_Y" ));
-              return fist_year;
+              return Int32.Parse(GetItem( xmldoc, "Y_Y" ));
           }
 
           return -1;
@@ -49,12 +47,12 @@ namespace DaldaTra
           double total_payment=0, free_payment=0, input_taxed=0, gst_free_payment=0;
           double net_amount=0, net_all_amount=0, net_small_amount=0;
           double deduct_return = 0, deduct_manage = 0, show_1_code_w5 = 0, taxable_w1 = 0;
-          double gst_total=0;
+          double private_use=0;
           double payg2=0;
           double payg3=0, payg4=0, payg5=0, payg8=0, payg_w2=0, payg_w3=0;
           double deduct_time=0, pay_super=0;
 
-          bool show_1_code;
+          bool is_capital;
 	      int year = Int32.Parse(get_dropdownlist( "DA3" ));
 
 	      // Selecting year Y reports July 1 of Y-1 through June 30 of Y, e.g. 2020 covers 1 Jul
@@ -78,7 +76,7 @@ namespace DaldaTra
               DateTime dtx = DateTime.Parse(GetItem( xmldoc, "D_T" ));
               if ( dtx >= dt1 && dtx < dt2 ) 
               {
-	              if( (int)dt.Rows[i]["PID"] == 100100 )
+	              if( (int)dt.Rows[i]["PID"] == BSF_RECV )
 	              {
                         try
                         {
@@ -102,25 +100,25 @@ namespace DaldaTra
                         catch ( Exception )
                         { }
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100101 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_PAYM )
                     {
                         // C_P of "1" sends the payment to free_payment instead of total_payment.
-                        show_1_code = (GetItem( xmldoc, "C_P" ) == "1");
+                        is_capital = (GetItem( xmldoc, "C_P" ) == "1");
                         try
                         {
                             double amount = Double.Parse( GetItem( xmldoc, "P_A" ) );
-                            double gst_rate = 0;
+                            double private_percent = 0;
                             try
                             {
-                                // A missing rate counts as 0, so no GST is added for that payment.
-                                gst_rate = Double.Parse( GetItem( xmldoc, "P_U" ) );
+                                // A missing percentage counts as 0, so none of that payment is private use.
+                                private_percent = Double.Parse( GetItem( xmldoc, "P_U" ) );
                             }
                             catch ( Exception )
                             { }
                             switch (GetItem( xmldoc, "G_C" ))
                             {
                                 case "GST in Payment":
-                                  gst_total += amount*gst_rate/100;
+                                  private_use += amount*private_percent/100;
                                   break;
                                 case "GST Free":
                                   gst_free_payment += amount;
@@ -129,7 +127,7 @@ namespace DaldaTra
                                   input_taxed += amount;
                                   break;
                             }
-                            if( show_1_code ) free_payment += amount;
+                            if( is_capital ) free_payment += amount;
                             else              total_payment += amount;
                         }
                         catch ( Exception )
@@ -150,7 +148,7 @@ namespace DaldaTra
 
                         // Net of GST: P_A 1100, G_A 100 and rate 10 give 1000 * 0.9 = 900.
                         double net_small = (P_A-G_A)*(1-rate/100);
-                        if( show_1_code )
+                        if( is_capital )
                         {
                             show_1_code_w5 += net_small;
                             // Only amounts of 1000 or less join the small total; show_1_code_w5
@@ -160,19 +158,19 @@ namespace DaldaTra
                         else
                             taxable_w1 += net_small;
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100103 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_Sales_Adjustment )
                     {
                         double amount = 0;
                         try {amount = Double.Parse( GetItem( xmldoc, "R_A" ) );}catch(Exception) {}
                         payg3 += amount;
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100104 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_Purchases_Adjustment )
                     {
                         double amount = 0;
                         try {amount = Double.Parse( GetItem( xmldoc, "P_A" ) );}catch(Exception) {}
                         payg8 += amount;
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100102 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_DEPR )
                     {
 	                    int yyyy = 0;
 	                    int nnnn = 0;
@@ -200,7 +198,7 @@ namespace DaldaTra
 		                    payg2 += r;
 	                    }
                     }
-                    else if( (int)dt.Rows[i]["PID"] == 100105 )
+                    else if( (int)dt.Rows[i]["PID"] == BSF_PAYGW )
                     {
                         double r = 0;
                         try {r = Double.Parse( GetItem( xmldoc, "P_A" ) );}catch ( Exception ){}
@@ -243,7 +241,7 @@ namespace DaldaTra
 
           double gst_13=input_taxed;
           double gst_14=gst_free_payment;
-          double gst_15=gst_total;
+          double gst_15=private_use;
           double gst_16=gst_13+gst_14+gst_15;
           // Payments with no GST credit are subtracted before dividing by 11 below.
           double gst_17=gst_12-gst_16;
@@ -295,7 +293,7 @@ namespace DaldaTra
     protected override string GetWhere()
     {
         // PID 100102 is missing from this list, so its branch in report() never sees a row.
-        string where = "where (PID="+ 100100 +" OR PID="+ 100101 +" OR PID="+ 100103 +" OR PID="+ 100104 +" OR PID="+100105+")";
+        string where = "where (PID="+ BSF_RECV +" OR PID="+ BSF_PAYM +" OR PID="+ BSF_Sales_Adjustment +" OR PID="+ BSF_Purchases_Adjustment +" OR PID="+BSF_PAYGW+")";
 
 	    string str = keyword_sql( "" );
         where = HttpUtility.HtmlEncode( where );

@@ -155,7 +155,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101405, CreateInfo() );
+				on_add_with_pid( CLT_DSLP, CreateInfo() );
 		}
 	}
 
@@ -163,12 +163,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -197,7 +197,7 @@ namespace VmClinicalTrials
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
 			set_current_date( "DA3", "DA2", "DA1" );
-			set_info_to_list( 101451, "ScorerList" );
+			set_info_to_list( CLT_SCLS, "ScorerList" );
 			disable_button( "Modify" );
 			if ( !may_post() ) disable_button( "Add" );
 		}
@@ -209,14 +209,14 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			set_info_to_list( 101451, "ScorerList" );
-			DataRow ee = row;
-			if ( ee != null ) 
+			set_info_to_list( CLT_SCLS, "ScorerList" );
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -247,7 +247,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101400, CreateInfo() );
+				on_add_with_pid( CLT_DARD, CreateInfo() );
 		}
 	}
 
@@ -255,12 +255,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -285,13 +285,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -339,7 +339,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101401, CreateInfo() );
+				on_add_with_pid( CLT_DARS, CreateInfo() );
 		}
 	}
 
@@ -347,12 +347,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -387,13 +387,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -441,7 +441,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101402, CreateInfo() );
+				on_add_with_pid( CLT_AusEdTest, CreateInfo() );
 		}
 	}
 
@@ -449,12 +449,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -489,13 +489,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -526,7 +526,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101403, CreateInfo() );
+				on_add_with_pid( CLT_FWDevice, CreateInfo() );
 		}
 	}
 
@@ -534,12 +534,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -564,13 +564,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -624,7 +624,7 @@ namespace VmClinicalTrials
 			if ( !MessageNum( 50 ) )
 				show_hidden_value_on_lable( "max", "Msg" );
 			else
-				on_add_with_pid( 101404, CreateInfo() );
+				on_add_with_pid( CLT_FWStudy, CreateInfo() );
 		}
 	}
 
@@ -632,12 +632,12 @@ namespace VmClinicalTrials
 	{
 		protected override void init_page() 
 		{
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWView"] ) ) return;
-				main_title_directorytree = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWView"] ) ) return;
+				main_title_directorytree = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_textbox( "DT", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -687,13 +687,13 @@ namespace VmClinicalTrials
 		{
 			init_title();
 			set_date_dropdownlist( "DA3", "DA2", "DA1", 15 );
-			DataRow ee = row;
-			if ( ee != null ) 
+			DataRow dr = row;
+			if ( dr != null ) 
 			{
-				if ( !match_pw( Request.QueryString["PW"], ee["PWEdit"] )) return;
-				modify_title_directorytree = ee;
-				infoid = ee;
-				XmlDocument doc = get_xml_information(ee);
+				if ( !match_pw( Request.QueryString["PW"], dr["PWEdit"] )) return;
+				modify_title_directorytree = dr;
+				infoid = dr;
+				XmlDocument doc = get_xml_information(dr);
 				set_date( "DA3", "DA2", "DA1", GetItem( doc, "D_T" ) );
 				SetPage( doc );
 			}
@@ -731,12 +731,12 @@ namespace VmClinicalTrials
 		{
 			DateTime dt = DateTime.Now;
 			string sql = "select * from " + TableName() + " " + GetWhere();
-			DataTable ds = GetTable( sql, GetCnn() );
-			if ( ds.Rows.Count > 0 )
+			DataTable table = GetTable( sql, GetCnn() );
+			if ( table.Rows.Count > 0 )
 			{
-				for ( int i = 0; i < ds.Rows.Count; i++ )
+				for ( int i = 0; i < table.Rows.Count; i++ )
 				{
-					DateTime d = (DateTime)ds.Rows[i]["DateTime"];
+					DateTime d = (DateTime)table.Rows[i]["DateTime"];
 					if ( i == 0 )
 						dt = d;
 					if ( d < dt )
@@ -778,7 +778,7 @@ namespace VmClinicalTrials
 				}
 				case "Directory":
 				{
-					set_textbox( "Keyword", ( (LinkButton)((TableRow)e.Item).Cells[3].Controls[0] ).Text );
+					set_textbox( "Keyword", ( (LinkButton)e.Item.Cells[3].Controls[0] ).Text );
 					try {
 						set_grid_page( "grid", 0 );
 					} catch ( Exception ) {}
