@@ -15,16 +15,16 @@ namespace VmIOServices
     public class ControllerClient: common0
     {
         public object DA;
-        public bool[] bGRed;
+        public bool[] bRunning;
         private StreamWriter sw;
         private ArrayList AlarmList1;
         private HttpApplication app;
         byte[] flag22 = System.BitConverter.GetBytes((Int16)22);
-        public ControllerClient(bool[] bGRed, object DA, StreamWriter sw, ArrayList AlarmList1, HttpApplication app)
+        public ControllerClient(bool[] bRunning, object DA, StreamWriter sw, ArrayList AlarmList1, HttpApplication app)
         {
             this.app = app;
             this.sw = sw;
-            this.bGRed = bGRed;
+            this.bRunning = bRunning;
             this.DA = DA;
             this.AlarmList1 = AlarmList1;
             Thread threadLs = new Thread(new ThreadStart(this.thread));
@@ -32,8 +32,8 @@ namespace VmIOServices
         }
         private void thread()
         {
-            vmTcpListener Listener = new vmTcpListener(bGRed, GetPort(), sw);
-            vmTcpControllers Controllers = new vmTcpControllers(bGRed, 0, DA, sw);
+            vmTcpListener Listener = new vmTcpListener(bRunning, GetPort(), sw);
+            vmTcpControllers Controllers = new vmTcpControllers(bRunning, 0, DA, sw);
             app.Application["VM_Controllers_Data"] = Controllers;
             int i = 0;
             while (true)
@@ -48,7 +48,7 @@ namespace VmIOServices
                             if (j != -1)
                                 if ((Controllers.cnn[j] == 1) && (!Controllers.bad[j]))
                                 {
-                                    VmThreadControllerClient workerLs = new VmThreadControllerClient(bGRed, DA, sw);
+                                    VmThreadControllerClient workerLs = new VmThreadControllerClient(bRunning, DA, sw);
                                     workerLs.client = Listener.socket;
                                     Listener.socket = null;
                                     workerLs.I = j;

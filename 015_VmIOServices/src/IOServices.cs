@@ -9,7 +9,7 @@ namespace VmIOServices
 {
     public class IOServices
     {
-        bool[] bGRed = new bool[1];
+        bool[] bRunning = new bool[1];
         object DA;
         StreamWriter sw;
         System.Collections.ArrayList AlarmList1 = new System.Collections.ArrayList();
@@ -18,10 +18,10 @@ namespace VmIOServices
         {
             this.app = app;
             this.DA = DA;
-            bGRed[0] = true;
+            bRunning[0] = true;
             sw = new StreamWriter(HttpRuntime.AppDomainAppPath + "db/iolog.txt");
-            new ControllerClient(bGRed, DA, sw, AlarmList1, app);
-            new ControllerServer(bGRed, DA, sw, AlarmList1, app);
+            new ControllerClient(bRunning, DA, sw, AlarmList1, app);
+            new ControllerServer(bRunning, DA, sw, AlarmList1, app);
         }
     }
 }

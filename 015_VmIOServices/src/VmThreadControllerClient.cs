@@ -17,16 +17,16 @@ namespace VmIOServices
     public class VmThreadControllerClient:IXRANEX.lib0
     {
         public object DA;
-        public bool[] bGRed;
+        public bool[] bRunning;
         public int I;
         public vmTcpControllers Controllers;
         private StreamWriter sw;
         public Socket client = null;
         byte[] bytes = new byte[10000];
-        public VmThreadControllerClient(bool[] bGRed,object DA,StreamWriter sw)
+        public VmThreadControllerClient(bool[] bRunning,object DA,StreamWriter sw)
         {
             this.sw = sw;
-            this.bGRed = bGRed;
+            this.bRunning = bRunning;
             this.DA = DA;
         }
 
@@ -49,7 +49,7 @@ namespace VmIOServices
                 client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout,120000);
             }
             catch (Exception) { }
-            while (bGRed[0])
+            while (bRunning[0])
             {
                 int nl = 0;
                 int ici = 0;

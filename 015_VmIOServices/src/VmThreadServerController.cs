@@ -15,22 +15,22 @@ namespace VmIOServices
 		/// <summary>
 		/// 各个功能线程的开关变量
 		/// </summary>
-		public bool[] bGRed; 
+		public bool[] bRunning; 
 
 		public int I;
 		public vmTcpControllers Controllers;
 		public ArrayList AlarmList1;
-		public VmThreadServerController(bool[] bGRed,object DA,StreamWriter sw,ArrayList AlarmList1)
+		public VmThreadServerController(bool[] bRunning,object DA,StreamWriter sw,ArrayList AlarmList1)
 		{
 			this.AlarmList1=AlarmList1;
 			this.sw=sw;
-			this.bGRed=bGRed;
+			this.bRunning=bRunning;
 			this.DA=DA;
 		}
 
 		public void thread()
 		{
-			while(bGRed[0])
+			while(bRunning[0])
 			{
 				bool bSocketExit=false;
 				if(Controllers.cnn[I]==1)

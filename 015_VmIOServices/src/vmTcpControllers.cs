@@ -17,7 +17,7 @@ namespace VmIOServices
     public class vmTcpControllers: common0
     {
         public int port_offset;
-        public bool[] bGRed;
+        public bool[] bRunning;
         public int Num;
         public string[] id;
         public string[] ip;
@@ -39,11 +39,11 @@ namespace VmIOServices
         byte[] knock_controller = System.BitConverter.GetBytes((Int16)6);
         byte[] bytes = new byte[4096];
 
-        public vmTcpControllers(bool[] bGRed, int port_offset, object DA, StreamWriter sw)
+        public vmTcpControllers(bool[] bRunning, int port_offset, object DA, StreamWriter sw)
         {
             this.port_offset = port_offset;
             this.sw = sw;
-            this.bGRed = bGRed;
+            this.bRunning = bRunning;
             this.DA = DA;
             controller_config();
             Thread threadLs = new Thread(new ThreadStart(this.thread));
@@ -145,7 +145,7 @@ namespace VmIOServices
         }
         public void thread()
         {
-            while (bGRed[0])
+            while (bRunning[0])
             {
                 for (int i = 0; i < Num; i++)
                     if ((cnn[i] == 0) && (opening[i] == 0)) Reopen(i);

@@ -22,13 +22,13 @@ namespace VmIOServices
         public string username;
         public string password;
         public string company = "Trial";
-        private bool[] bGRed;
+        private bool[] bRunning;
         private int port;
         public short LinkType = 0;
-        public vmTcpListener(bool[] bGRed, int port, StreamWriter sw)
+        public vmTcpListener(bool[] bRunning, int port, StreamWriter sw)
         {
             this.sw = sw;
-            this.bGRed = bGRed;
+            this.bRunning = bRunning;
             this.port = port;
             Thread threadLs = new Thread(new ThreadStart(this.thread));
             threadLs.Start();
@@ -45,7 +45,7 @@ namespace VmIOServices
             {
                 return;
             }
-            while (bGRed[0])
+            while (bRunning[0])
             {
                 if (!hasnew)
                     if (tcpListener.Pending())
