@@ -33,8 +33,8 @@ namespace VmIOServices
         public object DA;
         private StreamWriter sw;
         private int[] opening;
-        private long[] t00;
-        private long[] t03;
+        private long[] last_reopen;
+        private long[] last_knock;
 
         byte[] knock_controller = System.BitConverter.GetBytes((Int16)6);
         byte[] bytes = new byte[4096];
@@ -70,8 +70,8 @@ namespace VmIOServices
             int Num = 0;
             for (int i = 1; i < lines.Length; i++)
             {
-                string bh = GetItem(lines[i], 4 + offset);
-                if (bh == "1") Num++;
+                string enabled = GetItem(lines[i], 4 + offset);
+                if (enabled == "1") Num++;
             }
             return Num;
         }
@@ -80,8 +80,8 @@ namespace VmIOServices
             int Num = 0;
             for (int i = 1; i < lines.Length; i++)
             {
-                string bh = GetItem(lines[i], 4 + offset);
-                if (bh == "1")
+                string enabled = GetItem(lines[i], 4 + offset);
+                if (enabled == "1")
                 {
                     buf[Num] = GetItem(lines[i], index);
                     Num++;
@@ -93,8 +93,8 @@ namespace VmIOServices
             int Num = 0;
             for (int i = 1; i < lines.Length; i++)
             {
-                string bh = GetItem(lines[i], 4 + offset);
-                if (bh == "1")
+                string enabled = GetItem(lines[i], 4 + offset);
+                if (enabled == "1")
                 {
                     buf[Num] = int.Parse(GetItem(lines[i], index));
                     Num++;
@@ -129,16 +129,16 @@ namespace VmIOServices
             cnn = new int[Num];
             opening = new int[Num];
             sk = new Socket[Num];
-            t00 = new long[Num];
-            t03 = new long[Num];
+            last_reopen = new long[Num];
+            last_knock = new long[Num];
             knock = new bool[Num];
             bad = new bool[Num];
             for (int i = 0; i < Num; i++)
             {
                 cnn[i] = 0;
                 opening[i] = 0;
-                t00[i] = DateTime.Now.Ticks;
-                t03[i] = DateTime.Now.Ticks;
+                last_reopen[i] = DateTime.Now.Ticks;
+                last_knock[i] = DateTime.Now.Ticks;
                 knock[i] = false;
                 bad[i] = false;
             }
@@ -171,9 +171,9 @@ namespace VmIOServices
                                 }
                             }
                         }
-                        else if (ticks - t03[i] > 30000000L)
+                        else if (ticks - last_knock[i] > 30000000L)
                         {
-                            t03[i] = ticks;
+                            last_knock[i] = ticks;
                             if (!knock[i])
                             {
                                 lock (sk[i])
@@ -205,9 +205,9 @@ namespace VmIOServices
         private void Reopen(int i)
         {
             long ticks = DateTime.Now.Ticks;
-            if (ticks - t00[i] > 10000 * Relinktime[i])
+            if (ticks - last_reopen[i] > 10000 * Relinktime[i])
             {
-                t00[i] = ticks;
+                last_reopen[i] = ticks;
                 try
                 {
                     sk[i].Close();
