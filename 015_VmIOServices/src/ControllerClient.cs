@@ -19,7 +19,7 @@ namespace VmIOServices
         private StreamWriter sw;
         private ArrayList AlarmList1;
         private HttpApplication app;
-        byte[] flag22 = System.BitConverter.GetBytes((Int16)22);
+        byte[] knock_alarm_client = System.BitConverter.GetBytes((Int16)22);
         public ControllerClient(bool[] bRunning, object DA, StreamWriter sw, ArrayList AlarmList1, HttpApplication app)
         {
             this.app = app;
@@ -89,8 +89,8 @@ namespace VmIOServices
         }
         private void alarm_knock_client()
         {
-            ArrayList RemoveList=new ArrayList();;
-            int ic=0;
+            ArrayList RemoveList=new ArrayList();
+            int any_removed=0;
             lock (AlarmList1)
             {
                 for (int i = 0; i < AlarmList1.Count; i++)
@@ -98,12 +98,12 @@ namespace VmIOServices
                     Socket sk = (Socket)AlarmList1[i];
                     try
                     {
-                        sk.Send(flag22);
+                        sk.Send(knock_alarm_client);
                     }
                     catch (Exception)
                     {
                         RemoveList.Add(sk);
-                        ic=1;
+                        any_removed=1;
                         try
                         {
                             string ip = "";
@@ -123,7 +123,7 @@ namespace VmIOServices
                         catch (Exception) { }
                     }
                 }
-                if (ic == 1)
+                if (any_removed == 1)
                 {
                     for (int i = 0; i < RemoveList.Count; i++)
                     {

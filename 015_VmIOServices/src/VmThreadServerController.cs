@@ -82,7 +82,7 @@ namespace VmIOServices
 									sw.Flush();
 								}
 								ArrayList AlarmListEx=new ArrayList();
-								int listes=0;
+								int any_removed=0;
 								lock(AlarmList1)
 								{
 									for(int i=0;i<AlarmList1.Count;i++)
@@ -95,7 +95,7 @@ namespace VmIOServices
 										catch(Exception)
 										{
 											AlarmListEx.Add(ss);
-											listes=1;
+											any_removed=1;
 											try
 											{
 												string ip="";
@@ -119,7 +119,7 @@ namespace VmIOServices
 											}
 										}
 									}
-									if(listes==1)
+									if(any_removed==1)
 									{
 										for(int i=0;i<AlarmListEx.Count;i++)
 										{
