@@ -9,7 +9,7 @@ namespace VmIOServices
 	public class VmThreadServerController: VmDataLinkProcess
 	{
 		private StreamWriter sw;
-		private double[] VV=new double[2];
+		private double[] alarm_values=new double[2];
 		private byte[] flag0=BitConverter.GetBytes((short)0);
 
 		/// <summary>
@@ -69,16 +69,16 @@ namespace VmIOServices
 								}
 								break;
 							case 21:
-								double AlrmData=BitConverter.ToDouble(bytes,2);
-								VV[0]=AlrmData;
+								double AlarmData=BitConverter.ToDouble(bytes,2);
+								alarm_values[0]=AlarmData;
 								int nlen=0;
 								nlen=base.SetInt(bytes,nlen,21);
 								nlen=base.SetName(bytes,nlen,Controllers.id[I]);
-								nlen=base.SetDouble(bytes,nlen,VV,1);
+								nlen=base.SetDouble(bytes,nlen,alarm_values,1);
 
 								if(sw!=null)
 								{
-									sw.WriteLine(DateTime.Now.ToLongTimeString()+" Alarm: "+AlrmData.ToString());
+									sw.WriteLine(DateTime.Now.ToLongTimeString()+" Alarm: "+AlarmData.ToString());
 									sw.Flush();
 								}
 								ArrayList AlarmListEx=new ArrayList();
@@ -131,22 +131,22 @@ namespace VmIOServices
 								break;
 
 							case 61:
-								int ss0=get_dbdatas();
-								if(ss0>0)
-									Controllers.sk[I].Send(bytes,4+ss0*8,SocketFlags.None);
+								int data_count=get_dbdatas();
+								if(data_count>0)
+									Controllers.sk[I].Send(bytes,4+data_count*8,SocketFlags.None);
 								else
 									Controllers.sk[I].Send(flag0);
 								break;
 							case 62:
-								int ss1=put_dbdatas();
-								if(ss1>0)
+								int put_result=put_dbdatas();
+								if(put_result>0)
 									Controllers.sk[I].Send(bytes,2,SocketFlags.None);
 								else
 									Controllers.sk[I].Send(flag0);
 								break;
 							case 63:
-								int ss1_1=put_dbdatas16();
-								if(ss1_1>0)
+								int put16_result=put_dbdatas16();
+								if(put16_result>0)
 									Controllers.sk[I].Send(bytes,2,SocketFlags.None);
 								else
 									Controllers.sk[I].Send(flag0);
@@ -159,16 +159,16 @@ namespace VmIOServices
 									Controllers.sk[I].Send(flag0);
 								break;
 							case 66:
-								int newLength1=put_dbtext();
-								if(newLength1>0)
+								int put_text_result=put_dbtext();
+								if(put_text_result>0)
 									Controllers.sk[I].Send(bytes,2,SocketFlags.None);
 								else
 									Controllers.sk[I].Send(flag0);
 								break;
 							case 72:
-								int ss2=get_dbdatas16();
-								if(ss2>0)
-									Controllers.sk[I].Send(bytes,ss2,SocketFlags.None);
+								int reply_length=get_dbdatas16();
+								if(reply_length>0)
+									Controllers.sk[I].Send(bytes,reply_length,SocketFlags.None);
 								else
 									Controllers.sk[I].Send(flag0);
 								break;
