@@ -43,11 +43,10 @@ namespace VmIOServices
             Int16 len = BitConverter.ToInt16(bytes, 2 + p_len + da_len);
             object[] datas = new object[len];
             for (int i = 0; i < len; i++) datas[i] = BitConverter.ToDouble(bytes, 2 + p_len + da_len + 2 + 8 * i);
-            int length = len;
             bool bret = false;
             lock (DA)
             {
-                bret = ul.from_controller_to_here(username, password, datas, length);
+                bret = ul.from_controller_to_here(username, password, datas, len);
             }
             if (bret)
                 return 1;
@@ -63,11 +62,10 @@ namespace VmIOServices
             Int16 len = BitConverter.ToInt16(bytes, 2 + p_len + da_len);
             object[] datas = new object[len];
             for (int i = 0; i < len; i++) datas[i] = BitConverter.ToUInt16(bytes, 2 + p_len + da_len + 2 + 2 * i);
-            int length = len;
             bool bret = false;
             lock (DA)
             {
-                bret = ul.from_controller_to_here(username, password, datas, length);
+                bret = ul.from_controller_to_here(username, password, datas, len);
             }
             if (bret)
                 return 1;
@@ -93,8 +91,8 @@ namespace VmIOServices
 				ic = SetInt(bytes, ic, len);
                 for (int i = 0; i < len; i++)
 				{
-                    UInt16 xx=(UInt16)((double)datas[i]);
-					ic = SetInt(bytes, ic, xx);
+                    UInt16 value=(UInt16)((double)datas[i]);
+					ic = SetInt(bytes, ic, value);
 				}
                 return 4 + sizeof(UInt16) * len;
             }
@@ -134,11 +132,10 @@ namespace VmIOServices
             int len = db_len - 3;
             object[] datas = new object[len];
             for (int i = 0; i < len; i++) datas[i] = bytes[2 + p_len + da_len + 2 + i];
-            int length = len;
             bool bret = false;
             lock (DA)
             {
-                bret = ul.from_controller_to_here(username, password, datas, length);
+                bret = ul.from_controller_to_here(username, password, datas, len);
             }
             if (bret)
                 return 1;
