@@ -21,7 +21,7 @@ namespace VmMonitoringControl
     {
 		static DateTime dt0=DateTime.Now;
 
-		protected int SYS_INFO=101350;
+		protected int SYS_INFO=MAC_INFO;
 
 		string appstr="Vm Monitoring and Control";
 
@@ -203,7 +203,7 @@ namespace VmMonitoringControl
 		{
 			if(!MessageNum(100)) { show_hidden_value_on_lable("max","Msg"); return;}
 
-			on_add_with_pid(101300, CreateInfo() );
+			on_add_with_pid(MAC_DATA, CreateInfo() );
 		}
     }
 
@@ -495,7 +495,7 @@ namespace VmMonitoringControl
 		{
 			if(!MessageNum(100)) { show_hidden_value_on_lable("max","Msg"); return;}
 
-			on_add_with_pid(101301, CreateInfo() );
+			on_add_with_pid(MAC_TRED, CreateInfo() );
 		}
     }
 
@@ -698,7 +698,7 @@ namespace VmMonitoringControl
 		{
 			if(!MessageNum(100)) { show_hidden_value_on_lable("max","Msg"); return;}
 
-			on_add_with_pid(101302, CreateInfo() );
+			on_add_with_pid(MAC_HDAT, CreateInfo() );
 		}
     }
 
@@ -939,7 +939,7 @@ namespace VmMonitoringControl
 		{
 			if(!MessageNum(100)) { show_hidden_value_on_lable("max","Msg"); return;}
 
-			on_add_with_pid(101303, CreateInfo() );
+			on_add_with_pid(MAC_HTRD, CreateInfo() );
 		}
     }
 

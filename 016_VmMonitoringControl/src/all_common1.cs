@@ -65,7 +65,7 @@ public class all_realtime_data : all_common1
 	}
 	protected override string GetWhere()
 	{
-		string ss = "where (PID=101300)";
+		string ss = "where (PID=" + MAC_DATA + ")";
 		string key = keyword_sql(get_textbox("Keyword"));
 		if (key != "")
 			ss += " AND" + key;
@@ -101,7 +101,7 @@ public class all_realtime_trend : all_common1
 	}
 	protected override string GetWhere()
 	{
-		string ss = "where (PID=101301)";
+		string ss = "where (PID=" + MAC_TRED + ")";
 		string key = keyword_sql(get_textbox("Keyword"));
 		if (key != "")
 			ss += " AND" + key;
@@ -124,7 +124,7 @@ public class all_historical_data : all_common1
 	}
 	protected override string GetWhere()
 	{
-		string ss = "where (PID=101302)";
+		string ss = "where (PID=" + MAC_HDAT + ")";
 		string key = keyword_sql(get_textbox("Keyword"));
 		if (key != "")
 			ss += " AND" + key;
@@ -156,7 +156,7 @@ public class all_historical_trend : all_common1
 	}
 	protected override string GetWhere()
 	{
-		string ss = "where (PID=101303)";
+		string ss = "where (PID=" + MAC_HTRD + ")";
 		string key = keyword_sql(get_textbox("Keyword"));
 		if (key != "")
 			ss += " AND" + key;
@@ -179,7 +179,7 @@ public class all_historical_event : all_common1
 	}
 	protected override string GetWhere()
 	{
-		string ss = "where (PID=101304)";
+		string ss = "where (PID=" + MAC_HEVT + ")";
 		string key = keyword_sql(get_textbox("Keyword"));
 		if (key != "")
 			ss += " AND" + key;

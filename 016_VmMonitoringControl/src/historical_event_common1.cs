@@ -35,7 +35,7 @@ public class historical_event_common1 : common0
 			show_hidden_value_on_lable("max", "Msg");
 			return;
 		}
-		on_add_with_pid(101304, CreateInfo());
+		on_add_with_pid(MAC_HEVT, CreateInfo());
 	}
 }
 }
