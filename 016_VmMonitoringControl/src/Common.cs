@@ -746,21 +746,21 @@ namespace VmMonitoringControl
 			string strIO=GetItem(doc,"I_O");
 			
 
-			string[] s0s=strIO.Trim().Length==0?new string[0]:re_make_lines(strIO.Split('\n'));
-			string[] IDs=new string[s0s.Length];
-			string[] Descriptions=new string[s0s.Length];
+			string[] lines=strIO.Trim().Length==0?new string[0]:re_make_lines(strIO.Split('\n'));
+			string[] IDs=new string[lines.Length];
+			string[] Descriptions=new string[lines.Length];
 
-			string[] Formats=new string[s0s.Length+1];
+			string[] Formats=new string[lines.Length+1];
 
 			Formats[0]=GetItem(doc,"T_F");
 
-			for(int i=0;i<s0s.Length;i++)
+			for(int i=0;i<lines.Length;i++)
 			{
-				string s=s0s[i];
-				string[] vs=s.Split(';');
-				IDs[i]=vs[0];
-				Descriptions[i]=vs[1];
-				Formats[i+1]=vs[2];
+				string s=lines[i];
+				string[] data=s.Split(';');
+				IDs[i]=data[0];
+				Descriptions[i]=data[1];
+				Formats[i+1]=data[2];
 			}
 
 			DataGrid grid=(DataGrid)FindControl("grid");
