@@ -311,9 +311,7 @@ namespace VmMonitoringControl
 		{
 			int s=0;
 
-			int N=dt.Rows.Count;
-
-			int Grids=N;
+			int Grids=dt.Rows.Count;
 
 			string s_JS="Select=1;";
 			s_JS+="GroupName='"+HttpUtility.JavaScriptStringEncode(Title)+"';";
@@ -798,7 +796,6 @@ namespace VmMonitoringControl
 			DateTime dt1=DateTime.Parse(get_hidden_value("dt1"));
 			DateTime dt2=DateTime.Parse(get_hidden_value("dt2"));
 
-			string Title="'"+g+"'";
 
 			int n=Items.Length;
 

@@ -100,7 +100,6 @@ public class historical_event_main : common0
 	{
 		DateTime dt1 = DateTime.Parse(get_hidden_value("dt1"));
 		DateTime dt2 = DateTime.Parse(get_hidden_value("dt2"));
-		string gr = "'" + g + "'";
 		int n = Items.Length;
 		if (n !=  0)
 		{
@@ -120,8 +119,7 @@ public class historical_event_main : common0
 				dts[j] = GetTable(cmd);
 			}
 
-			DataTable dt = JoinTable(dts, Items);
-			return dt;
+			return JoinTable(dts, Items);
 		}
 		else
 			return JoinTable(new DataTable[0], Items);
