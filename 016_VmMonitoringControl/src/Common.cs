@@ -617,10 +617,10 @@ namespace VmMonitoringControl
 			//--------------------------
 			// color label
 			//--------------------------
-			string l="";
+			string line_text="";
 			for(int i=0;i<valid_lines;i++)
-				l+="<font color=#"+Colors[i].Substring(2)+">"+(i+1).ToString()+" "+Descriptions[i]+"</font><br>";
-			set_label("LineLabel",l);
+				line_text+="<font color=#"+Colors[i].Substring(2)+">"+(i+1).ToString()+" "+Descriptions[i]+"</font><br>";
+			set_label("LineLabel",line_text);
 		}
     }
     //---------------------------------------------------

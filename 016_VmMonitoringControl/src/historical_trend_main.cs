@@ -119,8 +119,8 @@ public class historical_trend_main : common0
 		jss+="ymin="+y2+";";
 		jss+="YFormat='"+yf+"';";
 
-		long dt3 = (DT2.Ticks - DT1.Ticks)/1000/10000;
-		if (dt3 <= 24*3600)
+		long seconds = (DT2.Ticks - DT1.Ticks)/1000/10000;
+		if (seconds <= 24*3600)
 			jss+="XFormat='"+xf+"';";
 		else
 			jss+="XFormat='"+xf2+"';";
