@@ -351,14 +351,14 @@ namespace VmMonitoringControl
 		//-------------------------------------------------------------
 		protected override void BindData()
 		{
-			DataRow rows=row;			
-			if(rows==null) return;
+			DataRow dr=row;			
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWView"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWView"])) return;
 
 
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 
 			//-------------------------------
 			// Parameters
@@ -407,7 +407,7 @@ namespace VmMonitoringControl
 			//-------------------------
 			// adding script data
 			//-------------------------
-			js=GetScriptData(dt,ServerPort,ScanTime,(string)rows["Title"]);
+			js=GetScriptData(dt,ServerPort,ScanTime,(string)dr["Title"]);
 
 		}
     }
@@ -435,18 +435,18 @@ namespace VmMonitoringControl
 		{
 			init_title();
 
-			DataRow rows=row;
-			if(rows==null) return;
+			DataRow dr=row;
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWEdit"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWEdit"])) return;
 
-			set_hidden_value("infoid",((int)rows["ID"]).ToString());
+			set_hidden_value("infoid",((int)dr["ID"]).ToString());
 
-			modify_title_directorytree=rows;
+			modify_title_directorytree=dr;
 
 			// modify
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 			SetPage(doc);
 		}
     }
@@ -529,13 +529,13 @@ namespace VmMonitoringControl
 		public string js="";
 		protected override void BindData()
 		{
-			DataRow rows=row;			
-			if(rows==null) return;
+			DataRow dr=row;			
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWView"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWView"])) return;
 
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 
 			string ServerPort=GetItem(doc,"S_P");
 			string ScanTime=GetItem(doc,"S_T");
@@ -591,7 +591,7 @@ namespace VmMonitoringControl
 			//-------------------------------------
 			// create script data
 			//-------------------------------------
-			string Title="'"+HttpUtility.JavaScriptStringEncode((string)rows["Title"])+"'";
+			string Title="'"+HttpUtility.JavaScriptStringEncode((string)dr["Title"])+"'";
 
 			string s_JS="Select=1;";
 			s_JS+="GroupName="+Title +";";
@@ -646,18 +646,18 @@ namespace VmMonitoringControl
 		{
 			init_title();
 
-			DataRow rows=row;
-			if(rows==null) return;
+			DataRow dr=row;
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWEdit"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWEdit"])) return;
 
-			set_hidden_value("infoid",((int)rows["ID"]).ToString());
+			set_hidden_value("infoid",((int)dr["ID"]).ToString());
 
-			modify_title_directorytree=rows;
+			modify_title_directorytree=dr;
 
 			// modify
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 			SetPage(doc);
 		}
     }
@@ -733,13 +733,13 @@ namespace VmMonitoringControl
         //-----------------------------------
         protected override void BindData()
 		{
-			DataRow rows=row;			
-			if(rows==null) return;
+			DataRow dr=row;			
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWView"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWView"])) return;
 
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 
 			string strIO=GetItem(doc,"I_O");
 			
@@ -763,7 +763,7 @@ namespace VmMonitoringControl
 
 			DataGrid grid=(DataGrid)FindControl("grid");
 
-			string Title=(string)rows["Title"];
+			string Title=(string)dr["Title"];
 			set_label("TL",Title);
 
 			DataTable dt=GetDataTable(grid,
@@ -877,18 +877,18 @@ namespace VmMonitoringControl
 		{
 			init_title();
 
-			DataRow rows=row;
-			if(rows==null) return;
+			DataRow dr=row;
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWEdit"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWEdit"])) return;
 
-			set_hidden_value("infoid",((int)rows["ID"]).ToString());
+			set_hidden_value("infoid",((int)dr["ID"]).ToString());
 
-			modify_title_directorytree=rows;
+			modify_title_directorytree=dr;
 
 			// modify
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 			SetPage(doc);
 		}
 
