@@ -13,7 +13,7 @@ namespace VmParametersLibrary
 		#region Event Methods
 		protected override void init_page()
 		{
-			set_label("BusinessName",get_information(101050, "B_N"));
+			set_label("BusinessName",get_information(PSL_INFO, "B_N"));
 
 			init_page_0();
 		}
@@ -25,7 +25,7 @@ namespace VmParametersLibrary
 			string msg=get_title(table, pid);
 			set_label("MessageName",msg);
 
-			string[] ar = get_list(table,101052);
+			string[] ar = get_list(table,DRP_WHOL);
 
 			BindData_0(ar);
 		}

@@ -49,7 +49,7 @@ namespace VmParametersLibrary
 			if (!MessageNum(30))
 				show_hidden_value_on_lable("max","Msg");
 			else
-				on_add_with_pid(100990+ 10,CreateInfo());
+				on_add_with_pid(DRP_DATA,CreateInfo());
 		}
 	}
 }

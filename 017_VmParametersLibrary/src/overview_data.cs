@@ -16,7 +16,7 @@ namespace VmParametersLibrary
 		#region Event Methods
 		protected override void init_page()
 		{
-			set_label("BusinessName",get_information(101050, "B_N"));
+			set_label("BusinessName",get_information(PSL_INFO, "B_N"));
 			set_hidden_value("sort","Title");
 			BindData();
 		}
