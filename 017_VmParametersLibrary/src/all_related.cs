@@ -38,8 +38,7 @@ namespace VmParametersLibrary
 			if (pid != null) pid = pid.Replace("'", "''");
 
 			//Setup criteria
-			string pid_str = DRT_DATA.ToString();
-			string where = "where PID=" + pid_str;
+			string where = "where PID=" + DRT_DATA.ToString();
 			where += " AND Information LIKE '%<D_R_P>" + pid + "</D_R_P>%'";
 
 			//for security reason

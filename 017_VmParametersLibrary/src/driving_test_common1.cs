@@ -32,8 +32,7 @@ namespace VmParametersLibrary
 
 			StringWriter writer = new System.IO.StringWriter();
 			doc.Save(writer);
-			string info =  writer.ToString();
-			return info;
+			return writer.ToString();
 		}
 		protected void SetPage(XmlDocument doc)
 		{

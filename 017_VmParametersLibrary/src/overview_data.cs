@@ -73,11 +73,11 @@ namespace VmParametersLibrary
 		}
 		protected override string GetWhere()
 		{
-			string pid = "where (PID=" + DRP_DATA.ToString() + ")";
+			string where = "where (PID=" + DRP_DATA.ToString() + ")";
 
 			string criteria = keyword_sql(get_textbox("Keyword"));
-			if (criteria != "")	return  pid + " AND" + criteria;
-			else return pid;
+			if (criteria != "")	return  where + " AND" + criteria;
+			else return where;
 		}
 		#endregion
 
