@@ -21,7 +21,7 @@ namespace VmMonitoringControl
     {
 		static DateTime dt0=DateTime.Now;
 
-		protected int SYS_INFO=101350;
+		protected int SYS_INFO=MAC_INFO;
 
 		string appstr="Vm Monitoring and Control";
 
@@ -203,7 +203,7 @@ namespace VmMonitoringControl
 		{
 			if(!MessageNum(100)) { show_hidden_value_on_lable("max","Msg"); return;}
 
-			on_add_with_pid(101300, CreateInfo() );
+			on_add_with_pid(MAC_DATA, CreateInfo() );
 		}
     }
 
@@ -311,9 +311,7 @@ namespace VmMonitoringControl
 		{
 			int s=0;
 
-			int N=dt.Rows.Count;
-
-			int Grids=N;
+			int Grids=dt.Rows.Count;
 
 			string s_JS="Select=1;";
 			s_JS+="GroupName='"+HttpUtility.JavaScriptStringEncode(Title)+"';";
@@ -353,14 +351,14 @@ namespace VmMonitoringControl
 		//-------------------------------------------------------------
 		protected override void BindData()
 		{
-			DataRow rows=row;			
-			if(rows==null) return;
+			DataRow dr=row;			
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWView"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWView"])) return;
 
 
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 
 			//-------------------------------
 			// Parameters
@@ -409,7 +407,7 @@ namespace VmMonitoringControl
 			//-------------------------
 			// adding script data
 			//-------------------------
-			js=GetScriptData(dt,ServerPort,ScanTime,(string)rows["Title"]);
+			js=GetScriptData(dt,ServerPort,ScanTime,(string)dr["Title"]);
 
 		}
     }
@@ -437,18 +435,18 @@ namespace VmMonitoringControl
 		{
 			init_title();
 
-			DataRow rows=row;
-			if(rows==null) return;
+			DataRow dr=row;
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWEdit"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWEdit"])) return;
 
-			set_hidden_value("infoid",((int)rows["ID"]).ToString());
+			set_hidden_value("infoid",((int)dr["ID"]).ToString());
 
-			modify_title_directorytree=rows;
+			modify_title_directorytree=dr;
 
 			// modify
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 			SetPage(doc);
 		}
     }
@@ -495,7 +493,7 @@ namespace VmMonitoringControl
 		{
 			if(!MessageNum(100)) { show_hidden_value_on_lable("max","Msg"); return;}
 
-			on_add_with_pid(101301, CreateInfo() );
+			on_add_with_pid(MAC_TRED, CreateInfo() );
 		}
     }
 
@@ -531,13 +529,13 @@ namespace VmMonitoringControl
 		public string js="";
 		protected override void BindData()
 		{
-			DataRow rows=row;			
-			if(rows==null) return;
+			DataRow dr=row;			
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWView"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWView"])) return;
 
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 
 			string ServerPort=GetItem(doc,"S_P");
 			string ScanTime=GetItem(doc,"S_T");
@@ -593,7 +591,7 @@ namespace VmMonitoringControl
 			//-------------------------------------
 			// create script data
 			//-------------------------------------
-			string Title="'"+HttpUtility.JavaScriptStringEncode((string)rows["Title"])+"'";
+			string Title="'"+HttpUtility.JavaScriptStringEncode((string)dr["Title"])+"'";
 
 			string s_JS="Select=1;";
 			s_JS+="GroupName="+Title +";";
@@ -619,10 +617,10 @@ namespace VmMonitoringControl
 			//--------------------------
 			// color label
 			//--------------------------
-			string l="";
+			string line_text="";
 			for(int i=0;i<valid_lines;i++)
-				l+="<font color=#"+Colors[i].Substring(2)+">"+(i+1).ToString()+" "+Descriptions[i]+"</font><br>";
-			set_label("LineLabel",l);
+				line_text+="<font color=#"+Colors[i].Substring(2)+">"+(i+1).ToString()+" "+Descriptions[i]+"</font><br>";
+			set_label("LineLabel",line_text);
 		}
     }
     //---------------------------------------------------
@@ -648,18 +646,18 @@ namespace VmMonitoringControl
 		{
 			init_title();
 
-			DataRow rows=row;
-			if(rows==null) return;
+			DataRow dr=row;
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWEdit"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWEdit"])) return;
 
-			set_hidden_value("infoid",((int)rows["ID"]).ToString());
+			set_hidden_value("infoid",((int)dr["ID"]).ToString());
 
-			modify_title_directorytree=rows;
+			modify_title_directorytree=dr;
 
 			// modify
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 			SetPage(doc);
 		}
     }
@@ -698,7 +696,7 @@ namespace VmMonitoringControl
 		{
 			if(!MessageNum(100)) { show_hidden_value_on_lable("max","Msg"); return;}
 
-			on_add_with_pid(101302, CreateInfo() );
+			on_add_with_pid(MAC_HDAT, CreateInfo() );
 		}
     }
 
@@ -735,37 +733,37 @@ namespace VmMonitoringControl
         //-----------------------------------
         protected override void BindData()
 		{
-			DataRow rows=row;			
-			if(rows==null) return;
+			DataRow dr=row;			
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWView"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWView"])) return;
 
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 
 			string strIO=GetItem(doc,"I_O");
 			
 
-			string[] s0s=strIO.Trim().Length==0?new string[0]:re_make_lines(strIO.Split('\n'));
-			string[] IDs=new string[s0s.Length];
-			string[] Descriptions=new string[s0s.Length];
+			string[] lines=strIO.Trim().Length==0?new string[0]:re_make_lines(strIO.Split('\n'));
+			string[] IDs=new string[lines.Length];
+			string[] Descriptions=new string[lines.Length];
 
-			string[] Formats=new string[s0s.Length+1];
+			string[] Formats=new string[lines.Length+1];
 
 			Formats[0]=GetItem(doc,"T_F");
 
-			for(int i=0;i<s0s.Length;i++)
+			for(int i=0;i<lines.Length;i++)
 			{
-				string s=s0s[i];
-				string[] vs=s.Split(';');
-				IDs[i]=vs[0];
-				Descriptions[i]=vs[1];
-				Formats[i+1]=vs[2];
+				string s=lines[i];
+				string[] data=s.Split(';');
+				IDs[i]=data[0];
+				Descriptions[i]=data[1];
+				Formats[i+1]=data[2];
 			}
 
 			DataGrid grid=(DataGrid)FindControl("grid");
 
-			string Title=(string)rows["Title"];
+			string Title=(string)dr["Title"];
 			set_label("TL",Title);
 
 			DataTable dt=GetDataTable(grid,
@@ -798,7 +796,6 @@ namespace VmMonitoringControl
 			DateTime dt1=DateTime.Parse(get_hidden_value("dt1"));
 			DateTime dt2=DateTime.Parse(get_hidden_value("dt2"));
 
-			string Title="'"+g+"'";
 
 			int n=Items.Length;
 
@@ -880,18 +877,18 @@ namespace VmMonitoringControl
 		{
 			init_title();
 
-			DataRow rows=row;
-			if(rows==null) return;
+			DataRow dr=row;
+			if(dr==null) return;
 
-			if(!match_pw(Request.QueryString["PW"],rows["PWEdit"])) return;
+			if(!match_pw(Request.QueryString["PW"],dr["PWEdit"])) return;
 
-			set_hidden_value("infoid",((int)rows["ID"]).ToString());
+			set_hidden_value("infoid",((int)dr["ID"]).ToString());
 
-			modify_title_directorytree=rows;
+			modify_title_directorytree=dr;
 
 			// modify
 
-			XmlDocument doc=get_xml_information(rows);
+			XmlDocument doc=get_xml_information(dr);
 			SetPage(doc);
 		}
 
@@ -939,7 +936,7 @@ namespace VmMonitoringControl
 		{
 			if(!MessageNum(100)) { show_hidden_value_on_lable("max","Msg"); return;}
 
-			on_add_with_pid(101303, CreateInfo() );
+			on_add_with_pid(MAC_HTRD, CreateInfo() );
 		}
     }
 

@@ -32,8 +32,7 @@ namespace VmParametersLibrary
 
 			StringWriter writer = new System.IO.StringWriter();
 			doc.Save(writer);
-			string info =  writer.ToString();
-			return info;
+			return writer.ToString();
 		}
 		protected void SetPage(XmlDocument doc)
 		{
@@ -49,7 +48,7 @@ namespace VmParametersLibrary
 			if (!MessageNum(30))
 				show_hidden_value_on_lable("max","Msg");
 			else
-				on_add_with_pid(100990+ 10,CreateInfo());
+				on_add_with_pid(DRP_DATA,CreateInfo());
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace VmParametersLibrary
 		#region Event Methods
 		protected override void init_page()
 		{
-			set_label("BusinessName",get_information(101050, "B_N"));
+			set_label("BusinessName",get_information(PSL_INFO, "B_N"));
 			set_hidden_value("sort","Title");
 			BindData();
 		}
@@ -73,11 +73,11 @@ namespace VmParametersLibrary
 		}
 		protected override string GetWhere()
 		{
-			string pid = "where (PID=" + DRP_DATA.ToString() + ")";
+			string where = "where (PID=" + DRP_DATA.ToString() + ")";
 
 			string criteria = keyword_sql(get_textbox("Keyword"));
-			if (criteria != "")	return  pid + " AND" + criteria;
-			else return pid;
+			if (criteria != "")	return  where + " AND" + criteria;
+			else return where;
 		}
 		#endregion
 
