@@ -128,14 +128,14 @@ namespace VmInventory
 				if(get_textbox("SupplierName")!=get_hidden_value("spl_nm"))
 					set_hidden_value("spl_id", "");
 
-				on_add_with_pid(101700, CreateInfo());
+				on_add_with_pid(IVT_DATA, CreateInfo());
 			}
 		}
 		
 		protected void OnLookup(object sender, System.EventArgs e)
 		{
 			System.Data.DataRow	row_sp = null;
-			string				tb_spl = get_tb_name0(101751, "S_P");
+			string				tb_spl = get_tb_name0(IVT_OPTS, "S_P");
 					
 			row_sp = get_row(tb_spl, get_hidden_value("spl_id"));
 			if(row_sp!=null)
@@ -157,8 +157,8 @@ namespace VmInventory
 			if(get_hidden_value("spl_id")!="" && 
 				get_hidden_value("spl_nm")==get_textbox("SupplierName"))
 			{
-				string	tb_nm = get_tb_name0(101751, "S_P");
-				open_information_with_tb_pid_id(tb_nm, 101500, get_hidden_value("spl_id"));
+				string	tb_nm = get_tb_name0(IVT_OPTS, "S_P");
+				open_information_with_tb_pid_id(tb_nm, SPL_DATA, get_hidden_value("spl_id"));
 			}
 			else
 				Response.Redirect("../../common/noinfo.htm");
@@ -260,9 +260,9 @@ namespace VmInventory
 		protected override void init_page() 
 		{
 			init_title();			
-			set_info_to_list(101750, "ItemCategoryList");
-			set_info_to_list(101752, "TaxCategoryList");
-			set_info_to_list(101753, "TaxRateList");
+			set_info_to_list(IVT_CTLS, "ItemCategoryList");
+			set_info_to_list(IVT_TXLS, "TaxCategoryList");
+			set_info_to_list(IVT_TXRT, "TaxRateList");
 			set_textbox("Price", "0.00");
 			set_textbox("TaxAmount", "0.00");			
 			set_textbox("Quantity", "0");			
@@ -282,9 +282,9 @@ namespace VmInventory
 		protected override void init_page() 
 		{
 			init_title();
-			set_info_to_list(101750, "ItemCategoryList");
-			set_info_to_list(101752, "TaxCategoryList");
-			set_info_to_list(101753, "TaxRateList");
+			set_info_to_list(IVT_CTLS, "ItemCategoryList");
+			set_info_to_list(IVT_TXLS, "TaxCategoryList");
+			set_info_to_list(IVT_TXRT, "TaxRateList");
 			
 			System.Data.DataRow	dr = row;
 			if(dr!=null)
@@ -367,7 +367,7 @@ namespace VmInventory
 		protected void init_page()
 		{
 			set_hidden_value("sort", "Item");
-			set_label("BusinessName", get_information(51, "B_N"));
+			set_label("BusinessName", get_information(SYS_0051, "B_N"));
 			BindData();
 		}
 
@@ -481,7 +481,7 @@ namespace VmInventory
 
 		protected override string GetWhere()
 		{
-			string	str = "where (PID="+101700+")";
+			string	str = "where (PID="+IVT_DATA+")";
 			string	key = keyword_sql(get_textbox("Keyword"));
 			if(key!="")
 				return str+" AND"+key;
@@ -495,7 +495,7 @@ namespace VmInventory
 		#region Initialization
 		protected override void init_page() 
 		{
-			System.Data.DataRow	dr = get_row(101751);
+			System.Data.DataRow	dr = get_row(IVT_OPTS);
 			if(dr!=null)
 			{
 				XmlDocument	xml = get_xml_information(dr);
@@ -520,7 +520,7 @@ namespace VmInventory
 			if(v_id==0)
 				set_label("Msg", "Wrong department.");
 			else
-				on_modify_system(101751, CreateInfo());
+				on_modify_system(IVT_OPTS, CreateInfo());
 		}
 	}
 	
@@ -545,7 +545,7 @@ namespace VmInventory
 
 		protected override void BindData() 
 		{
-			string	tb_spl = get_tb_name1(101751, "S_P");
+			string	tb_spl = get_tb_name1(IVT_OPTS, "S_P");
 			System.Data.DataTable dt = get_table("select * from "+tb_spl+" "+ GetWhere());
 			if(dt!=null)
 			{
@@ -577,7 +577,7 @@ namespace VmInventory
 
 		protected override string GetWhere()
 		{
-			string	str = "where (PID="+101500+")";
+			string	str = "where (PID="+SPL_DATA+")";
 			string	key = keyword_sql(get_textbox("Keyword"));
 			if(key!="")
 				return str+" AND"+key;
