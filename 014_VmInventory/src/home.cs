@@ -171,12 +171,12 @@ namespace VmInventory
 		
 		protected void OnTaxRateListChange(object sender, System.EventArgs e)
 		{
-			string	str0 = get_dropdownlist("TaxRateList");
-			string	str1 = str0.Substring(0, str0.Length-1);
-			double	tx_rat = double.Parse(str1)/(double)100.0;
+			string	rate_text = get_dropdownlist("TaxRateList");
+			string	percent = rate_text.Substring(0, rate_text.Length-1);
+			double	tx_rat = double.Parse(percent)/100.0;
 			double	amt;
 			double.TryParse(get_textbox("Price"), out amt);
-			double	tx_amt = tx_rat*amt/((double)1.0+tx_rat);
+			double	tx_amt = tx_rat*amt/(1.0+tx_rat);
 			set_textbox("TaxAmount", tx_amt.ToString("F2"));
 			list_to_first = "TaxRateList";
 		}
