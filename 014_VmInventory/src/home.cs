@@ -516,8 +516,8 @@ namespace VmInventory
 		
 		protected void OnSubmit(object sender, System.EventArgs e)
 		{
-			int	v_id = get_department_id(get_textbox("Supplier"));
-			if(v_id==0)
+			int	supplier_id = get_department_id(get_textbox("Supplier"));
+			if(supplier_id==0)
 				set_label("Msg", "Wrong department.");
 			else
 				on_modify_system(IVT_OPTS, CreateInfo());
