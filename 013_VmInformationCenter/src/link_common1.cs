@@ -35,7 +35,7 @@ namespace VmInformationCenter
 
 		protected void OnAdd(object s, EventArgs e)
 		{
-			on_add_with_pid(52,CreateInfo());
+			on_add_with_pid(LINK_DATA,CreateInfo());
 		}
 
 		protected void OnTypeListChanged(object s, EventArgs e)
