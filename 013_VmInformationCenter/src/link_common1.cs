@@ -29,8 +29,8 @@ namespace VmInformationCenter
 		}
 		protected void SetPage(XmlDocument doc)
 		{
-			set_textbox("Path",(string)GetItem(doc,"P_T"));
-			set_textbox("Type",(string)GetItem(doc,"T_P"));
+			set_textbox("Path",GetItem(doc,"P_T"));
+			set_textbox("Type",GetItem(doc,"T_P"));
 		}	
 
 		protected void OnAdd(object s, EventArgs e)

@@ -30,11 +30,11 @@ namespace VmInformationCenter
 				
 				if (user_opt!=null)
 				{
-					set_textbox("GridPageSize",(string)GetItem(user_opt,"P_S"));
-					set_textbox("Columns",(string)GetItem(user_opt,"C_L"));
-					set_checkbox("Visit",(string)GetItem(user_opt,"V_S"));
-					set_checkbox("Author",(string)GetItem(user_opt,"A_U"));
-					set_checkbox("Date",(string)GetItem(user_opt,"D_E"));
+					set_textbox("GridPageSize",GetItem(user_opt,"P_S"));
+					set_textbox("Columns",GetItem(user_opt,"C_L"));
+					set_checkbox("Visit",GetItem(user_opt,"V_S"));
+					set_checkbox("Author",GetItem(user_opt,"A_U"));
+					set_checkbox("Date",GetItem(user_opt,"D_E"));
 				}
 			}
 			public void OnSubmit(object s, EventArgs e) 
@@ -76,7 +76,7 @@ namespace VmInformationCenter
 						cell.VerticalAlign=VerticalAlign.Top;
 						cell.Text="<a href='link_edit.aspx?COL=" + i + "'  target=_self><font color='#808080'>Edit</font></a><br>";
 						
-						string srcItem=System.Web.HttpUtility.HtmlDecode((string)GetItem(user_opt,"C_" + i));
+						string srcItem=System.Web.HttpUtility.HtmlDecode(GetItem(user_opt,"C_" + i));
 
 						if (srcItem!="")
 						{
