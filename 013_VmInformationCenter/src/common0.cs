@@ -97,24 +97,23 @@ namespace VmInformationCenter
 		#region 
 		protected void plugin_list()
 		{
-			OleDbConnection cnn=GetCnn();
-			System.Web.UI.WebControls.DropDownList Category0=(System.Web.UI.WebControls.DropDownList)FindControl("category");
-			String list1_str="select DISTINCT Category from VM_Plug ORDER BY Category";
-			sql_2_dropdownlist(list1_str,"category");			
+			System.Web.UI.WebControls.DropDownList category_list=(System.Web.UI.WebControls.DropDownList)FindControl("category");
+			String sql="select DISTINCT Category from VM_Plug ORDER BY Category";
+			sql_2_dropdownlist(sql,"category");			
 
-			System.Web.UI.WebControls.DropDownList Plug0=(System.Web.UI.WebControls.DropDownList)FindControl("plug");
-			list1_str="select DISTINCT Name from VM_Plug where Category='"+Category0.Items[0].ToString().Replace("'","''")+"' ORDER BY Name";
-			sql_2_dropdownlist(list1_str,"plug");
-			Plug0.Items.Insert(0,get_hidden_value("sel"));
+			System.Web.UI.WebControls.DropDownList plug_list=(System.Web.UI.WebControls.DropDownList)FindControl("plug");
+			sql="select DISTINCT Name from VM_Plug where Category='"+category_list.Items[0].ToString().Replace("'","''")+"' ORDER BY Name";
+			sql_2_dropdownlist(sql,"plug");
+			plug_list.Items.Insert(0,get_hidden_value("sel"));
 		}
 
 		protected void plugin_list1_changed()
 		{
-			System.Web.UI.WebControls.DropDownList Category0=(System.Web.UI.WebControls.DropDownList)FindControl("category");
-			System.Web.UI.WebControls.DropDownList Plug0=(System.Web.UI.WebControls.DropDownList)FindControl("plug");
-			String str="select DISTINCT Name from VM_Plug where Category='"+Category0.SelectedValue.Replace("'","''")+"' ORDER BY Name";
+			System.Web.UI.WebControls.DropDownList category_list=(System.Web.UI.WebControls.DropDownList)FindControl("category");
+			System.Web.UI.WebControls.DropDownList plug_list=(System.Web.UI.WebControls.DropDownList)FindControl("plug");
+			String str="select DISTINCT Name from VM_Plug where Category='"+category_list.SelectedValue.Replace("'","''")+"' ORDER BY Name";
 			sql_2_dropdownlist(str,"plug");
-			Plug0.Items.Insert(0,get_hidden_value("sel"));
+			plug_list.Items.Insert(0,get_hidden_value("sel"));
 		}
 	#endregion
 		
