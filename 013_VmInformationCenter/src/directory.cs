@@ -19,7 +19,7 @@ void Page_Load()
 {
   try
   {
-  String tbn = TableName();
+  TableName();
   }
   catch(Exception)
   {

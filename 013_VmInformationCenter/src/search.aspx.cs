@@ -17,7 +17,7 @@ namespace VmInformationCenter
 		{
             try
             {
-                String tableName = TableName();
+                TableName();
             }
             catch (System.Exception)
             {
@@ -132,7 +132,6 @@ namespace VmInformationCenter
 		public void OnCommand(Object sender, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
 			int pid=get_pid(e);
-			OleDbConnection cnn=GetCnn();
 			switch(e.CommandName)
 			{
 				case "Delete":					
@@ -194,8 +193,8 @@ namespace VmInformationCenter
 			if( e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Header || e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Footer || e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Pager ) return;
 
 			int column_count=e.Item.Cells.Count;
-			System.Web.UI.WebControls.TableCell    lb = e.Item.Cells[column_count-1];
-			System.Web.UI.WebControls.LinkButton			linkbutton=(System.Web.UI.WebControls.LinkButton)lb.Controls[0];
+			System.Web.UI.WebControls.TableCell    cell = e.Item.Cells[column_count-1];
+			System.Web.UI.WebControls.LinkButton			linkbutton=(System.Web.UI.WebControls.LinkButton)cell.Controls[0];
 			linkbutton.Attributes.Add("onclick","javascript: return confirm('"+get_hidden_value("del")+"')");
 
 			if(e.Item.ItemType == System.Web.UI.WebControls.ListItemType.Item || e.Item.ItemType == System.Web.UI.WebControls.ListItemType.AlternatingItem)
