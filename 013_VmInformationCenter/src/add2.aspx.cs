@@ -10,9 +10,7 @@ namespace VmInformationCenter
 			if(!IsPostBack)
 			{
                 if (!EnsureLicensed())  return;
-				String arr=User.Identity.Name;
-				
-				String right=arr.Split(new char[]{';'})[2];
+				String right=User.Identity.Name.Split(new char[]{';'})[2];
 				if(right!="1")
 					Response.Redirect("error.htm");
 			}
@@ -40,7 +38,7 @@ namespace VmInformationCenter
 			else
 			{				
 				String info="--------------------------------------------------\r\n";
-				info+=((System.DateTime)System.DateTime.Now).ToString()+"   "+User.Identity.Name.Split(new char[]{';'})[0]+"   "+System.Web.HttpUtility.HtmlEncode(PenName.Text)+"\r\n";
+				info+=System.DateTime.Now.ToString()+"   "+User.Identity.Name.Split(new char[]{';'})[0]+"   "+System.Web.HttpUtility.HtmlEncode(PenName.Text)+"\r\n";
 				info+="--------------------------------------------------\r\n";
 				info+=System.Web.HttpUtility.HtmlEncode(Information.Text);
 				

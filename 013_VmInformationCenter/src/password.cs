@@ -52,7 +52,7 @@ public void OnSubmit(Object s, EventArgs e)
 {
   HtmlInputHidden step = (HtmlInputHidden)FindControl("step");
   HtmlInputHidden err = (HtmlInputHidden)FindControl("err");
-String c=((HtmlInputControl)err).Value;
+String err_text=err.Value;
 
   Label msg= (Label)FindControl("Msg");
   TextBox TextBoxPW = (TextBox)FindControl("PW");
@@ -69,7 +69,7 @@ String pw = GetPW(InfoID, Action);
 
 if ( pw_input != pw ) 
 {
-	msg.Text=c;
+	msg.Text=err_text;
 }
 
 else
@@ -101,19 +101,19 @@ break;
 
 case "Modify":
 
-Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+HttpUtility.UrlEncode(pw_input));
+Response.Redirect(Link+"?ID="+InfoID+"&Step="+step.Value+"&PW="+HttpUtility.UrlEncode(pw_input));
 
 break;
 
 case "View":
 
-Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+HttpUtility.UrlEncode(pw_input));
+Response.Redirect(Link+"?ID="+InfoID+"&Step="+step.Value+"&PW="+HttpUtility.UrlEncode(pw_input));
 
 break;
 
 case "Open":
 
-Response.Redirect(Link+"?ID="+InfoID+"&Step="+((HtmlInputControl)step).Value+"&PW="+HttpUtility.UrlEncode(pw_input));
+Response.Redirect(Link+"?ID="+InfoID+"&Step="+step.Value+"&PW="+HttpUtility.UrlEncode(pw_input));
 
 break;
 
