@@ -19,7 +19,7 @@ namespace VmInformationCenter
 		
 		protected override DataTable bind_data( DataTable dt, DateTime dt1, DateTime dt2 )
 		{
-			long i_c = 0;
+			long count = 0;
 			DataTable frame = TableFrame();
 			for (int i=0;i<dt.Rows.Count;i++)
 			{			
@@ -32,10 +32,10 @@ namespace VmInformationCenter
 					dr["Title"] = dt.Rows[i]["Title"];
 					dr["Directory"] = dt.Rows[i]["Keyword"];
 					frame.Rows.Add(dr);
-					i_c++;
+					count++;
 				}
 			}			
-			set_label_value("TotalRecords",i_c.ToString());
+			set_label_value("TotalRecords",count.ToString());
 			set_label_value("StartDate",dt1.ToString("d"));									
 			set_label_value("EndDate",dt2.ToString("d"));
 			return frame;
