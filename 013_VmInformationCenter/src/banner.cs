@@ -42,9 +42,9 @@ if ( ! CheckTicksExpired() ) return;
 
 String username = User.Identity.Name.Split(';')[0];
 
-String username2=get_sameas_username(username);
+String sameas_username=get_sameas_username(username);
 
-DataTable dt = get_table("select * from VM_User Where Username='"+(username2 ?? "").Replace("'","''")+"'");
+DataTable dt = get_table("select * from VM_User Where Username='"+(sameas_username ?? "").Replace("'","''")+"'");
 
 if (dt.Rows.Count>0)
 {
