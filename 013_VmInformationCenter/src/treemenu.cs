@@ -22,22 +22,22 @@ namespace VmInformationCenter
 				ArrayList mylist=new ArrayList();
 				
 				//get all keywords
-				DataTable directorys_dt=get_table("select distinct Keyword from " + TableName() + " where " + basic_sql());
-				for (int no=0;no<directorys_dt.Rows.Count;no++)
+				DataTable keywords_dt=get_table("select distinct Keyword from " + TableName() + " where " + basic_sql());
+				for (int no=0;no<keywords_dt.Rows.Count;no++)
 				{
 					string keyword="";
 					try{
-					keyword=(string) directorys_dt.Rows[no][0];
+					keyword=(string) keywords_dt.Rows[no][0];
 					}catch(Exception){}
-					string[] _directorys=keyword.Split(new Char[] {' '});
+					string[] words=keyword.Split(new Char[] {' '});
 					string directory="";
 					
 					// get all items appear in keywords.
-					for (int looper=0;looper<_directorys.Length;looper++)
-						if (_directorys[looper].Length>0)
+					for (int looper=0;looper<words.Length;looper++)
+						if (words[looper].Length>0)
 						{
 							if (looper!=0) directory+=" ";
-							directory+=_directorys[looper];
+							directory+=words[looper];
 							if (!mylist.Contains(directory))
 								mylist.Add(directory);
 						}
