@@ -10,8 +10,8 @@ namespace VmInformationCenter
 		public string ScriptBlock="<script type=text/javascript> var Post=-1, Type=-1,Logout=0 </script>";
 		private string company="Example Industries";
 		
-		ArrayList ListA=new ArrayList();
-		ArrayList[] ListB;
+		ArrayList categories=new ArrayList();
+		ArrayList[] departments;
 
 		void Page_Load()
 		{
@@ -22,28 +22,28 @@ namespace VmInformationCenter
 
 				index = "<font color='#CC6600'><b>"+company+"</b></font><BR>";
 				index += "<IMG src='../../../images/line1.gif' width=16 height=16><BR>";
-				for (int i = 0; i < ListA.Count; i++)
+				for (int i = 0; i < categories.Count; i++)
 				{
-					if (i!= ListA.Count-1)
-						index += "<IMG src='../../../images/plus1.gif' align=textTop width=36 height=16 onclick=\"expandIt('div" + i + "')\">"+(string)ListA[i]+"<BR>";
+					if (i!= categories.Count-1)
+						index += "<IMG src='../../../images/plus1.gif' align=textTop width=36 height=16 onclick=\"expandIt('div" + i + "')\">"+(string)categories[i]+"<BR>";
 					else
-						index += "<IMG src='../../../images/plus10.gif' align=textTop width=36 height=16 onclick=\"expandIt0('div" + i + "')\">"+(string)ListA[i]+"<BR>";
+						index += "<IMG src='../../../images/plus10.gif' align=textTop width=36 height=16 onclick=\"expandIt0('div" + i + "')\">"+(string)categories[i]+"<BR>";
 					index += "<DIV class=child1 id=div"+i+">";
-					for (int j = 0; j < ListB[i].Count; j++)
+					for (int j = 0; j < departments[i].Count; j++)
 					{
-						if (i!= ListA.Count-1)
+						if (i!= categories.Count-1)
 						{
-							if (j != ListB[i].Count-1)
-								index += "<IMG src='../../../images/item12.gif' align=textTop width=52 height=16><a href=\"javascript:todo('"+(string)ListA[i]+"','"+(string)ListB[i][j]+"')\">"+(string)ListB[i][j]+"</a><BR>";
+							if (j != departments[i].Count-1)
+								index += "<IMG src='../../../images/item12.gif' align=textTop width=52 height=16><a href=\"javascript:todo('"+(string)categories[i]+"','"+(string)departments[i][j]+"')\">"+(string)departments[i][j]+"</a><BR>";
 						else
-							index += "<IMG src='../../../images/item120.gif' align=textTop width=52 height=16><a href=\"javascript:todo('"+(string)ListA[i]+"','"+(string)ListB[i][j]+"')\">"+(string)ListB[i][j]+"</a><BR>";
+							index += "<IMG src='../../../images/item120.gif' align=textTop width=52 height=16><a href=\"javascript:todo('"+(string)categories[i]+"','"+(string)departments[i][j]+"')\">"+(string)departments[i][j]+"</a><BR>";
 						}
 						else
 						{
-							if (j != ListB[i].Count-1)
-								index += "<IMG src='../../../images/item2.gif' align=textTop width=52 height=16><a href=\"javascript:todo('"+(string)ListA[i]+"','"+(string)ListB[i][j]+"')\">"+(string)ListB[i][j]+"</a><BR>";
+							if (j != departments[i].Count-1)
+								index += "<IMG src='../../../images/item2.gif' align=textTop width=52 height=16><a href=\"javascript:todo('"+(string)categories[i]+"','"+(string)departments[i][j]+"')\">"+(string)departments[i][j]+"</a><BR>";
 						else
-							index += "<IMG src='../../../images/item20.gif' align=textTop width=52 height=16><a href=\"javascript:todo('"+(string)ListA[i]+"','"+(string)ListB[i][j]+"')\">"+(string)ListB[i][j]+"</a><BR>";
+							index += "<IMG src='../../../images/item20.gif' align=textTop width=52 height=16><a href=\"javascript:todo('"+(string)categories[i]+"','"+(string)departments[i][j]+"')\">"+(string)departments[i][j]+"</a><BR>";
 						}
 
 					}
@@ -70,20 +70,20 @@ namespace VmInformationCenter
 					string sql="select DISTINCT Category from VM_Department ORDER BY Category";
 					DataTable myCategoryList=get_table(sql);
 					for (int j=0;j<myCategoryList.Rows.Count;j++)
-						ListA.Add((string)myCategoryList.Rows[j]["Category"]);
+						categories.Add((string)myCategoryList.Rows[j]["Category"]);
 				}
 				else 
 				{
 					//Add Items
-					ListA=new ArrayList();
-					add_category_item(myRead,ListA);
-					add_category_item(myPost,ListA);
-					add_category_item(myModify,ListA);
+					categories=new ArrayList();
+					add_category_item(myRead,categories);
+					add_category_item(myPost,categories);
+					add_category_item(myModify,categories);
 				}
 			}		
-			ListB=new ArrayList[ListA.Count];
-			for (int i=0;i<ListA.Count;i++)
-			ListB[i]=new ArrayList();
+			departments=new ArrayList[categories.Count];
+			for (int i=0;i<categories.Count;i++)
+			departments[i]=new ArrayList();
 		}
 
 		public void DepartmentList()
@@ -96,7 +96,7 @@ namespace VmInformationCenter
 			DataTable dt=get_table("select * from VM_User Where Username='" + sql_text(sameas_username) + "'");
 			if (dt.Rows.Count>0)
 			{
-				for (int i=0;i<ListA.Count;i++)
+				for (int i=0;i<categories.Count;i++)
 				{
 					string myRead=(string)dt.Rows[0]["Read"];							
 					string myPost=(string)dt.Rows[0]["Post"];
@@ -105,17 +105,17 @@ namespace VmInformationCenter
 
 					if (myRead=="*" || myPost=="*"|| myModify=="*" || mySuper=="*")
 					{
-						string sql="select DISTINCT Department from VM_Department where Category='" + sql_text((string) ListA[i]) +"' ORDER BY Department";
+						string sql="select DISTINCT Department from VM_Department where Category='" + sql_text((string) categories[i]) +"' ORDER BY Department";
 						DataTable myDepartmentList=get_table(sql);
 						for (int j=0;j<myDepartmentList.Rows.Count;j++)
-							ListB[i].Add((string)myDepartmentList.Rows[j]["Department"]);
+							departments[i].Add((string)myDepartmentList.Rows[j]["Department"]);
 					}
 					else 
 					{
 						//Add Items
-						add_dep_item(myRead,ListB[i],(string)ListA[i]);
-						add_dep_item(myPost,ListB[i],(string)ListA[i]);
-						add_dep_item(myModify,ListB[i],(string)ListA[i]);
+						add_dep_item(myRead,departments[i],(string)categories[i]);
+						add_dep_item(myPost,departments[i],(string)categories[i]);
+						add_dep_item(myModify,departments[i],(string)categories[i]);
 					}
 				}
 			}		
