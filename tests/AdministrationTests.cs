@@ -2,7 +2,12 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// 026_VmAdministration's pages in the running site.
+// 026_VmAdministration's pages in the running site. The user and department grids are bound in
+// sort order, and other tests add users and departments, so a row could move between a page and its
+// postback: these run alone.
+[CollectionDefinition("Administration", DisableParallelization = true)] public class AdministrationCollection { }
+
+[Collection("Administration")]
 public class AdministrationTests
 {
     [Fact]
