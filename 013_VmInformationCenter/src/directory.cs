@@ -19,7 +19,7 @@ void Page_Load()
 {
   try
   {
-  TableName();
+  String tbn = TableName();
   }
   catch(Exception)
   {

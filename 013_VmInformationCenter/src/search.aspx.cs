@@ -17,7 +17,7 @@ namespace VmInformationCenter
 		{
             try
             {
-                TableName();
+                String tableName = TableName();
             }
             catch (System.Exception)
             {

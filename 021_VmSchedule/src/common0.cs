@@ -7,7 +7,6 @@ namespace VmSchedule
 public class common0 : IXRANEX.base1
 {
 	static DateTime dt0 = DateTime.Now;
-	protected int SYS_INFO =100651;
 	string appstr="Vm Schedule";
 
 	private void Page_Load() 
